@@ -1,0 +1,112 @@
+// Stand-in for UnityEngine.SceneManagement: scenes come from the host's build list (name and
+// builder). LoadScene switches at the end of the frame; LoadSceneAsync reports progress up to 0.9
+// and holds there while allowSceneActivation is false.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using UnityEngine.StandIn;
+
+namespace UnityEngine.SceneManagement
+{
+    public enum LoadSceneMode { Single, Additive }
+
+    public struct Scene
+    {
+        internal int handle;
+        public string name { get; internal set; }
+        public int buildIndex { get; internal set; }
+        public bool isLoaded => handle != 0 && handle == SceneManager.activeHandle;
+        public bool IsValid() => handle != 0;
+        public override string ToString() => name;
+    }
+
+    public static class SceneManager
+    {
+        internal static int activeHandle;
+        static int nextHandle = 1;
+        static Scene active;
+        static int? pending;
+        static readonly List<(AsyncOperation op, int index)> loads = new List<(AsyncOperation, int)>();
+        static readonly Dictionary<int, Scene> scenes = new Dictionary<int, Scene>();
+
+        public static event Action<Scene, Scene> activeSceneChanged;
+        public static event Action<Scene, LoadSceneMode> sceneLoaded;
+        public static event Action<Scene> sceneUnloaded;
+
+        internal static int LoadingHandle => activeHandle;
+        public static int sceneCountInBuildSettings => EngineHost.BuildList.Count;
+        public static Scene GetActiveScene() => active;
+        internal static Scene SceneByHandle(int h) => scenes.TryGetValue(h, out Scene s) ? s : default;
+
+        static int IndexOf(string name)
+        {
+            int i = EngineHost.BuildList.FindIndex(b => b.name == name);
+            if (i < 0) throw new ArgumentException("Scene '" + name + "' couldn't be loaded because it has not been added to the build settings");
+            return i;
+        }
+
+        public static void LoadScene(string name) => pending = IndexOf(name);
+        public static void LoadScene(int index) => pending = index;
+        public static void LoadScene(string name, LoadSceneMode mode) => LoadScene(name);
+
+        public static AsyncOperation LoadSceneAsync(string name) => LoadSceneAsync(IndexOf(name));
+        public static AsyncOperation LoadSceneAsync(int index)
+        {
+            var op = new AsyncOperation();
+            loads.Add((op, index));
+            return op;
+        }
+
+        internal static void TickAsync()
+        {
+            foreach (var (op, index) in loads.ToList())
+            {
+                if (op.progress < 0.9f) op.progress = Math.Min(0.9f, op.progress + 0.3f);
+                else if (op.allowSceneActivation && pending == null)
+                {
+                    loads.Remove((op, index));
+                    pending = index;
+                    completing = op;
+                }
+            }
+        }
+        static AsyncOperation completing;
+
+        internal static void ProcessPending()
+        {
+            if (pending == null) return;
+            int index = pending.Value;
+            pending = null;
+            SwitchTo(index);
+            completing?.Complete();
+            completing = null;
+        }
+
+        internal static void SwitchTo(int index)
+        {
+            Scene old = active;
+            if (old.handle != 0)
+            {
+                EngineHost.UnloadScene(old.handle);
+                sceneUnloaded?.Invoke(old);
+            }
+            var (name, build) = EngineHost.BuildList[index];
+            active = new Scene { handle = nextHandle++, name = name, buildIndex = index };
+            scenes[active.handle] = active;
+            activeHandle = active.handle;
+            Time.LevelLoaded();
+            EngineHost.ActivatedScenes.Add(name);
+            Console.WriteLine("Scene active: " + name);
+            EngineHost.Build(build);
+            sceneLoaded?.Invoke(active, LoadSceneMode.Single);
+            activeSceneChanged?.Invoke(old, active);
+        }
+
+        internal static void Reset()
+        {
+            activeHandle = 0; active = default; pending = null; completing = null;
+            loads.Clear(); scenes.Clear();
+            activeSceneChanged = null; sceneLoaded = null; sceneUnloaded = null;
+        }
+    }
+}
