@@ -45,7 +45,7 @@ public class Image_General : Games_General {
             Vector3 b1 = Vector3.zero;
             Vector3 b2 = Vector3.zero;
 
-            if (buttonsBottomArr[i].selfButtonType == Image_ButtonBottom.BUTTON_TYPE.naked)
+            if (buttonsBottomArr[i].selfButtonType == Image_ButtonBottom.BUTTON_TYPE.nacked)
             {
                 b1 = pos1;
                 b2 = pos2;
@@ -821,7 +821,7 @@ public class Image_General : Games_General {
 
     private void OnButtonBottomTouch(Image_ButtonBottom tmpButton)
     {
-        if (tmpButton.selfButtonType == Image_ButtonBottom.BUTTON_TYPE.naked)
+        if (tmpButton.selfButtonType == Image_ButtonBottom.BUTTON_TYPE.nacked)
         {
             list_Teeths[0].script_Teeth_Skin.CurrentBeachNaked = (tmpButton.IsNacked) ? Teeth_Skin_BeachSkin.NAKED_TYPE.naked : Teeth_Skin_BeachSkin.NAKED_TYPE.none;
         }

@@ -133,7 +133,7 @@ public class MainMenu_General : MonoBehaviour
 		// A single item holds the whole level panel and is 350 narrower than the panel bounds.
 		script_ScrollController.AddItems(1, new Vector2(script_LevelPanel.selfRectSize.bounds.size.x - 350, script_LevelPanel.selfRectSize.bounds.size.y));
 		
-		List<UIScrollController.Item> list_Item = script_ScrollController.GetItemsList();
+		List<UIScrollItem> list_Item = script_ScrollController.GetItemsList();
 		list_Item[0].ChildObj = script_LevelPanel.gameObject;
 		list_Item[0].ChildObj.transform.localPosition = new Vector3(0, 0, 0);
 		list_Item[0].ChildComponent = script_LevelPanel;

@@ -81,7 +81,7 @@ public class MainMenu_LevelButton : ButtonsMain {
 
 		// set sex
 		if(curSex == Teeth_Skin_Sex.SEX_TYPE.COUNT)
-			script_SelfTeeth.script_Teeth_Skin.CurrentSex = (Random.Range(0,100) <= 50 ? Teeth_Skin_Sex.SEX_TYPE.MALE : Teeth_Skin_Sex.SEX_TYPE.FEMALE);
+			script_SelfTeeth.script_Teeth_Skin.CurrentSex = (Random.Range(0,100) <= 50 ? Teeth_Skin_Sex.SEX_TYPE.male : Teeth_Skin_Sex.SEX_TYPE.famale);
 		else
 			script_SelfTeeth.script_Teeth_Skin.CurrentSex = curSex;
 

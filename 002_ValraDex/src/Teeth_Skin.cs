@@ -333,7 +333,7 @@ public class Teeth_Skin : MonoBehaviour {
     public void ShowBone(string boneStr, bool isShow)
     {
      
-        SmoothMoves.Bone bone = SmoothMoviesController.GetBone(selfAnim, boneStr);
+        SmoothMoves.AnimationBone bone = SmoothMoviesController.GetBone(selfAnim, boneStr);
         bone.visible = isShow;
     
     }

@@ -402,6 +402,7 @@ namespace UnityEngine
         public float duration = 1;
         public bool loop;
         [SerializeField] bool emissionEnabled = true;
+        [SerializeField] float rateOverDistance = 1;
         float startedAt = -1;
         public int PlayCount { get; private set; }
 
@@ -409,8 +410,15 @@ namespace UnityEngine
         {
             internal ParticleSystem owner;
             public bool enabled { get => owner.emissionEnabled; set => owner.emissionEnabled = value; }
+            public float rateOverDistanceMultiplier { get => owner.rateOverDistance; set => owner.rateOverDistance = value; }
         }
         public EmissionModule emission => new EmissionModule { owner = this };
+        public struct MainModule
+        {
+            internal ParticleSystem owner;
+            public bool loop { get => owner.loop; set => owner.loop = value; }
+        }
+        public MainModule main => new MainModule { owner = this };
         public bool isPlaying => startedAt >= 0 && (loop || Time.time - startedAt < duration);
         public bool isStopped => !isPlaying;
         public bool IsAlive() => isPlaying;

@@ -38,7 +38,7 @@ namespace UnityEngine.StandIn
         {
             foreach (GameObject go in objects.ToList()) go.destroyed = true;
             objects.Clear(); behaviours.Clear(); pendingDestroy.Clear(); delayedDestroy.Clear();
-            invokes.Clear(); coroutines.Clear(); tickers.Clear(); Exceptions.Clear(); BuildList.Clear(); ActivatedScenes.Clear();
+            invokes.Clear(); coroutines.Clear(); tickers.Clear(); posted.Clear(); Exceptions.Clear(); BuildList.Clear(); ActivatedScenes.Clear();
             suspend = 0; FrameCount = 0;
             Time.Reset();
             Input.Reset();
@@ -47,25 +47,63 @@ namespace UnityEngine.StandIn
             Application.Reset();
             Screen.Reset();
             ResetHooks?.Invoke();
+            foreach (Assembly a in GameAssemblies().Where(a => a.GetName().Name == "Game")) ResetStatics(a);
         }
+
         /// <summary>Static state of other stand-ins that a restart clears.</summary>
         public static event Action ResetHooks;
+
+        static IEnumerable<Assembly> GameAssemblies() =>
+            AppDomain.CurrentDomain.GetAssemblies().Where(a => !a.IsDynamic && a.GetReferencedAssemblies().Any(r => r.Name == "Stubs"));
+
+        static IEnumerable<Type> TypesOf(Assembly a)
+        {
+            try { return a.GetTypes(); } catch (ReflectionTypeLoadException e) { return e.Types.Where(t => t != null); }
+        }
+
+        static List<(FieldInfo field, Func<object> value)> initialStatics;
+
+        /// <summary>
+        /// A restart of the player process: the game's static fields go back to the values their
+        /// types started with (collections as fresh copies of their first contents).
+        /// </summary>
+        static void ResetStatics(Assembly a)
+        {
+            if (initialStatics == null)
+            {
+                initialStatics = new List<(FieldInfo, Func<object>)>();
+                foreach (Type t in TypesOf(a))
+                {
+                    if (t.IsGenericTypeDefinition) continue;
+                    System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(t.TypeHandle);
+                    foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                    {
+                        if (f.IsLiteral || f.IsInitOnly) continue;
+                        object v = f.GetValue(null);
+                        Func<object> initial = () => v;
+                        if (v is IList list && !(v is Array)) { var items = list.Cast<object>().ToList(); Type lt = v.GetType(); initial = () => { var l = (IList)Activator.CreateInstance(lt); foreach (object i in items) l.Add(i); return l; }; }
+                        else if (v is IDictionary) { Type dt = v.GetType(); initial = () => Activator.CreateInstance(dt); }
+                        else if (v is Array arr) initial = () => arr.Clone();
+                        initialStatics.Add((f, initial));
+                    }
+                }
+            }
+            foreach (var (field, value) in initialStatics) field.SetValue(null, value());
+        }
 
         /// <summary>Loads build index 0, then runs the [RuntimeInitializeOnLoadMethod] methods.</summary>
         public static void Boot()
         {
             SceneManager.SwitchTo(0);
-            foreach (Assembly a in AppDomain.CurrentDomain.GetAssemblies())
-            {
-                if (a.IsDynamic || !a.GetReferencedAssemblies().Any(r => r.Name == "Stubs")) continue;
-                Type[] types;
-                try { types = a.GetTypes(); } catch (ReflectionTypeLoadException e) { types = e.Types.Where(t => t != null).ToArray(); }
-                foreach (Type t in types)
+            foreach (Assembly a in GameAssemblies())
+                foreach (Type t in TypesOf(a))
                     foreach (MethodInfo m in t.GetMethods(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                         if (m.GetCustomAttribute<RuntimeInitializeOnLoadMethodAttribute>() != null)
                             Guard(() => m.Invoke(null, null));
-            }
         }
+
+        /// <summary>Loads one scene of the build list directly, as pressing play on it in the editor (no start-up methods).</summary>
+        public static void Open(string scene) => SceneManager.SwitchTo(BuildList.FindIndex(b => b.name == scene));
 
         /// <summary>Runs a builder with waking held back, then wakes what it made (as a scene load does).</summary>
         public static void Build(Action build)
@@ -100,6 +138,10 @@ namespace UnityEngine.StandIn
 
         internal static IEnumerable<GameObject> LiveObjects() => objects.Where(g => !g.destroyed && !g.asset).ToList();
         internal static IEnumerable<GameObject> LiveObjectsTagged(string tag) => objects.Where(g => g.tag == tag && !g.destroyed && !g.asset && g.activeInHierarchy);
+
+        static readonly List<Action> posted = new List<Action>();
+        /// <summary>Runs an action on the next frame (replies from the native side arrive this way).</summary>
+        public static void Post(Action a) => posted.Add(a);
 
         static readonly List<(Object owner, Func<bool> tick)> tickers = new List<(Object, Func<bool>)>();
         /// <summary>Engine-side work of a built-in component, run each frame after Update while it returns true.</summary>
@@ -383,6 +425,7 @@ namespace UnityEngine.StandIn
                         Debug.LogError("Trying to Invoke method: " + i.target.GetType().Name + "." + i.method + " couldn't be called.");
                 }
 
+                foreach (Action a in posted.ToList()) { posted.Remove(a); Guard(a); }
                 foreach (var t in tickers.ToList())
                 {
                     bool more = false;
