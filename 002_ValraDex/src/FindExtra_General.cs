@@ -80,6 +80,7 @@ public class FindExtra_General : Games_General
 			// Random.Range with ints excludes the upper bound, giving types 1 to 4.
 			rightSkinType = (SKIN_TYPE)Random.Range(1, 5);
 		}while(IsSkinTypeInMemory(rightSkinType, list_prevRightSkinType));
+		list_prevRightSkinType.Insert(0, rightSkinType);
 
 		// усекаем список по необходимости
 		if(list_prevRightSkinType.Count > countHistoryMemory)
@@ -91,6 +92,7 @@ public class FindExtra_General : Games_General
 		do{
 			extraSkinType = (SKIN_TYPE)Random.Range(1, 5);
 		}while(IsSkinTypeInMemory(extraSkinType, list_prevExtraSkinType) || (extraSkinType == rightSkinType));
+		list_prevExtraSkinType.Insert(0, extraSkinType);
 
 		// усекаем список по необходимости
 		if(list_prevExtraSkinType.Count > countHistoryMemory)

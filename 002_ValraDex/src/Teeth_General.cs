@@ -122,7 +122,7 @@ public class Teeth_General : MonoBehaviour {
 
 	public float Hide()
 	{
-		if (ShowPos.y > HidePos.y)
+		if (ShowPos.y < HidePos.y)
 						//Jump
 						return script_Teeth_Action.JumpAction ((Vector2)HidePos, Random.Range(390,410), Random.Range(0, 0.5f));
 		else

@@ -5,13 +5,11 @@ namespace Example
     {
         public static void Menu() => MainCamera();
         public static void Loading() => MainCamera();
-        public static void FindItem() => MainCamera();
         public static void Clean() => MainCamera();
         public static void Trash() => MainCamera();
         public static void Beach() => MainCamera();
         public static void Suits() => MainCamera();
         public static void HillsKing() => MainCamera();
-        public static void ExtraItem() => MainCamera();
         public static void Image() => MainCamera();
         public static void Pices() => MainCamera();
         public static void Memory() => MainCamera();
