@@ -24,15 +24,6 @@ namespace Example
         public static void FindItem()
         {
             var game = TeethGame<FindItem_General>(GAMES_LEVEL.FindItem);
-            // The items show "<picture>_pattern" of the flowers, fruits and vegetables atlases (also in
-            // a skin information kept from an earlier scene, which stays the one the game asks).
-            foreach (var info in Object.FindObjectsOfType<TeethSkinInInformation>())
-                foreach (var skin in info.list_SkinStruct)
-                    if (skin.skinType == SKIN_INFORMATION_TYPE.flowers || skin.skinType == SKIN_INFORMATION_TYPE.fruits || skin.skinType == SKIN_INFORMATION_TYPE.vegetables)
-                        foreach (string name in skin.skinAtlas.textureNames.ToArray())
-                            if (!name.EndsWith("_pattern") && !skin.skinAtlas.textureNames.Contains(name + "_pattern"))
-                                skin.skinAtlas.AddTexture(name + "_pattern", 150, 150);
-
             var item = Obj<FindItem_Item>("Item");
             item.selfSprite = item.gameObject.AddComponent<SmoothMoves.Sprite>();
             game.prefab_Item = EngineHost.Prefab(item);

@@ -86,6 +86,13 @@ namespace Example
         static TextureAtlas SkinAtlas(string name, IEnumerable<string> names) =>
             TextureAtlas.Create(name, names.Where(n => !string.IsNullOrEmpty(n)).Distinct().ToArray());
 
+        /// <summary>Adds the item pictures ("&lt;name&gt;_pattern") that FindItem's items show.</summary>
+        static TextureAtlas WithPictures(TextureAtlas atlas)
+        {
+            foreach (string name in atlas.textureNames.ToArray()) atlas.AddTexture(name + "_pattern", 150, 150);
+            return atlas;
+        }
+
         /// <summary>The scene's TeethSkinInInformation with an atlas for each kind of skin.</summary>
         public static TeethSkinInInformation SkinInformation()
         {
@@ -101,9 +108,9 @@ namespace Example
                                                                             select Teeth_Skin_Accessory.GetAccessoryStr(a, x, i)),
                 [SKIN_INFORMATION_TYPE.animals] = SkinAtlas("Animals", from a in Values<Teeth_Skin_Animals.ANIMALS_TYPE>() from p in Values<Teeth_Skin_Animals.ANIMALS_PART>()
                                                                         select Name(typeof(Teeth_Skin_Animals), "GetAnimalsStr", a) + Name(typeof(Teeth_Skin_Animals), "GetAnimalsPartStr", a, p)),
-                [SKIN_INFORMATION_TYPE.flowers] = SkinAtlas("Flowers", Values<Teeth_Skin_Flowers.FLOWERS_TYPE>().Select(Teeth_Skin_Flowers.GetFlowersStr)),
-                [SKIN_INFORMATION_TYPE.fruits] = SkinAtlas("Fruits", Values<Teeth_Skin_Fruits.FRUITS_TYPE>().Select(Teeth_Skin_Fruits.GetFruitsStr)),
-                [SKIN_INFORMATION_TYPE.vegetables] = SkinAtlas("Vegetables", Values<Teeth_Skin_Vegetables.VEGETABLES_TYPE>().Select(Teeth_Skin_Vegetables.GetVegetableStr)),
+                [SKIN_INFORMATION_TYPE.flowers] = WithPictures(SkinAtlas("Flowers", Values<Teeth_Skin_Flowers.FLOWERS_TYPE>().Select(Teeth_Skin_Flowers.GetFlowersStr))),
+                [SKIN_INFORMATION_TYPE.fruits] = WithPictures(SkinAtlas("Fruits", Values<Teeth_Skin_Fruits.FRUITS_TYPE>().Select(Teeth_Skin_Fruits.GetFruitsStr))),
+                [SKIN_INFORMATION_TYPE.vegetables] = WithPictures(SkinAtlas("Vegetables", Values<Teeth_Skin_Vegetables.VEGETABLES_TYPE>().Select(Teeth_Skin_Vegetables.GetVegetableStr))),
                 [SKIN_INFORMATION_TYPE.beach_skin] = SkinAtlas("BeachSkin", bodies.SelectMany(b => new[] { b + "_naked", b + "_arm_1", b + "_arm_2" }).Append("cheek_naked")),
                 [SKIN_INFORMATION_TYPE.beach_parts] = SkinAtlas("BeachParts", from b in bodies from p in Values<Teeth_Skin_BeachSkin.PART_TYPE>() from i in Enumerable.Range(1, 8)
                                                                               select b + "_" + Teeth_Skin_BeachSkin.GetPartTypeStr(p) + "_" + i),
