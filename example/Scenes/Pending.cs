@@ -15,6 +15,5 @@ namespace Example
         public static void Image() => MainCamera();
         public static void Pices() => MainCamera();
         public static void Memory() => MainCamera();
-        public static void Gym() => MainCamera();
     }
 }
