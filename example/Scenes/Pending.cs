@@ -13,6 +13,5 @@ namespace Example
         public static void Image() => MainCamera();
         public static void Pices() => MainCamera();
         public static void Memory() => MainCamera();
-        public static void Gym() => MainCamera();
     }
 }
