@@ -30,6 +30,11 @@ namespace Example
 
             Obj<AlvitroHelper>("AlvitroHelper_Receiver", root);
 
+            DebugToolsPanel();
+        }
+
+        public static DebugTools DebugToolsPanel()
+        {
             var debug = Obj<DebugTools>("DebugTools");
             debug.DebugToolsButton = Obj<Button>("DebugToolsButton", debug.gameObject);
             debug.DebugToolsPanel = Obj("DebugToolsPanel", debug.gameObject);
@@ -39,6 +44,7 @@ namespace Example
             debug.AuthChangeButton = Obj<Button>("AuthChangeButton", debug.DebugToolsPanel);
             Obj<Text>("Text", debug.AuthChangeButton.gameObject);
             debug.DebugToolsPanel.SetActive(false);
+            return debug;
         }
     
         public static void FirstLoad()
