@@ -8,8 +8,6 @@ namespace Example
         public static void FindItem() => MainCamera();
         public static void Clean() => MainCamera();
         public static void Trash() => MainCamera();
-        public static void Beach() => MainCamera();
-        public static void Suits() => MainCamera();
         public static void HillsKing() => MainCamera();
         public static void ExtraItem() => MainCamera();
         public static void Image() => MainCamera();
