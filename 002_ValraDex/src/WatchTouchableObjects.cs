@@ -2,7 +2,8 @@ using UnityEngine;
 
 /// <summary>
 /// One object that a TouchableObjectController watches: the object, the component that stands for
-/// it, how touches are tested against it and the state of its current touch or drag.
+/// it, how touches are tested against it and the state of its current touch or drag. The parts a
+/// touch is tested against are looked up once, so a watched object destroyed later reads as null.
 /// </summary>
 public class WatchTouchableObjects
 {
@@ -14,6 +15,11 @@ public class WatchTouchableObjects
 	private Vector3 pointTouchDown;
 	private Vector3 pointStartPosition;
 	private Vector3 pointPrevPosition;
+	private BoxCollider selfBoxCollider;
+	private BoxCollider2D selfBoxCollider2D;
+	private MeshRenderer selfMeshRenderer;
+	private SkinnedMeshRenderer selfSkinnedMeshRenderer;
+	private objectSizeGetter selfObjectSizeGetter;
 
 	public WatchTouchableObjects(GameObject obj, touchType touchType, MonoBehaviour component, bool isMove)
 	{
@@ -21,6 +27,16 @@ public class WatchTouchableObjects
 		selfTouchType = touchType;
 		selfComponent = component;
 		isMoving = isMove;
+
+		selfBoxCollider = obj.GetComponent<BoxCollider>();
+		selfBoxCollider2D = obj.GetComponent<BoxCollider2D>();
+		selfMeshRenderer = obj.GetComponent<MeshRenderer>();
+		// A tooth's mesh lies below the watched root: it is the renderer of its bone animation.
+		selfSkinnedMeshRenderer = obj.GetComponent<SkinnedMeshRenderer>();
+		SmoothMoves.BoneAnimation anim = obj.GetComponent<SmoothMoves.BoneAnimation>();
+		if (selfSkinnedMeshRenderer == null && anim != null)
+			selfSkinnedMeshRenderer = anim.mRenderer;
+		selfObjectSizeGetter = obj.GetComponent<objectSizeGetter>();
 	}
 
 	public GameObject SelfObj
@@ -82,40 +98,26 @@ public class WatchTouchableObjects
 
 	public BoxCollider SelfBoxCollider
 	{
-		get { return selfObj.GetComponent<BoxCollider>(); }
+		get { return selfBoxCollider; }
 	}
 
 	public BoxCollider2D SelfBoxCollider2D
 	{
-		get { return selfObj.GetComponent<BoxCollider2D>(); }
+		get { return selfBoxCollider2D; }
 	}
 
 	public MeshRenderer SelfMeshRenderer
 	{
-		get { return selfObj.GetComponent<MeshRenderer>(); }
+		get { return selfMeshRenderer; }
 	}
 
-	/// <summary>
-	/// The object's own skinned renderer, or else the renderer of its bone animation (a tooth's
-	/// mesh lies below the watched root).
-	/// </summary>
 	public SkinnedMeshRenderer SelfSkinnedMeshRenderer
 	{
-		get
-		{
-			SkinnedMeshRenderer renderer = selfObj.GetComponent<SkinnedMeshRenderer>();
-			if (renderer == null)
-			{
-				SmoothMoves.BoneAnimation anim = selfObj.GetComponent<SmoothMoves.BoneAnimation>();
-				if (anim != null)
-					renderer = anim.mRenderer;
-			}
-			return renderer;
-		}
+		get { return selfSkinnedMeshRenderer; }
 	}
 
 	public objectSizeGetter SelfObjectSizeGetter
 	{
-		get { return selfObj.GetComponent<objectSizeGetter>(); }
+		get { return selfObjectSizeGetter; }
 	}
 }
