@@ -6,8 +6,6 @@ namespace Example
         public static void Menu() => MainCamera();
         public static void Loading() => MainCamera();
         public static void FindItem() => MainCamera();
-        public static void Clean() => MainCamera();
-        public static void Trash() => MainCamera();
         public static void Beach() => MainCamera();
         public static void Suits() => MainCamera();
         public static void HillsKing() => MainCamera();
