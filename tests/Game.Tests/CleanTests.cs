@@ -85,4 +85,41 @@ public class CleanTests
         Assert.Contains("auth", AlvitroUnityAdapter.Calls);
         Assert.Empty(EngineHost.Exceptions);
     }
+
+    [Fact]
+    public void FoodIsEatenOrBinnedUntilAllHaveFallenThenBeach()
+    {
+        Host.Open("Trash");
+        Random.InitState(1);
+        var game = Object.FindObjectOfType<Trash_General>();
+        game.MAX_PRODUCT_COUNT = 6;
+        Teeth_General tooth = game.script_Teeth_General;
+        Trash_Trash bin = game.script_Trash_Trash;
+        bool fed = false, binned = false;
+        while (!(fed && binned))
+        {
+            Trash_Product food = null;
+            Assert.True(EngineHost.RunUntil(() => (food = Object.FindObjectsOfType<Trash_Product>().FirstOrDefault(p =>
+                p.transform.position.x == 0 && p.transform.position.y < 200 && (p.isProductUseful ? !fed : !binned))) != null, 20));
+            if (food.isProductUseful)
+            {
+                Host.Drag(food.transform.position, Center(tooth.script_Teeth_Skin.selfAnim.mRenderer));
+                Assert.True(EngineHost.RunUntil(() => food == null && tooth.script_Teeth_Skin.CurrentEmotion == Teeth_Skin_Emotion.EMOTION_TYPE.happy, 5));
+                Assert.True(game.system_Clean.isPlaying);
+                fed = true;
+            }
+            else
+            {
+                Host.Drag(food.transform.position, bin.boxCollider.bounds.center);
+                Assert.True(bin.coverAnim.IsPlaying("Open"));
+                Assert.True(EngineHost.RunUntil(() => bin.coverAnim.IsPlaying("Close"), 5));
+                Assert.False(food.gameObject.activeSelf);
+                binned = true;
+            }
+        }
+
+        Assert.True(EngineHost.RunUntil(() => SceneManager.GetActiveScene().name == "Loading", 30));
+        Assert.Equal(GAMES_LEVEL.Beach, Loading_General.loadingLevel);
+        Assert.Empty(EngineHost.Exceptions);
+    }
 }
