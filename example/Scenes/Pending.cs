@@ -6,8 +6,6 @@ namespace Example
         public static void Menu() => MainCamera();
         public static void Loading() => MainCamera();
         public static void HillsKing() => MainCamera();
-        public static void Image() => MainCamera();
-        public static void Pices() => MainCamera();
         public static void Memory() => MainCamera();
     }
 }
