@@ -160,7 +160,7 @@ public class ConfigMain : MonoBehaviour
     #region flurry&appsflayer functions
     public static void RateApp()
     {
-        string url = "";
+        string url = "market://details?id=" + GetCurrentAppID();
         Application.OpenURL(url);
     }
 

@@ -112,6 +112,7 @@ public class Localization : MonoBehaviour
 		{
 			lang = GetSystemLanguages();
 		}
+		ConfigMain.CurrentLanguage = lang;
 		//il primo lo carico solo la prima volta
 		if (list_baseLangDictionary == null)
 		{

@@ -49,6 +49,9 @@ public class MainMenu_ButtonsController : MonoBehaviour {
 	void OnButtonEmailClick() { ShowPopUpParentLock(OnEmail); }
 	
 	public void Rate() {
+		PopUp_RateApp inst = (PopUp_RateApp)Instantiate(prefab_PopUpRate);
+		inst.OnPopUpRateApply = OnRateParentCheck;
+		inst.OnPopUpRateDecide = OnRateDecideParentCheck;
 	}
 	
 	void OnButtonRateClick() {

@@ -3,8 +3,6 @@ namespace Example
 {
     public static partial class Scenes
     {
-        public static void Menu() => MainCamera();
-        public static void Loading() => MainCamera();
         public static void FindItem() => MainCamera();
         public static void Clean() => MainCamera();
         public static void Trash() => MainCamera();
