@@ -12,7 +12,7 @@ public class MenuTests
     static string PrefsFile => Path.Combine(Host.DataPath, "playerprefs.json");
     /// <summary>A fresh install: no PlayerPrefs yet.</summary>
     internal static void Fresh() { if (File.Exists(PrefsFile)) File.Delete(PrefsFile); }
-    static int Saved(string key) => JsonDocument.Parse(File.ReadAllText(PrefsFile)).RootElement.GetProperty(key).GetInt32();
+    internal static int Saved(string key) => JsonDocument.Parse(File.ReadAllText(PrefsFile)).RootElement.GetProperty(key).GetInt32();
     static string Active => SceneManager.GetActiveScene().name;
     static T Find<T>(string name) => GameObject.Find(name).GetComponent<T>();
     static void Tap(string name) => Host.Tap(GameObject.Find(name).transform.position);

@@ -1,0 +1,54 @@
+using System.Linq;
+using System.Threading;
+using Example;
+using UnityEngine;
+using UnityEngine.StandIn;
+using Xunit;
+
+public class AdsTests
+{
+    [Fact]
+    public void BannerFromTheAdServerSlidesInAndOpensItsLinkBehindTheParentLock()
+    {
+        var server = new AdServer();
+        WWW.HostMap["ads.example"] = server.Url;
+        try
+        {
+            MenuTests.Fresh();
+            Host.Open("Menu");
+            PlayerPrefs.SetInt("RateNotShow", 1); // no rate popup on the third start
+            EngineHost.Run(3);
+            Assert.Equal(1, MenuTests.Saved("OurAdsEventsCount"));
+            Assert.Empty(server.Queries);
+            Assert.Null(Object.FindObjectOfType<AdsObject>());
+
+            // Next start: frames at real pace while the reply comes, so the download takes little game time.
+            Host.Open("Menu");
+            while (Object.FindObjectOfType<AdsObject>() == null && Time.time < 1.5f) { Thread.Sleep(20); EngineHost.Step(); }
+            Assert.Equal(new[] { "platform=Android&lang=en&fromapp=com.sample.teethgame" }, server.Queries);
+            AdsObject banner = Object.FindObjectOfType<AdsObject>();
+            var show = new Vector2(Scenes.CameraSize * Camera.main.aspect - AdServer.Width / 2, Scenes.CameraSize - AdServer.Height / 2);
+            EngineHost.Run(1.95f - Time.time);
+            Assert.Equal(show.x + AdServer.Width, banner.transform.position.x, 1);
+            EngineHost.Run(1);
+            Assert.Equal(show, (Vector2)banner.transform.position);
+
+            Host.Tap(banner.transform.position);
+            MenuTests.AnswerParentLock(true);
+            Assert.Equal(new[] { AdServer.Link }, Application.OpenedUrls);
+
+            server.Dispose();
+            int logged = Debug.Messages.Count;
+            Host.Open("Menu");
+            Assert.True(EngineHost.RunUntil(() => Debug.Messages.Skip(logged).Any(m => m.StartsWith("OurAds - ")), 10));
+            EngineHost.Run(3);
+            Assert.Null(Object.FindObjectOfType<AdsObject>());
+        }
+        finally
+        {
+            server.Dispose();
+            WWW.HostMap.Remove("ads.example");
+        }
+        Assert.Empty(EngineHost.Exceptions);
+    }
+}
