@@ -31,25 +31,28 @@ namespace Example
         /// <summary>The phone's data folder (PlayerPrefs live there); kept across restarts.</summary>
         public static string DataPath = Path.Combine(Path.GetTempPath(), "teeth-game-data");
 
-        /// <summary>Starts the player afresh: index 0, then the start-up methods, as on the phone.</summary>
-        public static void Start()
+        /// <summary>Starts the player: index 0, then the start-up methods, as on the phone. A fresh install unless it is a restart (PlayerPrefs kept).</summary>
+        public static void Start(bool restart = false)
         {
-            Prepare();
+            Prepare(restart);
             EngineHost.Boot();
         }
 
-        /// <summary>Starts the player afresh directly in one scene (as from the editor, without the start-up methods).</summary>
-        public static void Open(string scene)
+        /// <summary>Starts the player directly in one scene (as from the editor, without the start-up methods).</summary>
+        public static void Open(string scene, bool restart = false)
         {
-            Prepare();
+            Prepare(restart);
             EngineHost.Open(scene);
         }
 
-        static void Prepare()
+        static void Prepare(bool restart)
         {
             EngineHost.Reset();
             Application.persistentDataPath = DataPath;
+            if (!restart) PlayerPrefs.DeleteAll();
             AndroidNative.PackageName = "com.sample.TeethGame";
+            // The ad service's host is this machine (the local ad server stand-in, if it runs).
+            WWW.HostMap.TryAdd("ads.example", "http://127.0.0.1:8090");
             foreach (var entry in buildList) EngineHost.BuildList.Add(entry);
         }
 

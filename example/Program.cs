@@ -10,7 +10,8 @@ namespace Example
     {
         public static int Main(string[] args)
         {
-            Host.Start();
+            // The phone keeps the game's data between starts.
+            Host.Start(restart: true);
             bool menu = EngineHost.RunUntil(() => SceneManager.GetActiveScene().name == "Menu", 120f);
             if (!menu)
             {

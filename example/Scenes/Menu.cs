@@ -73,12 +73,19 @@ namespace Example
             ads.prefab_Ads.gameObject.AddComponent<MeshRenderer>().localBounds = new Bounds(Vector3.zero, new Vector3(10, 0, 10));
             ads.prefab_Ads.transform.localRotation = Quaternion.Euler(-90, 0, 0);
             EngineHost.Prefab(ads.prefab_Ads);
+
+            MenuLocks();
         }
 
         public static void Loading()
         {
             MainCamera();
             Obj<Loading_General>("Loading_General");
+            // The loading picture on a plane (10 x 10) turned to the camera.
+            var background = Obj<PlaneTextureController>("Background", null, 0, 0, 10);
+            background.gameObject.AddComponent<MeshRenderer>().localBounds = new Bounds(Vector3.zero, new Vector3(10, 0, 10));
+            background.transform.localRotation = Quaternion.Euler(-90, 0, 0);
+            background.pngName = "bg_loading";
         }
 
         /// <summary>The games' menu button (top left corner): back to the Menu through Loading.</summary>

@@ -38,7 +38,7 @@ namespace UnityEngine.StandIn
         {
             foreach (GameObject go in objects.ToList()) go.destroyed = true;
             objects.Clear(); behaviours.Clear(); pendingDestroy.Clear(); delayedDestroy.Clear();
-            invokes.Clear(); coroutines.Clear(); tickers.Clear(); posted.Clear(); Exceptions.Clear(); BuildList.Clear(); ActivatedScenes.Clear();
+            invokes.Clear(); coroutines.Clear(); tickers.Clear(); posted.Clear(); Exceptions.Clear(); BuildList.Clear(); ActivatedScenes.Clear(); Debug.Messages.Clear();
             suspend = 0; FrameCount = 0;
             Time.Reset();
             Input.Reset();

@@ -14,7 +14,6 @@ public class AdsTests
         WWW.HostMap["ads.example"] = server.Url;
         try
         {
-            MenuTests.Fresh();
             Host.Open("Menu");
             PlayerPrefs.SetInt("RateNotShow", 1); // no rate popup on the third start
             EngineHost.Run(3);
@@ -23,7 +22,7 @@ public class AdsTests
             Assert.Null(Object.FindObjectOfType<AdsObject>());
 
             // Next start: frames at real pace while the reply comes, so the download takes little game time.
-            Host.Open("Menu");
+            Host.Open("Menu", restart: true);
             while (Object.FindObjectOfType<AdsObject>() == null && Time.time < 1.5f) { Thread.Sleep(20); EngineHost.Step(); }
             Assert.Equal(new[] { "platform=Android&lang=en&fromapp=com.sample.teethgame" }, server.Queries);
             AdsObject banner = Object.FindObjectOfType<AdsObject>();
@@ -38,9 +37,9 @@ public class AdsTests
             Assert.Equal(new[] { AdServer.Link }, Application.OpenedUrls);
 
             server.Dispose();
-            int logged = Debug.Messages.Count;
-            Host.Open("Menu");
-            Assert.True(EngineHost.RunUntil(() => Debug.Messages.Skip(logged).Any(m => m.StartsWith("OurAds - ")), 10));
+            Host.Open("Menu", restart: true);
+            // The refused request takes real time: frames at real pace until it is logged.
+            Assert.True(EngineHost.RunUntil(() => { Thread.Sleep(20); return Debug.Messages.Any(m => m.StartsWith("OurAds - ")); }, 10));
             EngineHost.Run(3);
             Assert.Null(Object.FindObjectOfType<AdsObject>());
         }

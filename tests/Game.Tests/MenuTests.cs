@@ -10,8 +10,6 @@ using Xunit;
 public class MenuTests
 {
     static string PrefsFile => Path.Combine(Host.DataPath, "playerprefs.json");
-    /// <summary>A fresh install: no PlayerPrefs yet.</summary>
-    internal static void Fresh() { if (File.Exists(PrefsFile)) File.Delete(PrefsFile); }
     internal static int Saved(string key) => JsonDocument.Parse(File.ReadAllText(PrefsFile)).RootElement.GetProperty(key).GetInt32();
     static string Active => SceneManager.GetActiveScene().name;
     static T Find<T>(string name) => GameObject.Find(name).GetComponent<T>();
@@ -30,7 +28,6 @@ public class MenuTests
     [Fact]
     public void LevelButtonsOpenTheGameThroughLoadingOrAskForThePurchase()
     {
-        Fresh();
         Host.Start();
         Assert.True(EngineHost.RunUntil(() => Active == "Menu", 60));
         EngineHost.Run(1);
@@ -73,7 +70,6 @@ public class MenuTests
     [Fact]
     public void MusicButtonSwitchesTheMusicAndTheSettingSurvivesARestart()
     {
-        Fresh();
         Host.Open("Menu");
         EngineHost.Run(1);
         Tap("MUSIC");
@@ -82,7 +78,7 @@ public class MenuTests
         Assert.Equal("music_off", Find<MainMenu_FunctionalButton>("MUSIC").selfSprite.TextureName);
         Assert.False(AudioController.Instance.IsMusicPlayNow());
 
-        Host.Open("Menu");
+        Host.Open("Menu", restart: true);
         EngineHost.Run(1);
         Assert.Equal("music_off", Find<MainMenu_FunctionalButton>("MUSIC").selfSprite.TextureName);
         Assert.False(AudioController.Instance.IsMusicPlayNow());
@@ -97,7 +93,6 @@ public class MenuTests
     [Fact]
     public void LinkButtonsOpenTheirLinkOnlyForTheRightSum()
     {
-        Fresh();
         Host.Open("Menu");
         EngineHost.Run(1);
         Tap("FB");
@@ -119,10 +114,9 @@ public class MenuTests
     [Fact]
     public void ThirdMenuStartAsksForARating()
     {
-        Fresh();
         for (int start = 1; start <= 3; start++)
         {
-            Host.Open("Menu");
+            Host.Open("Menu", restart: start > 1);
             EngineHost.Run(1);
             Assert.Equal(start == 3, Object.FindObjectOfType<PopUp_RateApp>() != null);
         }
@@ -146,7 +140,6 @@ public class MenuTests
     [Fact]
     public void TextsComeInTheDeviceLanguageOrElseInEnglish()
     {
-        Fresh();
         Host.Open("Menu");
         Application.systemLanguage = SystemLanguage.German;
         try
@@ -168,7 +161,6 @@ public class MenuTests
     [Fact]
     public void SoundEffectsFollowTheSfxSetting()
     {
-        Fresh();
         Host.Open("Menu");
         EngineHost.Run(1);
         AudioController audio = AudioController.Instance;

@@ -46,12 +46,13 @@ public class SdkTests
     public void AuthAndPushedMessagesSetPremiumAndTheLocksFollow()
     {
         BootToMenu();
-        EngineHost.Build(Scenes.MenuLocks);
         EngineHost.Step();
+        MainMenu_LevelButton[] levels = Object.FindObjectsOfType<MainMenu_LevelButton>();
         GameObject lockButton = Object.FindObjectOfType<AlvitroLockButton>().lockButton.gameObject;
         GameObject lockObject = Object.FindObjectOfType<AlvitroLockGameObject>().lockGameObject;
         bool Locked() => lockButton.activeSelf && lockObject.activeSelf;
         Assert.True(Locked());
+        Assert.Contains(levels, level => level.IsLockGame);
 
         var callbacks = new List<bool>();
         var events = new List<bool>();
@@ -72,6 +73,7 @@ public class SdkTests
         Assert.Equal(2, Sent("auth"));
         Assert.Equal(new[] { false, true }, callbacks);
         Assert.False(lockButton.activeSelf || lockObject.activeSelf);
+        Assert.DoesNotContain(levels, level => level.IsLockGame);
 
         void Push(string json) { AlvitroUnityAdapter.Push(json); EngineHost.Step(); }
         Push("{\"code\":100,\"data\":{\"result\":1}}");
