@@ -102,7 +102,8 @@ public class HillsKing_Hands : MonoBehaviour
 
 		SetHandFirstPos(time,delay);
 		
-		Invoke("CompleteShot",1f);
+		if(script_HillsKingGeneral!=null)
+		    Invoke("CompleteShot",1f);
 	}
 	
 	/// <summary>

@@ -132,6 +132,7 @@ public class HillsKing_Microbe : ObjectPoolItemList
 	
 	public void Move()
 	{
+		jumpCount = 0;
 		selfAnim.RegisterUserTriggerDelegate( OnMicrobeAction );
 		
 		selfAnim.Play("Move");
@@ -155,7 +156,7 @@ public class HillsKing_Microbe : ObjectPoolItemList
 		else if(triggerEvent.tag == "OnJumpDown")
 		{
 			// Past three jumps the germ vanishes instead of landing.
-			if(jumpCount>3)
+			if(++jumpCount>3)
 			{
 				iTween.Stop(gameObject);
 				selfAnim.Stop();

@@ -91,7 +91,7 @@ public class Memory_General : Games_General
 			// Once the last house is gone the round ends after 0.5 s; with an empty list this
 			// fires exactly once.
 			Destroy(self.gameObject);
-			script_TouchableObjectController.RemoveWatchObject(self.gameObject);
+			script_TouchableObjectController.RemoveWatchObject(self.spriteHouse.gameObject);
 			
 			if(this.list_House.Count == 0)
 			{

@@ -10,11 +10,9 @@ namespace Example
         public static void Trash() => MainCamera();
         public static void Beach() => MainCamera();
         public static void Suits() => MainCamera();
-        public static void HillsKing() => MainCamera();
         public static void ExtraItem() => MainCamera();
         public static void Image() => MainCamera();
         public static void Pices() => MainCamera();
-        public static void Memory() => MainCamera();
         public static void Gym() => MainCamera();
     }
 }
