@@ -11,10 +11,7 @@ namespace Example
     {
         public static void Beach()
         {
-            MainCamera();
-            TeethSkinInInformation info = SkinInformation();
-            var touch = Obj<TouchableObjectController>("TouchableObjectController");
-            touch.useTouchBy = touchType.touchTestBy_mesh;
+            var game = GameScene<Beach_General>(GAMES_LEVEL.Beach, touchType.touchTestBy_mesh, out TeethSkinInInformation info);
 
             // The shy clip: its user triggers start and end the parts' return. It plays on its own layer,
             // so the shy face (Sad_4) that the game sets right after it does not stop it.
@@ -30,20 +27,13 @@ namespace Example
             part.spriteInner.SetAtlas(parts);
             part.outlineColor = Color.white;
 
-            var game = Obj<Beach_General>("Beach_General");
-            game.script_TouchableObjectController = touch;
             game.prefab_Teeth = tooth;
             game.prefab_Item = EngineHost.Prefab(part);
-            game.script_CompleteEffect = CompleteEffect();
-            game.currentLevel = GAMES_LEVEL.Beach;
         }
 
         public static void Suits()
         {
-            MainCamera();
-            TeethSkinInInformation info = SkinInformation();
-            var touch = Obj<TouchableObjectController>("TouchableObjectController");
-            touch.useTouchBy = touchType.touchTestBy_mesh;
+            var game = GameScene<Suits_General>(GAMES_LEVEL.Suits, touchType.touchTestBy_mesh, out TeethSkinInInformation info);
 
             // A suit part to drag for each suit and each part that a round can leave out: its picture
             // and the bones that it takes off and puts back on the tooth (the game's own bone lists).
@@ -64,13 +54,9 @@ namespace Example
                     items.Add(EngineHost.Prefab(item));
                 }
 
-            var game = Obj<Suits_General>("Suits_General");
-            game.script_TouchableObjectController = touch;
             game.prefab_Teeth = ToothPrefab();
             game.prefab_ItemsArr = items.ToArray();
             game.prefab_Item = items[0];
-            game.script_CompleteEffect = CompleteEffect();
-            game.currentLevel = GAMES_LEVEL.Suits;
         }
     }
 }

@@ -8,24 +8,10 @@ namespace Example
 {
     public static partial class Scenes
     {
-        static SmoothMoves.Sprite SpriteObj(string name, GameObject parent, float x, float y, float w, float h)
-        {
-            var sprite = Obj<SmoothMoves.Sprite>(name, parent, x, y);
-            sprite.TextureSize = new Vector2(w, h);
-            return sprite;
-        }
-
         public static void Clean()
         {
-            MainCamera();
-            SkinInformation();
-            var touch = Obj<TouchableObjectController>("TouchableObjectController");
-            touch.useTouchBy = touchType.touchTestBy_mesh;
-            var general = Obj<Clean_General>("Clean_General");
-            general.currentLevel = GAMES_LEVEL.Clean;
-            general.script_TouchableObjectController = touch;
+            var general = GameScene<Clean_General>(GAMES_LEVEL.Clean, touchType.touchTestBy_mesh, out _);
             general.prefab_Teeth = ToothPrefab();
-            general.script_CompleteEffect = CompleteEffect();
 
             // Two gums: the lower teeth stand on theirs, the upper ones hang from theirs (turned over);
             // food sits in each gum, pointing away from it (scale y's sign).
@@ -112,14 +98,7 @@ namespace Example
 
         public static void Trash()
         {
-            MainCamera();
-            SkinInformation();
-            var touch = Obj<TouchableObjectController>("TouchableObjectController");
-            touch.useTouchBy = touchType.touchTestBy_mesh;
-            var general = Obj<Trash_General>("Trash_General");
-            general.currentLevel = GAMES_LEVEL.Trash;
-            general.script_TouchableObjectController = touch;
-            general.script_CompleteEffect = CompleteEffect();
+            var general = GameScene<Trash_General>(GAMES_LEVEL.Trash, touchType.touchTestBy_mesh, out _);
             general.script_Teeth_General = Object.Instantiate(ToothPrefab());
             general.script_Teeth_General.transform.position = new Vector3(0, -300, -1);
 

@@ -1,4 +1,4 @@
-// Pieces that several scene builders share: plain objects, the camera.
+// Pieces that several scene builders share: plain objects, sprites, the camera.
 using UnityEngine;
 
 namespace Example
@@ -18,6 +18,14 @@ namespace Example
 
         public static T Obj<T>(string name, GameObject parent = null, float x = 0, float y = 0, float z = 0) where T : Component =>
             Obj(name, parent, x, y, z).AddComponent<T>();
+
+        /// <summary>A SmoothMoves sprite of the given size (no atlas).</summary>
+        public static SmoothMoves.Sprite SpriteObj(string name, GameObject parent, float x, float y, float w, float h)
+        {
+            var sprite = Obj<SmoothMoves.Sprite>(name, parent, x, y);
+            sprite.TextureSize = new Vector2(w, h);
+            return sprite;
+        }
 
         public static Camera MainCamera(float size = CameraSize, float x = 0, float y = 0)
         {

@@ -7,28 +7,21 @@ namespace Example
 {
     public static partial class Scenes
     {
-        /// <summary>What both games hold: camera, skin atlases, touch controller, completion effect, tooth.</summary>
-        static T TeethGame<T>(GAMES_LEVEL level) where T : Games_General
+        static T FindItemGame<T>(GAMES_LEVEL level) where T : Games_General
         {
-            MainCamera();
-            SkinInformation();
-            var game = Obj<T>(typeof(T).Name);
-            game.script_TouchableObjectController = Obj<TouchableObjectController>("TouchableObjectController");
-            game.script_TouchableObjectController.useTouchBy = touchType.touchTestBy_mesh;
-            game.script_CompleteEffect = CompleteEffect();
-            game.currentLevel = level;
+            var game = GameScene<T>(level, touchType.touchTestBy_mesh, out _);
             game.prefab_Teeth = ToothPrefab();
             return game;
         }
 
         public static void FindItem()
         {
-            var game = TeethGame<FindItem_General>(GAMES_LEVEL.FindItem);
+            var game = FindItemGame<FindItem_General>(GAMES_LEVEL.FindItem);
             var item = Obj<FindItem_Item>("Item");
             item.selfSprite = item.gameObject.AddComponent<SmoothMoves.Sprite>();
             game.prefab_Item = EngineHost.Prefab(item);
         }
 
-        public static void ExtraItem() => TeethGame<FindExtra_General>(GAMES_LEVEL.ExtraItem);
+        public static void ExtraItem() => FindItemGame<FindExtra_General>(GAMES_LEVEL.ExtraItem);
     }
 }

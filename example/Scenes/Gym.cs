@@ -11,8 +11,7 @@ namespace Example
     {
         static SmoothMoves.Sprite GymSprite(string name, GameObject parent, float x, float y, float size, float alpha = 1)
         {
-            var sprite = Obj<SmoothMoves.Sprite>(name, parent, x, y);
-            sprite.TextureSize = new Vector2(size, size);
+            var sprite = SpriteObj(name, parent, x, y, size, size);
             sprite.color = new Color(1, 1, 1, alpha);
             return sprite;
         }
@@ -36,13 +35,8 @@ namespace Example
 
         public static void Gym()
         {
-            MainCamera();
-            SkinInformation();
-            var touch = Obj<TouchableObjectController>("TouchableObjectController");
-
-            var gym = Obj<Gym_General>("Gym_General");
-            gym.script_TouchableObjectController = touch;
-            gym.script_CompleteEffect = CompleteEffect();
+            // The Gym has no level of its own: currentLevel keeps its first value.
+            var gym = GameScene<Gym_General>(GAMES_LEVEL.FindItem, touchType.touchTestBy_none, out _);
 
             // The tooth stands below the middle; its stones sit on its front (local units of the tooth).
             Teeth_General tooth = Object.Instantiate(ToothPrefab());

@@ -12,16 +12,8 @@ namespace Example
     {
         public static void HillsKing()
         {
-            MainCamera();
-            SkinInformation();
-            var touch = Obj<TouchableObjectController>("TouchableObjectController");
-            touch.useTouchBy = touchType.touchTestBy_skinnedmesh;
-
-            var general = Obj<HillsKing_General>("HillsKing_General");
-            general.script_TouchableObjectController = touch;
+            var general = GameScene<HillsKing_General>(GAMES_LEVEL.HillsKing, touchType.touchTestBy_skinnedmesh, out _);
             general.prefab_Teeth = ToothPrefab();
-            general.script_CompleteEffect = CompleteEffect();
-            general.currentLevel = GAMES_LEVEL.HillsKing;
             general.prefab_Hands = HandsPrefab();
 
             var controller = Obj<HillsKing_MicrobeController>("MicrobeController");
@@ -95,15 +87,7 @@ namespace Example
 
         public static void Memory()
         {
-            MainCamera();
-            SkinInformation();
-            var touch = Obj<TouchableObjectController>("TouchableObjectController");
-            touch.useTouchBy = touchType.touchTestBy_mesh;
-
-            var general = Obj<Memory_General>("Memory_General");
-            general.script_TouchableObjectController = touch;
-            general.script_CompleteEffect = CompleteEffect();
-            general.currentLevel = GAMES_LEVEL.Memory;
+            var general = GameScene<Memory_General>(GAMES_LEVEL.Memory, touchType.touchTestBy_mesh, out _);
             general.prefab_House = HousePrefab();
             general.roadGO = Obj("Road");
 

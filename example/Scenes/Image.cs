@@ -14,13 +14,8 @@ namespace Example
 
         public static void Image()
         {
-            MainCamera();
-            TeethSkinInInformation skins = SkinInformation();
-            var game = Obj<Image_General>("Image_General");
-            game.currentLevel = GAMES_LEVEL.Image;
-            game.script_TouchableObjectController = Obj<TouchableObjectController>("TouchableObjectController");
+            var game = GameScene<Image_General>(GAMES_LEVEL.Image, touchType.touchTestBy_none, out TeethSkinInInformation skins);
             game.prefab_Teeth = ToothPrefab();
-            game.script_CompleteEffect = CompleteEffect();
             game.prefab_Item = ImageItemPrefab();
             game.list_CompositeItemPrefabs = ImageAnimalItems(skins.GetSkinAtlas(SKIN_INFORMATION_TYPE.animals));
             game.buttonsBottomArr = new[]
@@ -31,13 +26,6 @@ namespace Example
             };
             game.script_Image_Panels = ImagePanels();
             game.script_ScrollController = ImageScrollList();
-        }
-
-        static SmoothMoves.Sprite ImageSprite(string name, GameObject parent, float w, float h, float x = 0, float y = 0)
-        {
-            var sprite = Obj<SmoothMoves.Sprite>(name, parent, x, y);
-            sprite.TextureSize = new Vector2(w, h);
-            return sprite;
         }
 
         /// <summary>A scroll item of the panel: its sprite measured by the size getter (the collider comes from the game).</summary>
@@ -98,8 +86,8 @@ namespace Example
             var panels = Obj<Image_Panels>("Panels");
 
             var top = Obj<Image_PanelTop>("PanelTop", panels.gameObject);
-            top.spriteLeftBorder = ImageSprite("LeftBorder", top.gameObject, 40, 100, -450);
-            top.spriteRightBorder = ImageSprite("RightBorder", top.gameObject, 40, 100, 450);
+            top.spriteLeftBorder = SpriteObj("LeftBorder", top.gameObject, -450, 0, 40, 100);
+            top.spriteRightBorder = SpriteObj("RightBorder", top.gameObject, 450, 0, 40, 100);
             var button = Obj<Image_ButtonTop>("ButtonTop");
             button.selfSprite = button.gameObject.AddComponent<SmoothMoves.Sprite>();
             button.selfSprite.TextureSize = new Vector2(80, 80);
@@ -107,13 +95,13 @@ namespace Example
             panels.script_Image_PanelTop = top;
 
             var side = Obj<Image_PanelSide>("PanelSide", panels.gameObject, -CameraSize * 2);
-            side.spriteMiddleBorder = ImageSprite("MiddleBorder", side.gameObject, 340, 2 * CameraSize);
+            side.spriteMiddleBorder = SpriteObj("MiddleBorder", side.gameObject, 0, 0, 340, 2 * CameraSize);
             side.progressBorderTop = Obj("ProgressTop", side.gameObject, 150, CameraSize - 30);
             side.progressBorderBottom = Obj("ProgressBottom", side.gameObject, 150, -CameraSize + 30);
-            side.spriteScrolling = ImageSprite("Scrolling", side.gameObject, 20, 60, 150, CameraSize - 60);
+            side.spriteScrolling = SpriteObj("Scrolling", side.gameObject, 150, CameraSize - 60, 20, 60);
             panels.script_Image_PanelSide = side;
 
-            panels.spriteMirror = ImageSprite("Mirror", panels.gameObject, 200, 300, CameraSize * 3, 100);
+            panels.spriteMirror = SpriteObj("Mirror", panels.gameObject, CameraSize * 3, 100, 200, 300);
             return panels;
         }
 
@@ -134,15 +122,8 @@ namespace Example
 
         public static void Pices()
         {
-            MainCamera();
-            SkinInformation();
-            var game = Obj<Pices_General>("Pices_General");
-            game.currentLevel = GAMES_LEVEL.Pices;
-            var touch = Obj<TouchableObjectController>("TouchableObjectController");
-            touch.useTouchBy = touchType.touchTestBy_mesh;
-            game.script_TouchableObjectController = touch;
+            var game = GameScene<Pices_General>(GAMES_LEVEL.Pices, touchType.touchTestBy_mesh, out _);
             game.prefab_Teeth = ToothPrefab(("ScaleShow", 15, new (int, string)[0]), ("ScaleHide", 15, new (int, string)[0]), ("ScaleHideFinalPos", 1, new (int, string)[0]));
-            game.script_CompleteEffect = CompleteEffect();
             game.atlasPicesPart = TextureAtlas.Create("PicesPart",
                 (from b in bodies from i in Enumerable.Range(1, 4) from n in new[] { b + "_" + i, b + "_part_" + i } select n).ToArray());
 

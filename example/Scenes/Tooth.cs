@@ -121,6 +121,23 @@ namespace Example
             return info;
         }
 
+        /// <summary>
+        /// What every game scene holds: camera, skin atlases, touch controller, and the game with its
+        /// level, completion effect and in-game menu button.
+        /// </summary>
+        public static T GameScene<T>(GAMES_LEVEL level, touchType touchBy, out TeethSkinInInformation skins) where T : Games_General
+        {
+            MainCamera();
+            skins = SkinInformation();
+            var game = Obj<T>(typeof(T).Name);
+            game.script_TouchableObjectController = Obj<TouchableObjectController>("TouchableObjectController");
+            game.script_TouchableObjectController.useTouchBy = touchBy;
+            game.currentLevel = level;
+            game.script_CompleteEffect = CompleteEffect();
+            game.prefab_ButtonsMainMenu = MenuButtonPrefab();
+            return game;
+        }
+
         /// <summary>The completion effect of the games: particle children that Launch switches on.</summary>
         public static Games_CompleteEffect CompleteEffect()
         {

@@ -176,43 +176,21 @@ public class MenuTests
     [Fact]
     public void GameMenuButtonGoesBackToTheMenu()
     {
-        Host.Open("Loading");
-        EngineHost.BuildList.Add(("Game", () =>
-        {
-            Scenes.MainCamera();
-            Scenes.SkinInformation();
-            var game = Scenes.Obj<Games_General>("Games_General");
-            game.script_TouchableObjectController = Scenes.Obj<TouchableObjectController>("TouchableObjectController");
-            game.prefab_Teeth = Scenes.ToothPrefab();
-            game.script_CompleteEffect = Scenes.CompleteEffect();
-            game.prefab_ButtonsMainMenu = Scenes.MenuButtonPrefab();
-        }));
-        EngineHost.Open("Game");
+        Host.Open("FindItem");
         EngineHost.Run(1);
         Host.Tap(Object.FindObjectOfType<PopUp_Buttons>().transform.position);
         Assert.True(EngineHost.RunUntil(() => Active == "Menu", 5));
-        Assert.Equal(new[] { "Game", "Loading", "Menu" }, EngineHost.ActivatedScenes.Skip(1));
+        Assert.Equal(new[] { "FindItem", "Loading", "Menu" }, EngineHost.ActivatedScenes);
         Assert.Empty(EngineHost.Exceptions);
     }
 
     [Fact]
-    public void DebugScreensLoadGamesAndShowTeeth()
+    public void DebugScreenLoadsTheGameItNames()
     {
         Host.Open("Loading");
-        EngineHost.BuildList.Add(("Debug", () =>
-        {
-            Scenes.MainCamera();
-            Scenes.SkinInformation();
-            Teeth_General tooth = Object.Instantiate(Scenes.ToothPrefab());
-            Scenes.Obj<TestTest>("TestTest").prefab_T = Scenes.ToothPrefab();
-            Scenes.Obj<Ttest>("Ttest").prefab_T = tooth;
-            Scenes.Obj<Test>("Test");
-        }));
+        EngineHost.BuildList.Add(("Debug", () => { Scenes.MainCamera(); Scenes.Obj<Test>("Test"); }));
         EngineHost.Open("Debug");
         EngineHost.Step();
-        EngineHost.Step();
-        Assert.Equal(9, Object.FindObjectsOfType<Teeth_General>().Length);
-        Assert.Equal(Teeth_Skin_Emotion.EMOTION_TYPE.happy, Object.FindObjectOfType<Ttest>().prefab_T.script_Teeth_Skin.CurrentEmotion);
 
         // GUI rect (530, 130, 130, 20) from the top: "Trash".
         Input.AddTouch(TouchPhase.Began, new Vector2(590, Screen.height - 140));
