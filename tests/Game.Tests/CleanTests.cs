@@ -82,6 +82,7 @@ public class CleanTests
 
         Assert.True(EngineHost.RunUntil(() => SceneManager.GetActiveScene().name == "Loading", 10));
         Assert.Equal(next, Loading_General.loadingLevel);
+        Assert.True(EngineHost.RunUntil(() => SceneManager.GetActiveScene().name == next.ToString(), 10));
         Assert.Contains("auth", AlvitroUnityAdapter.Calls);
         Assert.Empty(EngineHost.Exceptions);
     }

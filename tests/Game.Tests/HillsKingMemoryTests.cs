@@ -63,9 +63,12 @@ public class HillsKingMemoryTests
     static void Tap(Memory_House house) => Host.Tap(house.spriteHouse._meshRenderer.bounds.center);
 
     [Fact]
-    public void Memory_PairsStayOpenOthersCloseAndFourRoundsLeadToCount()
+    public void Memory_PairsStayOpenOthersCloseAndFourRoundsLeadBackToTheMenu()
     {
-        Host.Open("Memory");
+        // Chosen from the Menu: through Loading.
+        Host.Open("Loading");
+        Loading_General.loadingLevel = GAMES_LEVEL.Memory;
+        Assert.True(EngineHost.RunUntil(() => SceneManager.GetActiveScene().name == "Memory", 5));
         var touch = Object.FindObjectOfType<TouchableObjectController>();
         foreach (int count in new[] { 4, 6, 8, 10 })
         {
@@ -94,6 +97,7 @@ public class HillsKingMemoryTests
         }
         Assert.True(EngineHost.RunUntil(() => SceneManager.GetActiveScene().name == "Loading", 20));
         Assert.Equal(GAMES_LEVEL.COUNT, Loading_General.loadingLevel);
+        Assert.True(EngineHost.RunUntil(() => SceneManager.GetActiveScene().name == "Menu", 5));
         Assert.Empty(EngineHost.Exceptions);
     }
 }
