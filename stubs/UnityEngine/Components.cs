@@ -10,26 +10,16 @@ using UnityEngine.StandIn;
 
 namespace UnityEngine
 {
-    public enum CameraClearFlags { Skybox = 1, Color = 2, Depth = 3, Nothing = 4 }
 
     public class Camera : Behaviour
     {
         public bool orthographic = true;
         public float orthographicSize = 5;
-        public float fieldOfView = 60;
-        public float nearClipPlane = 0.3f, farClipPlane = 1000;
-        public float depth;
-        public Color backgroundColor = Color.black;
-        public CameraClearFlags clearFlags = CameraClearFlags.Color;
-        public int cullingMask = -1;
         public RenderTexture targetTexture;
         public float aspect => (float)Screen.width / Screen.height;
-        public int pixelWidth => Screen.width;
-        public int pixelHeight => Screen.height;
 
         public static Camera main =>
             EngineHost.LiveObjectsTagged("MainCamera").Select(g => g.GetComponent<Camera>()).FirstOrDefault(c => c != null && c.enabled);
-        public static Camera[] allCameras => Object.FindObjectsOfType<Camera>();
 
         public Vector3 ScreenToWorldPoint(Vector3 p)
         {
@@ -43,11 +33,9 @@ namespace UnityEngine
             Vector3 local = Quaternion.Inverse(transform.rotation) * (world - transform.position);
             return new Vector3((local.x / w + 0.5f) * Screen.width, (local.y / h + 0.5f) * Screen.height, local.z);
         }
-        public Vector3 ViewportToWorldPoint(Vector3 v) => ScreenToWorldPoint(new Vector3(v.x * Screen.width, v.y * Screen.height, v.z));
-        public Vector3 WorldToViewportPoint(Vector3 w) { Vector3 s = WorldToScreenPoint(w); return new Vector3(s.x / Screen.width, s.y / Screen.height, s.z); }
         public Ray ScreenPointToRay(Vector3 p)
         {
-            Vector3 origin = ScreenToWorldPoint(new Vector3(p.x, p.y, nearClipPlane));
+            Vector3 origin = ScreenToWorldPoint(new Vector3(p.x, p.y, 0));
             return new Ray(origin, transform.forward);
         }
         /// <summary>Nothing is drawn; a target texture only records that a frame was rendered.</summary>
@@ -82,16 +70,10 @@ namespace UnityEngine
         public Texture mainTexture { get => texture; set => texture = value; }
         public Color color { get => tint; set => tint = value; }
         public void SetFloat(string prop, float v) => floats[prop] = v;
-        public float GetFloat(string prop) => floats.TryGetValue(prop, out float v) ? v : 0;
-        public bool HasProperty(string prop) => prop == "_Color" || prop == "_MainTex" || floats.ContainsKey(prop) || (shaderRef != null && shaderRef.name.Contains("Fade") && prop == "_Opacity");
         public void SetColor(string prop, Color c) { if (prop == "_Color" || prop == "_TintColor") tint = c; }
-        public Color GetColor(string prop) => tint;
         public void SetTexture(string prop, Texture t) => texture = t;
-        public Texture GetTexture(string prop) => texture;
     }
 
-    public enum FilterMode { Point, Bilinear, Trilinear }
-    public enum TextureWrapMode { Repeat, Clamp }
     public enum TextureFormat { Alpha8 = 1, ARGB4444 = 2, RGB24 = 3, RGBA32 = 4, ARGB32 = 5, RGB565 = 7 }
 
     public class Texture : Object
@@ -99,15 +81,11 @@ namespace UnityEngine
         [SerializeField] internal int w, h;
         public virtual int width { get => w; set => w = value; }
         public virtual int height { get => h; set => h = value; }
-        public FilterMode filterMode;
-        public TextureWrapMode wrapMode;
     }
 
     public class Texture2D : Texture
     {
         public TextureFormat format { get; }
-        /// <summary>Released textures stay readable but are marked, so a test can see the release.</summary>
-        public bool Released { get; internal set; }
         public Texture2D(int width, int height) : this(width, height, TextureFormat.RGBA32, false) { }
         public Texture2D(int width, int height, TextureFormat format, bool mipmap) { w = width; h = height; this.format = format; }
         internal Texture2D() { }
@@ -135,12 +113,8 @@ namespace UnityEngine
             return false;
         }
         public void SetPixels32(Color32[] colors) { }
-        public void SetPixels(Color[] colors) { }
-        public void SetPixel(int x, int y, Color c) { }
-        public Color GetPixel(int x, int y) => Color.clear;
         public void Apply() { }
         public void Apply(bool mipmaps) { }
-        public bool Resize(int width, int height) { w = width; h = height; return true; }
         public void ReadPixels(Rect source, int destX, int destY) { }
 
         /// <summary>A real PNG of this texture's size (blank pixels: nothing is drawn here).</summary>
@@ -190,17 +164,6 @@ namespace UnityEngine
         public void Release() { }
     }
 
-    public class Mesh : Object
-    {
-        public Bounds bounds;
-    }
-
-    public class MeshFilter : Component
-    {
-        public Mesh mesh;
-        public Mesh sharedMesh { get => mesh; set => mesh = value; }
-    }
-
     public class Renderer : Component
     {
         [SerializeField] Material sharedMat;
@@ -208,10 +171,7 @@ namespace UnityEngine
         bool ownsMaterial;
         /// <summary>Bounds in the object's own space; the world bounds follow the transform.</summary>
         public Bounds localBounds = new Bounds(Vector3.zero, Vector3.one);
-        public int sortingOrder;
-        public string sortingLayerName = "Default";
         public bool enabled { get => enabledFlag; set => enabledFlag = value; }
-        public bool isVisible => enabledFlag && gameObject.activeInHierarchy;
 
         public Material sharedMaterial { get => sharedMat; set { sharedMat = value; ownsMaterial = false; } }
         public Material material
@@ -224,8 +184,6 @@ namespace UnityEngine
             }
             set { sharedMat = value; ownsMaterial = true; }
         }
-        public Material[] materials { get => new[] { material }; set => material = value.FirstOrDefault(); }
-        public Material[] sharedMaterials { get => new[] { sharedMat }; set => sharedMat = value.FirstOrDefault(); }
 
         public Bounds bounds => TransformBounds(transform, localBounds);
 
@@ -241,14 +199,11 @@ namespace UnityEngine
     public class MeshRenderer : Renderer { }
     public class SkinnedMeshRenderer : Renderer
     {
-        public Mesh sharedMesh;
     }
-    public class ParticleSystemRenderer : Renderer { }
 
     public class Collider : Component
     {
         public bool enabled = true;
-        public bool isTrigger;
         public virtual Bounds bounds => new Bounds(transform.position, Vector3.zero);
     }
 
@@ -262,7 +217,6 @@ namespace UnityEngine
     public class Collider2D : Behaviour
     {
         public Vector2 offset;
-        public bool isTrigger;
         public virtual Bounds bounds => new Bounds(transform.position, Vector3.zero);
         public bool OverlapPoint(Vector2 p) { Bounds b = bounds; return p.x >= b.min.x && p.x <= b.max.x && p.y >= b.min.y && p.y <= b.max.y; }
     }
@@ -322,9 +276,6 @@ namespace UnityEngine
     {
         [SerializeField] float seconds;
         public float length => seconds;
-        public int samples => (int)(seconds * frequency);
-        public int frequency { get; private set; } = 44100;
-        public int channels { get; private set; } = 1;
 
         /// <summary>A clip of the given length (host side: for clips that come from the builders).</summary>
         public static AudioClip Create(string name, float lengthSeconds) => new AudioClip { name = name, seconds = lengthSeconds };
@@ -335,8 +286,6 @@ namespace UnityEngine
             var clip = new AudioClip();
             if (d.Length < 44 || d[0] != 'R' || d[8] != 'W') return clip;
             int byteRate = BitConverter.ToInt32(d, 28);
-            clip.channels = BitConverter.ToInt16(d, 22);
-            clip.frequency = BitConverter.ToInt32(d, 24);
             for (int i = 12; i + 8 <= d.Length;)
             {
                 string id = System.Text.Encoding.ASCII.GetString(d, i, 4);
@@ -348,19 +297,14 @@ namespace UnityEngine
         }
     }
 
-    public enum AudioRolloffMode { Logarithmic, Linear, Custom }
 
     /// <summary>Makes no sound: playing lasts the clip's length in real (unscaled) time.</summary>
     public class AudioSource : Behaviour
     {
         public AudioClip clip;
         public float volume = 1;
-        public float pitch = 1;
         public bool loop;
-        public bool mute;
         public bool playOnAwake = true;
-        public bool ignoreListenerPause;
-        public AudioRolloffMode rolloffMode;
         float startedAt = -1;
         bool paused;
         float pausedAt;
@@ -374,13 +318,10 @@ namespace UnityEngine
             set => startedAt = Time.unscaledTime - value;
         }
         public void Play() { startedAt = Time.unscaledTime; paused = false; PlayCount++; }
-        public void Play(ulong delay) => Play();
-        public void PlayDelayed(float delay) { startedAt = Time.unscaledTime + delay; paused = false; PlayCount++; }
         public void PlayOneShot(AudioClip c) { PlayOneShot(c, 1); }
         public void PlayOneShot(AudioClip c, float volumeScale) { if (clip == null) clip = c; startedAt = Time.unscaledTime; PlayCount++; }
         public void Stop() { startedAt = -1; paused = false; }
         public void Pause() { if (isPlaying) { pausedAt = Time.unscaledTime - startedAt; paused = true; } }
-        public void UnPause() { if (paused) { startedAt = Time.unscaledTime - pausedAt; paused = false; } }
     }
 
     public class AudioListener : Behaviour
@@ -420,9 +361,6 @@ namespace UnityEngine
         }
         public MainModule main => new MainModule { owner = this };
         public bool isPlaying => startedAt >= 0 && (loop || Time.time - startedAt < duration);
-        public bool isStopped => !isPlaying;
-        public bool IsAlive() => isPlaying;
-        public bool IsAlive(bool withChildren) => isPlaying;
         public void Play() => Play(true);
         public void Play(bool withChildren)
         {
@@ -432,22 +370,16 @@ namespace UnityEngine
         public void Stop() => Stop(true);
         public void Stop(bool withChildren) { startedAt = -1; if (withChildren) foreach (ParticleSystem p in GetComponentsInChildren<ParticleSystem>(true)) p.startedAt = -1; }
         public void Stop(bool withChildren, ParticleSystemStopBehavior behavior) => Stop(withChildren);
-        public void Clear() { }
-        public void Emit(int count) { }
     }
 
     public class GUITexture : Behaviour
     {
         public Texture texture;
         public Color color = Color.white;
-        public Rect pixelInset;
     }
 
-    public class GUIStyle { }
     public static class GUI
     {
-        public static Color color { get; set; } = Color.white;
-        public static int depth { get; set; }
         /// <summary>True on the frame a tap begins inside the rect (GUI space: y from the top).</summary>
         public static bool Button(Rect r, string text)
         {
@@ -455,17 +387,11 @@ namespace UnityEngine
                 if (t.phase == TouchPhase.Began && r.Contains(new Vector2(t.position.x, Screen.height - t.position.y))) return true;
             return false;
         }
-        public static void Label(Rect r, string text) { }
-        public static void DrawTexture(Rect r, Texture t) { }
-        public static void Box(Rect r, string text) { }
     }
 
     public static class Gizmos
     {
         public static Color color { get; set; }
         public static void DrawWireCube(Vector3 center, Vector3 size) { }
-        public static void DrawLine(Vector3 a, Vector3 b) { }
-        public static void DrawSphere(Vector3 c, float r) { }
-        public static void DrawWireSphere(Vector3 c, float r) { }
     }
 }

@@ -131,7 +131,6 @@ namespace UnityEngine.StandIn
 
         internal static void Register(GameObject go)
         {
-            go.sceneHandle = SceneManager.LoadingHandle;
             objects.Add(go);
             Sync(go);
         }
@@ -379,7 +378,6 @@ namespace UnityEngine.StandIn
             switch (w)
             {
                 case WaitForSeconds s: return Time.time >= c.yieldTime + s.seconds;
-                case WaitForSecondsRealtime r: return Time.realtimeSinceStartup >= r.until;
                 case AsyncOperation op: return op.isDone;
                 case Coroutine other: return other.done;
                 case CustomYieldInstruction y: return !y.keepWaiting;
@@ -486,7 +484,7 @@ namespace UnityEngine.StandIn
         }
 
         // ---- scene switch (called by SceneManager) ----
-        internal static void UnloadScene(int handle)
+        internal static void UnloadScene()
         {
             foreach (GameObject go in objects.Where(g => g.transform.parent == null && !g.asset && !g.keepOnLoad && !g.destroyed).ToList())
                 DestroyObject(go, true);

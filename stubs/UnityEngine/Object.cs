@@ -10,7 +10,6 @@ using UnityEngine.StandIn;
 
 namespace UnityEngine
 {
-    public enum HideFlags { None = 0, HideInHierarchy = 1, DontSave = 52, HideAndDontSave = 61 }
     public enum PrimitiveType { Sphere, Capsule, Cylinder, Cube, Plane, Quad }
     public enum Space { World, Self }
     public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
@@ -23,8 +22,6 @@ namespace UnityEngine
         string objName;
 
         public virtual string name { get => objName ?? ""; set => objName = value; }
-        public HideFlags hideFlags;
-        public int GetInstanceID() => instanceId;
 
         internal static bool IsNull(Object o) => ReferenceEquals(o, null) || o.destroyed;
         public static bool operator ==(Object a, Object b)
@@ -46,7 +43,6 @@ namespace UnityEngine
             if (t > 0) EngineHost.DestroyLater(obj, t);
             else EngineHost.MarkDestroy(obj);
         }
-        public static void DestroyImmediate(Object obj) { if (!IsNull(obj)) EngineHost.DestroyNow(obj); }
         public static void DontDestroyOnLoad(Object obj)
         {
             GameObject go = obj as GameObject ?? (obj as Component)?.gameObject;
@@ -54,15 +50,10 @@ namespace UnityEngine
         }
 
         public static T Instantiate<T>(T original) where T : Object => (T)EngineHost.Clone(original, null, null, null);
-        public static T Instantiate<T>(T original, Transform parent) where T : Object => (T)EngineHost.Clone(original, parent, null, null);
-        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object => (T)EngineHost.Clone(original, null, position, rotation);
-        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object => (T)EngineHost.Clone(original, parent, position, rotation);
         public static Object Instantiate(Object original) => EngineHost.Clone(original, null, null, null);
-        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) => EngineHost.Clone(original, null, position, rotation);
 
         public static T FindObjectOfType<T>() where T : Object => FindObjectsOfType<T>().FirstOrDefault();
         public static T[] FindObjectsOfType<T>() where T : Object => FindObjectsOfType(typeof(T)).Cast<T>().ToArray();
-        public static Object FindObjectOfType(Type t) => FindObjectsOfType(t).FirstOrDefault();
         public static Object[] FindObjectsOfType(Type t)
         {
             var list = new List<Object>();
@@ -85,18 +76,15 @@ namespace UnityEngine
         internal bool keepOnLoad;      // DontDestroyOnLoad (read on the root)
         internal bool asset;           // a prefab template: never woken, not in a scene
         internal bool pendingDestroy;
-        internal int sceneHandle;
         public string tag = "Untagged";
         public int layer;
 
         public GameObject() : this("New Game Object") { }
-        public GameObject(string name) : this(name, Type.EmptyTypes) { }
-        public GameObject(string name, params Type[] types)
+        public GameObject(string name)
         {
             this.name = name;
             components.Add(new Transform { gameObject = this });
             EngineHost.Register(this);
-            foreach (Type t in types) AddComponent(t);
         }
 
         public Transform transform => (Transform)components[0];
@@ -111,15 +99,12 @@ namespace UnityEngine
                 return true;
             }
         }
-        public bool active { get => activeInHierarchy; set => SetActive(value); }
         public void SetActive(bool value)
         {
             if (activeSelfFlag == value) return;
             activeSelfFlag = value;
             EngineHost.Sync(this);
         }
-        public SceneManagement.Scene scene => SceneManagement.SceneManager.SceneByHandle(sceneHandle);
-        public bool CompareTag(string t) => tag == t;
 
         public T AddComponent<T>() where T : Component => (T)AddComponent(typeof(T));
         public Component AddComponent(Type t)
@@ -140,7 +125,6 @@ namespace UnityEngine
             foreach (Component c in components) if (t.IsInstanceOfType(c) && !IsNull(c)) return c;
             return null;
         }
-        public Component GetComponent(string typeName) => components.FirstOrDefault(c => c.GetType().Name == typeName);
         public T[] GetComponents<T>() => components.OfType<T>().ToArray();
         public T GetComponentInChildren<T>() => GetComponentInChildren<T>(false);
         public T GetComponentInChildren<T>(bool includeInactive)
@@ -161,25 +145,11 @@ namespace UnityEngine
             foreach (Component c in t.gameObject.components) if (c is T tc && !IsNull(c)) list.Add(tc);
             foreach (Transform ch in t.children) Collect(ch, includeInactive, list);
         }
-        public T GetComponentInParent<T>()
-        {
-            for (Transform t = transform; t != null; t = t.parent)
-            {
-                T c = t.gameObject.GetComponent<T>();
-                if (c != null) return c;
-            }
-            return default;
-        }
 
         public void SendMessage(string methodName) => SendMessage(methodName, null, SendMessageOptions.RequireReceiver);
         public void SendMessage(string methodName, object value) => SendMessage(methodName, value, SendMessageOptions.RequireReceiver);
-        public void SendMessage(string methodName, SendMessageOptions options) => SendMessage(methodName, null, options);
         public void SendMessage(string methodName, object value, SendMessageOptions options) =>
             EngineHost.SendMessage(this, methodName, value, options == SendMessageOptions.RequireReceiver);
-        public void BroadcastMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
-        {
-            foreach (Transform t in GetComponentsInChildren<Transform>()) EngineHost.SendMessage(t.gameObject, methodName, value, false);
-        }
 
         public static GameObject Find(string name)
         {
@@ -196,15 +166,12 @@ namespace UnityEngine
             }
             return EngineHost.LiveObjects().FirstOrDefault(g => g.name == name && g.activeInHierarchy);
         }
-        public static GameObject FindWithTag(string tag) => FindGameObjectsWithTag(tag).FirstOrDefault();
-        public static GameObject FindGameObjectWithTag(string tag) => FindWithTag(tag);
         public static GameObject[] FindGameObjectsWithTag(string tag) =>
             EngineHost.LiveObjects().Where(g => g.tag == tag && g.activeInHierarchy).ToArray();
 
         public static GameObject CreatePrimitive(PrimitiveType type)
         {
             var go = new GameObject(type.ToString());
-            go.AddComponent<MeshFilter>();
             var r = go.AddComponent<MeshRenderer>();
             r.localBounds = type == PrimitiveType.Plane
                 ? new Bounds(Vector3.zero, new Vector3(10, 0, 10))
@@ -222,18 +189,13 @@ namespace UnityEngine
         public override string name { get => gameObject.name; set => gameObject.name = value; }
         public string tag { get => gameObject.tag; set => gameObject.tag = value; }
         public T GetComponent<T>() => gameObject.GetComponent<T>();
-        public Component GetComponent(Type t) => gameObject.GetComponent(t);
         public T[] GetComponents<T>() => gameObject.GetComponents<T>();
         public T GetComponentInChildren<T>() => gameObject.GetComponentInChildren<T>();
         public T GetComponentInChildren<T>(bool includeInactive) => gameObject.GetComponentInChildren<T>(includeInactive);
         public T[] GetComponentsInChildren<T>() => gameObject.GetComponentsInChildren<T>();
         public T[] GetComponentsInChildren<T>(bool includeInactive) => gameObject.GetComponentsInChildren<T>(includeInactive);
-        public T GetComponentInParent<T>() => gameObject.GetComponentInParent<T>();
-        public bool CompareTag(string t) => gameObject.CompareTag(t);
         public void SendMessage(string methodName) => gameObject.SendMessage(methodName);
         public void SendMessage(string methodName, object value) => gameObject.SendMessage(methodName, value);
-        public void SendMessage(string methodName, object value, SendMessageOptions options) => gameObject.SendMessage(methodName, value, options);
-        public void BroadcastMessage(string methodName, object value = null) => gameObject.BroadcastMessage(methodName, value);
     }
 
     public class Behaviour : Component
@@ -258,28 +220,13 @@ namespace UnityEngine
         internal bool awoken, started, onEnabled;
 
         public void Invoke(string methodName, float time) => EngineHost.AddInvoke(this, methodName, time, -1);
-        public void InvokeRepeating(string methodName, float time, float repeatRate) => EngineHost.AddInvoke(this, methodName, time, repeatRate);
         public void CancelInvoke() => EngineHost.CancelInvoke(this, null);
         public void CancelInvoke(string methodName) => EngineHost.CancelInvoke(this, methodName);
         public bool IsInvoking() => EngineHost.IsInvoking(this, null);
         public bool IsInvoking(string methodName) => EngineHost.IsInvoking(this, methodName);
 
         public Coroutine StartCoroutine(IEnumerator routine) => EngineHost.StartCoroutine(this, routine);
-        public Coroutine StartCoroutine(string methodName) => StartCoroutine(methodName, null);
-        public Coroutine StartCoroutine(string methodName, object value)
-        {
-            var m = EngineHost.FindMethod(GetType(), methodName, value == null ? 0 : 1);
-            var routine = (IEnumerator)m.Invoke(this, value == null ? null : new[] { value });
-            Coroutine c = StartCoroutine(routine);
-            c.methodName = methodName;
-            return c;
-        }
-        public void StopCoroutine(Coroutine routine) => EngineHost.StopCoroutines(this, c => c == routine);
-        public void StopCoroutine(IEnumerator routine) => EngineHost.StopCoroutines(this, c => c.Routine == routine);
-        public void StopCoroutine(string methodName) => EngineHost.StopCoroutines(this, c => c.methodName == methodName);
-        public void StopAllCoroutines() => EngineHost.StopCoroutines(this, c => true);
 
-        public static void print(object message) => Debug.Log(message);
     }
 
     public class Transform : Component, IEnumerable
@@ -291,7 +238,6 @@ namespace UnityEngine
         public Vector3 localScale = Vector3.one;
 
         public Transform parent { get => parentT; set => SetParent(value, true); }
-        public void SetParent(Transform p) => SetParent(p, true);
         public void SetParent(Transform p, bool worldPositionStays)
         {
             if (ReferenceEquals(p, parentT)) return;
@@ -328,15 +274,7 @@ namespace UnityEngine
         public Vector3 up { get => rotation * Vector3.up; }
         public Vector3 forward { get => rotation * Vector3.forward; }
         public Transform root { get { Transform t = this; while (t.parentT != null) t = t.parentT; return t; } }
-        public int childCount => children.Count;
-        public Transform GetChild(int i) => children[i];
         public IEnumerator GetEnumerator() => children.ToList().GetEnumerator();
-        public int GetSiblingIndex() => parentT == null ? 0 : parentT.children.IndexOf(this);
-        public void SetSiblingIndex(int i) { if (parentT == null) return; parentT.children.Remove(this); parentT.children.Insert(Math.Min(i, parentT.children.Count), this); }
-        public void SetAsLastSibling() => SetSiblingIndex(int.MaxValue);
-        public void SetAsFirstSibling() => SetSiblingIndex(0);
-        public void DetachChildren() { foreach (Transform c in children.ToList()) c.SetParent(null, true); }
-        public bool IsChildOf(Transform p) { for (Transform t = this; t != null; t = t.parentT) if (t == p) return true; return false; }
 
         public Transform Find(string n)
         {
@@ -361,22 +299,13 @@ namespace UnityEngine
             return new Vector3(Div(p.x, localScale.x), Div(p.y, localScale.y), Div(p.z, localScale.z));
         }
         public Vector3 TransformDirection(Vector3 d) => rotation * d;
-        public Vector3 InverseTransformDirection(Vector3 d) => Quaternion.Inverse(rotation) * d;
 
         public void Translate(Vector3 v) => Translate(v, Space.Self);
-        public void Translate(float x, float y, float z) => Translate(new Vector3(x, y, z), Space.Self);
         public void Translate(Vector3 v, Space relativeTo) => position += relativeTo == Space.World ? v : TransformDirection(v);
         public void Rotate(Vector3 euler) => Rotate(euler, Space.Self);
-        public void Rotate(float x, float y, float z) => Rotate(new Vector3(x, y, z), Space.Self);
         public void Rotate(Vector3 euler, Space relativeTo)
         {
             Quaternion q = Quaternion.Euler(euler);
-            if (relativeTo == Space.Self) localRotation = localRotation * q;
-            else rotation = q * rotation;
-        }
-        public void Rotate(Vector3 axis, float angle, Space relativeTo = Space.Self)
-        {
-            Quaternion q = Quaternion.AngleAxis(angle, axis);
             if (relativeTo == Space.Self) localRotation = localRotation * q;
             else rotation = q * rotation;
         }
@@ -386,6 +315,5 @@ namespace UnityEngine
             position = point + q * (position - point);
             rotation = q * rotation;
         }
-        public void LookAt(Vector3 target) { Vector3 d = target - position; if (d.sqrMagnitude > 0) rotation = Quaternion.FromToRotation(Vector3.forward, d); }
     }
 }

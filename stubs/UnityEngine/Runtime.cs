@@ -17,10 +17,7 @@ namespace UnityEngine
         public static float unscaledDeltaTime { get; private set; }
         public static float unscaledTime { get; private set; }
         public static float fixedTime => time;
-        public static float fixedDeltaTime { get; set; } = 0.02f;
         public static float realtimeSinceStartup => unscaledTime;
-        public static float timeSinceLevelLoad => time - levelLoadTime;
-        public static int frameCount => EngineHost.FrameCount;
         public static float timeScale { get; set; } = 1f;
         static float levelLoadTime;
 
@@ -41,9 +38,7 @@ namespace UnityEngine
     {
         public int fingerId { get; set; }
         public Vector2 position { get; set; }
-        public Vector2 deltaPosition { get; set; }
         public TouchPhase phase { get; set; }
-        public int tapCount { get; set; }
     }
 
     public enum KeyCode { None = 0, Backspace = 8, Return = 13, Escape = 27, Space = 32, Menu = 319, Mouse0 = 323 }
@@ -52,38 +47,27 @@ namespace UnityEngine
     {
         static Touch[] current = new Touch[0];
         static readonly List<Touch> next = new List<Touch>();
-        static readonly HashSet<KeyCode> keysNext = new HashSet<KeyCode>();
-        static HashSet<KeyCode> keys = new HashSet<KeyCode>();
         static Vector3 mouse;
 
-        public static bool multiTouchEnabled { get; set; } = true;
         public static Touch[] touches => current.ToArray();
-        public static int touchCount => current.Length;
-        public static Touch GetTouch(int i) => current[i];
         public static Vector3 mousePosition => mouse;
         public static bool GetMouseButtonDown(int b) => b == 0 && current.Length > 0 && current[0].phase == TouchPhase.Began;
         public static bool GetMouseButtonUp(int b) => b == 0 && current.Length > 0 && current[0].phase == TouchPhase.Ended;
-        public static bool GetMouseButton(int b) => b == 0 && current.Length > 0 && current[0].phase != TouchPhase.Ended && current[0].phase != TouchPhase.Canceled;
-        public static bool GetKeyDown(KeyCode k) => keys.Contains(k);
-        public static bool GetKeyUp(KeyCode k) => false;
-        public static bool GetKey(KeyCode k) => keys.Contains(k);
+        /// <summary>The phone has no keys here (the host gives touches only).</summary>
+        public static bool GetKeyDown(KeyCode k) => false;
 
         /// <summary>Host: a touch for the next frame (screen pixels).</summary>
         public static void AddTouch(TouchPhase phase, Vector2 screen, int fingerId = 0) =>
-            next.Add(new Touch { fingerId = fingerId, position = screen, phase = phase, tapCount = 1 });
-        /// <summary>Host: a key pressed in the next frame.</summary>
-        public static void PressKey(KeyCode k) => keysNext.Add(k);
+            next.Add(new Touch { fingerId = fingerId, position = screen, phase = phase });
 
         internal static void BeginFrame()
         {
             current = next.ToArray();
             next.Clear();
-            keys = new HashSet<KeyCode>(keysNext);
-            keysNext.Clear();
             if (current.Length > 0) mouse = current[0].position;
         }
-        internal static void EndFrame() { current = new Touch[0]; keys.Clear(); }
-        internal static void Reset() { next.Clear(); keysNext.Clear(); EndFrame(); mouse = Vector3.zero; }
+        internal static void EndFrame() => current = new Touch[0];
+        internal static void Reset() { next.Clear(); EndFrame(); mouse = Vector3.zero; }
     }
 
     public enum LogType { Error, Assert, Warning, Log, Exception }
@@ -103,8 +87,6 @@ namespace UnityEngine
         public static void LogWarning(object m) => Write(m?.ToString() ?? "Null", LogType.Warning);
         public static void LogError(object m) => Write(m?.ToString() ?? "Null", LogType.Error);
         public static void LogException(Exception e) => Write(e.ToString(), LogType.Exception);
-        public static void DrawLine(Vector3 a, Vector3 b) { }
-        public static void DrawLine(Vector3 a, Vector3 b, Color c) { }
     }
 
     public enum RuntimePlatform { OSXEditor = 0, OSXPlayer = 1, WindowsPlayer = 2, WindowsEditor = 7, IPhonePlayer = 8, Android = 11, LinuxPlayer = 13 }
@@ -116,10 +98,6 @@ namespace UnityEngine
         public static RuntimePlatform platform => RuntimePlatform.Android;
         public static SystemLanguage systemLanguage { get; set; } = SystemLanguage.English;
         public static string persistentDataPath { get; set; } = Path.Combine(Path.GetTempPath(), "game-standin-data");
-        public static bool isEditor => false;
-        public static bool isMobilePlatform => true;
-        public static string version => "1.0";
-        public static int targetFrameRate { get; set; }
         /// <summary>The URLs the game opened (the phone's browser is a host).</summary>
         public static readonly List<string> OpenedUrls = new List<string>();
         public static void OpenURL(string url)
@@ -127,7 +105,6 @@ namespace UnityEngine
             OpenedUrls.Add(url);
             Console.WriteLine("OpenURL: " + url);
         }
-        public static void Quit() => Console.WriteLine("Application.Quit");
         public delegate void LogCallback(string condition, string stackTrace, LogType type);
         public static event LogCallback logMessageReceived;
         internal static void RaiseLog(string m, LogType t) => logMessageReceived?.Invoke(m, "", t);
@@ -138,16 +115,12 @@ namespace UnityEngine
     public static class SystemInfo
     {
         public static DeviceType deviceType => DeviceType.Handheld;
-        public static string deviceModel => "StandIn Phone";
-        public static string deviceUniqueIdentifier => "standin-device";
     }
 
     public static class Handheld
     {
-        public static bool ActivityIndicatorShown { get; private set; }
-        public static void StartActivityIndicator() => ActivityIndicatorShown = true;
-        public static void StopActivityIndicator() => ActivityIndicatorShown = false;
-        public static void Vibrate() { }
+        public static void StartActivityIndicator() { }
+        public static void StopActivityIndicator() { }
     }
 
     public enum ScreenOrientation { Unknown = 0, Portrait = 1, PortraitUpsideDown = 2, LandscapeLeft = 3, LandscapeRight = 4, AutoRotation = 5 }
@@ -156,8 +129,6 @@ namespace UnityEngine
         public static int width { get; set; } = 1920;
         public static int height { get; set; } = 1080;
         public static ScreenOrientation orientation { get; set; } = ScreenOrientation.LandscapeLeft;
-        public static float dpi => 320;
-        public static int sleepTimeout { get; set; }
         internal static void Reset() { width = 1920; height = 1080; orientation = ScreenOrientation.LandscapeLeft; }
     }
 
@@ -182,13 +153,9 @@ namespace UnityEngine
         internal static void Reload() => data = null;
         static void Set(string key, object v) { Data[key] = JsonSerializer.SerializeToElement(v); Save(); }
         public static void SetInt(string key, int v) => Set(key, v);
-        public static void SetFloat(string key, float v) => Set(key, v);
         public static void SetString(string key, string v) => Set(key, v);
         public static int GetInt(string key, int def = 0) => Data.TryGetValue(key, out var e) && e.ValueKind == JsonValueKind.Number ? e.GetInt32() : def;
-        public static float GetFloat(string key, float def = 0) => Data.TryGetValue(key, out var e) && e.ValueKind == JsonValueKind.Number ? e.GetSingle() : def;
         public static string GetString(string key, string def = "") => Data.TryGetValue(key, out var e) && e.ValueKind == JsonValueKind.String ? e.GetString() : def;
-        public static bool HasKey(string key) => Data.ContainsKey(key);
-        public static void DeleteKey(string key) { Data.Remove(key); Save(); }
         public static void DeleteAll() { Data.Clear(); Save(); }
         public static void Save()
         {
@@ -228,14 +195,12 @@ namespace UnityEngine
             return type.IsInstanceOfType(asset) ? asset : null;
         }
         public static void UnloadAsset(Object o) { }
-        public static AsyncOperation UnloadUnusedAssets() => new AsyncOperation { isDone = true, progress = 1 };
     }
 
     public static class JsonUtility
     {
         static readonly JsonSerializerOptions options = new JsonSerializerOptions { IncludeFields = true, PropertyNameCaseInsensitive = false };
         public static T FromJson<T>(string json) => JsonSerializer.Deserialize<T>(json, options);
-        public static string ToJson(object o) => JsonSerializer.Serialize(o, o.GetType(), options);
     }
 
     public class YieldInstruction { }
@@ -244,11 +209,6 @@ namespace UnityEngine
     {
         internal float seconds;
         public WaitForSeconds(float seconds) { this.seconds = seconds; }
-    }
-    public sealed class WaitForSecondsRealtime : YieldInstruction
-    {
-        internal float until;
-        public WaitForSecondsRealtime(float seconds) { until = Time.realtimeSinceStartup + seconds; }
     }
     public abstract class CustomYieldInstruction : System.Collections.IEnumerator
     {
@@ -267,7 +227,6 @@ namespace UnityEngine
         internal float yieldTime;
         internal bool yieldedAtEnd;
         internal bool done;
-        internal string methodName;
     }
 
     public class AsyncOperation : YieldInstruction
@@ -275,17 +234,11 @@ namespace UnityEngine
         public bool isDone { get; internal set; }
         public float progress { get; internal set; }
         public bool allowSceneActivation { get; set; } = true;
-        public int priority { get; set; }
-        public event Action<AsyncOperation> completed;
-        internal void Complete() { isDone = true; progress = 1; completed?.Invoke(this); }
+        internal void Complete() { isDone = true; progress = 1; }
     }
 
     [AttributeUsage(AttributeTargets.Field)] public sealed class SerializeField : Attribute { }
     [AttributeUsage(AttributeTargets.Field)] public sealed class HideInInspector : Attribute { }
-    [AttributeUsage(AttributeTargets.Field)] public sealed class HeaderAttribute : Attribute { public HeaderAttribute(string h) { } }
-    [AttributeUsage(AttributeTargets.Field)] public sealed class RangeAttribute : Attribute { public RangeAttribute(float a, float b) { } }
-    [AttributeUsage(AttributeTargets.Class)] public sealed class ExecuteInEditMode : Attribute { }
-    [AttributeUsage(AttributeTargets.Class)] public sealed class AddComponentMenu : Attribute { public AddComponentMenu(string m) { } }
     public enum RuntimeInitializeLoadType { AfterSceneLoad, BeforeSceneLoad }
     [AttributeUsage(AttributeTargets.Method)]
     public sealed class RuntimeInitializeOnLoadMethodAttribute : Attribute

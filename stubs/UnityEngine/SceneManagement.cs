@@ -8,35 +8,23 @@ using UnityEngine.StandIn;
 
 namespace UnityEngine.SceneManagement
 {
-    public enum LoadSceneMode { Single, Additive }
-
     public struct Scene
     {
         internal int handle;
         public string name { get; internal set; }
-        public int buildIndex { get; internal set; }
-        public bool isLoaded => handle != 0 && handle == SceneManager.activeHandle;
-        public bool IsValid() => handle != 0;
         public override string ToString() => name;
     }
 
     public static class SceneManager
     {
-        internal static int activeHandle;
         static int nextHandle = 1;
         static Scene active;
         static int? pending;
         static readonly List<(AsyncOperation op, int index)> loads = new List<(AsyncOperation, int)>();
-        static readonly Dictionary<int, Scene> scenes = new Dictionary<int, Scene>();
 
         public static event Action<Scene, Scene> activeSceneChanged;
-        public static event Action<Scene, LoadSceneMode> sceneLoaded;
-        public static event Action<Scene> sceneUnloaded;
 
-        internal static int LoadingHandle => activeHandle;
-        public static int sceneCountInBuildSettings => EngineHost.BuildList.Count;
         public static Scene GetActiveScene() => active;
-        internal static Scene SceneByHandle(int h) => scenes.TryGetValue(h, out Scene s) ? s : default;
 
         static int IndexOf(string name)
         {
@@ -47,7 +35,6 @@ namespace UnityEngine.SceneManagement
 
         public static void LoadScene(string name) => pending = IndexOf(name);
         public static void LoadScene(int index) => pending = index;
-        public static void LoadScene(string name, LoadSceneMode mode) => LoadScene(name);
 
         public static AsyncOperation LoadSceneAsync(string name) => LoadSceneAsync(IndexOf(name));
         public static AsyncOperation LoadSceneAsync(int index)
@@ -85,28 +72,21 @@ namespace UnityEngine.SceneManagement
         internal static void SwitchTo(int index)
         {
             Scene old = active;
-            if (old.handle != 0)
-            {
-                EngineHost.UnloadScene(old.handle);
-                sceneUnloaded?.Invoke(old);
-            }
+            if (old.handle != 0) EngineHost.UnloadScene();
             var (name, build) = EngineHost.BuildList[index];
-            active = new Scene { handle = nextHandle++, name = name, buildIndex = index };
-            scenes[active.handle] = active;
-            activeHandle = active.handle;
+            active = new Scene { handle = nextHandle++, name = name };
             Time.LevelLoaded();
             EngineHost.ActivatedScenes.Add(name);
             Console.WriteLine("Scene active: " + name);
             EngineHost.Build(build);
-            sceneLoaded?.Invoke(active, LoadSceneMode.Single);
             activeSceneChanged?.Invoke(old, active);
         }
 
         internal static void Reset()
         {
-            activeHandle = 0; active = default; pending = null; completing = null;
-            loads.Clear(); scenes.Clear();
-            activeSceneChanged = null; sceneLoaded = null; sceneUnloaded = null;
+            active = default; pending = null; completing = null;
+            loads.Clear();
+            activeSceneChanged = null;
         }
     }
 }
