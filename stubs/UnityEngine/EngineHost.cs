@@ -47,7 +47,7 @@ namespace UnityEngine.StandIn
             Application.Reset();
             Screen.Reset();
             ResetHooks?.Invoke();
-            foreach (Assembly a in GameAssemblies().Where(a => a.GetName().Name == "Game")) ResetStatics(a);
+            ResetStatics(Assembly.Load("Game"));
         }
 
         /// <summary>Static state of other stand-ins that a restart clears.</summary>
@@ -64,8 +64,8 @@ namespace UnityEngine.StandIn
         static List<(FieldInfo field, Func<object> value)> initialStatics;
 
         /// <summary>
-        /// A restart of the player process: the game's static fields go back to the values their
-        /// types started with (collections as fresh copies of their first contents).
+        /// A restart of the player process: the static fields of the game (assembly Game) go back to
+        /// the values their types started with (collections as fresh copies of their first contents).
         /// </summary>
         static void ResetStatics(Assembly a)
         {
@@ -212,7 +212,6 @@ namespace UnityEngine.StandIn
         internal static void MarkDestroy(Object o)
         {
             if (!pendingDestroy.Contains(o)) pendingDestroy.Add(o);
-            if (o is GameObject go) go.pendingDestroy = true;
         }
         internal static void DestroyLater(Object o, float t) => delayedDestroy.Add((o, Time.time + t));
 
@@ -325,7 +324,7 @@ namespace UnityEngine.StandIn
         // ---- coroutines ----
         internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine)
         {
-            var c = new Coroutine { owner = owner, Routine = routine };
+            var c = new Coroutine { owner = owner };
             c.stack.Push(routine);
             if (!owner.gameObject.live)
             {
@@ -380,7 +379,6 @@ namespace UnityEngine.StandIn
                 case WaitForSeconds s: return Time.time >= c.yieldTime + s.seconds;
                 case AsyncOperation op: return op.isDone;
                 case Coroutine other: return other.done;
-                case CustomYieldInstruction y: return !y.keepWaiting;
                 default: return c.yieldFrame < FrameCount;
             }
         }

@@ -75,7 +75,6 @@ namespace UnityEngine
         internal bool live;            // lifecycle's view: active in hierarchy and woken
         internal bool keepOnLoad;      // DontDestroyOnLoad (read on the root)
         internal bool asset;           // a prefab template: never woken, not in a scene
-        internal bool pendingDestroy;
         public string tag = "Untagged";
         public int layer;
 

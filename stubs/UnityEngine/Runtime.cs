@@ -221,7 +221,6 @@ namespace UnityEngine
     {
         internal MonoBehaviour owner;
         internal readonly Stack<System.Collections.IEnumerator> stack = new Stack<System.Collections.IEnumerator>();
-        internal System.Collections.IEnumerator Routine;
         internal object waitFor;
         internal int yieldFrame;
         internal float yieldTime;
