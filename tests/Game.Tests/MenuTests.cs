@@ -185,6 +185,22 @@ public class MenuTests
     }
 
     [Fact]
+    public void FreeBuildOffersTheFullVersionAfterTheFreeGames()
+    {
+        // The free build (not this one): finishing game index FREE_GAME_COUNT - 1 leads to the Menu's buy offer.
+        Host.Open("Beach");
+        ConfigMain.FREE_VERSION_APP = true;
+        EngineHost.Step();
+        Games_General.instance.GameComplete();
+        Assert.True(EngineHost.RunUntil(() => Active == "Menu", 10));
+        EngineHost.Run(1);
+        var offer = Object.FindObjectOfType<PopUp_Buy>();
+        Assert.Equal("BUY", offer.txtBuy.Text);
+        Assert.Equal(0, Time.timeScale);
+        Assert.Empty(EngineHost.Exceptions);
+    }
+
+    [Fact]
     public void DebugScreenLoadsTheGameItNames()
     {
         Host.Open("Loading");
