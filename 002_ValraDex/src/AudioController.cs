@@ -84,8 +84,8 @@ public class AudioController : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Looping clips start with Play and get no end callback, so they stay in the list until a fade
-	/// removes them. One-shots record their start time and call back after the clip's length.
+	/// Every clip records its start time. Looping clips start with Play and get no end callback, so
+	/// they stay in the list until a fade removes them. One-shots call back after the clip's length.
 	/// </summary>
 	public void PlaySoundWithCallback(PlaySoundClass sounToPlay, AudioCallback callback)
 	{
@@ -94,13 +94,13 @@ public class AudioController : MonoBehaviour {
 		{
 			return;
 		}
+		sounToPlay.timePlayBegin = Time.fixedTime;
 		if (sounToPlay.isLoop)
 		{
 			sounToPlay.audioSource.Play();
 			return;
 		}
 		sounToPlay.audioSource.PlayOneShot(sounToPlay.audioSource.clip);
-		sounToPlay.timePlayBegin = Time.fixedTime;
 
 		// The wait runs on real time, so the callback still fires while timeScale is zero.
 		StartCoroutine(DelayedCallback(sounToPlay.audioSource, sounToPlay.audioSource.clip.length, callback));
@@ -257,15 +257,15 @@ public class AudioController : MonoBehaviour {
 	}
 	public void FadeAudioByType(VOICE_TYPE voiceType, FADE_TYPE fadeType = AudioController.FADE_TYPE.fadeOut, float time = -1, float delay = 0)
 	{
-		FadeAudioByType(PlaySoundClass.AUDIO_TYPE.voice, voiceType, SOUND_TYPE.NONE, MUSIC_TYPE.NONE, fadeType, time, 0, FADE_STATUS.ALL);
+		FadeAudioByType(PlaySoundClass.AUDIO_TYPE.voice, voiceType, SOUND_TYPE.NONE, MUSIC_TYPE.NONE, fadeType, time, delay, FADE_STATUS.ALL);
 	}
 	public void FadeAudioByType(SOUND_TYPE soundType, FADE_TYPE fadeType = AudioController.FADE_TYPE.fadeOut, float time = -1, float delay = 0)
 	{
-		FadeAudioByType(PlaySoundClass.AUDIO_TYPE.sound, VOICE_TYPE.NONE, soundType, MUSIC_TYPE.NONE, fadeType, time, 0, FADE_STATUS.ALL);
+		FadeAudioByType(PlaySoundClass.AUDIO_TYPE.sound, VOICE_TYPE.NONE, soundType, MUSIC_TYPE.NONE, fadeType, time, delay, FADE_STATUS.ALL);
 	}
 	public void FadeAudioByType(MUSIC_TYPE musicType, FADE_TYPE fadeType = AudioController.FADE_TYPE.fadeOut, float time = -1, float delay = 0)
 	{
-		FadeAudioByType(PlaySoundClass.AUDIO_TYPE.music, VOICE_TYPE.NONE, SOUND_TYPE.NONE, musicType, fadeType, time, 0, FADE_STATUS.ALL);
+		FadeAudioByType(PlaySoundClass.AUDIO_TYPE.music, VOICE_TYPE.NONE, SOUND_TYPE.NONE, musicType, fadeType, time, delay, FADE_STATUS.ALL);
 	}
 	public enum FADE_STATUS
 	{
@@ -585,9 +585,9 @@ public class AudioController : MonoBehaviour {
 			if (playSound.selfAudioType != PlaySoundClass.AUDIO_TYPE.sound)
 				continue;
 
-			// This also matches when the stored clip's type is ALL. Unlike the voice check, clips
-			// that have not started count as playing.
-			if (playSound.selfSoundType == type || playSound.selfSoundType == SOUND_TYPE.ALL)
+			// ALL, asked or stored, matches any sound. Unlike the voice check, clips that have not
+			// started count as playing.
+			if (playSound.selfSoundType == type || playSound.selfSoundType == SOUND_TYPE.ALL || type == SOUND_TYPE.ALL)
 				return true;
 		}
 		return false;
@@ -603,7 +603,7 @@ public class AudioController : MonoBehaviour {
 			if (playSound.selfAudioType != PlaySoundClass.AUDIO_TYPE.music)
 				continue;
 
-			if (playSound.selfMusicType == type || playSound.selfMusicType == MUSIC_TYPE.ALL)
+			if (playSound.selfMusicType == type || playSound.selfMusicType == MUSIC_TYPE.ALL || type == MUSIC_TYPE.ALL)
 				return true;
 		}
 		return false;
@@ -669,7 +669,9 @@ public class AudioController : MonoBehaviour {
 	}
 	public float GetVoicesPlayEnd()
 	{
-		return GetTimeToPlay (null);
+		// A stacked voice that is not in the list: the time until every voice, queued or playing,
+		// has ended.
+		return GetTimeToPlay (new PlaySoundClass { selfAudioType = PlaySoundClass.AUDIO_TYPE.voice, isAddToStack = true });
 	}
 
 	/// <summary>
@@ -735,15 +737,15 @@ public class AudioController : MonoBehaviour {
 		}
 	}
 	/// <summary>
-	/// Starts only the first stacked clip of the type, and only once nothing ahead of it is left to
-	/// play. Otherwise it returns and waits for the next completion.
+	/// Starts only the first stacked clip of the type that has not started yet, and only once
+	/// nothing ahead of it is left to play. Otherwise it returns and waits for the next completion.
 	/// </summary>
 	void PlayNext(PlaySoundClass.AUDIO_TYPE audioType)
 	{
 		// update
 		foreach (PlaySoundClass soundClass in listPlaySound) {
 			if (soundClass.selfAudioType == audioType) {
-				if (!soundClass.isAddToStack)
+				if (!soundClass.isAddToStack || soundClass.timePlayBegin != -1)
 					continue;
 				
 				if (GetTimeToPlay (soundClass) != 0)
@@ -755,9 +757,10 @@ public class AudioController : MonoBehaviour {
 		}
 	}
 	/// <summary>
-	/// Seconds before the clip can start: the longest remaining non-stacked clip, plus the
-	/// remaining time of every stacked clip listed before it. Example: a non-stacked clip with 2s
-	/// left and stacked clips of 3s and 1s ahead gives 2+3+1 = 6. Fading clips are skipped.
+	/// Seconds before the clip can start: the longest remaining non-stacked clip of its type, plus
+	/// the remaining time of every stacked clip of its type listed before it. Example: a
+	/// non-stacked clip with 2s left and stacked clips of 3s and 1s ahead gives 2+3+1 = 6. Fading
+	/// clips are skipped.
 	/// </summary>
 	float GetTimeToPlay(PlaySoundClass sound)
 	{
@@ -802,6 +805,9 @@ public class AudioController : MonoBehaviour {
 
 			if (playSound == sound)
 				break;
+
+			if (sound != null && playSound.selfAudioType != sound.selfAudioType)
+				continue;
 
 			float timePlayBegin = playSound.timePlayBegin;
 			float cur_timePlay = 0;
@@ -891,6 +897,13 @@ public class AudioController : MonoBehaviour {
 		// Stops any microphone capture before audio starts; the existing note ties this to a
 		// microphone issue with AudioSource.
 		Microphone.End(null); // fix for bug Mic with AudioSource
+
+		// A placed controller in a reloaded scene gives way to the one already kept.
+		if (instance != null && instance != this)
+		{
+			Destroy(gameObject);
+			return;
+		}
 
 		DontDestroyOnLoad(gameObject);
 

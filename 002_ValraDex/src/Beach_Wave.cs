@@ -15,7 +15,7 @@ public class Beach_Wave : MonoBehaviour
 		transform.position = new Vector3(transform.position.x,transform.position.y + sign * yto/2,transform.position.z);
 
 		iTween.MoveTo(gameObject,iTween.Hash("speed",speed,
-		                                     "y",transform.position.y - sign * yto/2,
+		                                     "y",transform.position.y - sign * yto,
 		                                     "easetype",iTween.EaseType.easeInOutSine,
 			                                 "looptype",iTween.LoopType.pingPong)); 
 	}

@@ -108,8 +108,8 @@ public class Clean_DarkPlane : MonoBehaviour
 				return;
 			}
 			
-			// Each frame builds a new texture with alpha lerped from 0 to 200; halfway through 0.5
-			// seconds the alpha is 100.
+			// Each frame builds a new texture with alpha lerped from 0 to 200, in place of the last
+			// one; halfway through 0.5 seconds the alpha is 100.
 			if (Time.fixedTime - startTime < timeToFullBlack)
 			{
 				Texture2D hordPlane = new Texture2D(textureSize, textureSize, TextureFormat.ARGB32, false);
@@ -121,6 +121,7 @@ public class Clean_DarkPlane : MonoBehaviour
 				}
 				hordPlane.SetPixels32(textureColors);
 				hordPlane.Apply();
+				Destroy(plane.GetComponent<Renderer>().material.mainTexture);
 				plane.GetComponent<Renderer>().material.mainTexture = hordPlane;
 				
 			}
@@ -135,6 +136,7 @@ public class Clean_DarkPlane : MonoBehaviour
 				}
 				hordPlane.SetPixels32(textureColors);
 				hordPlane.Apply();
+				Destroy(plane.GetComponent<Renderer>().material.mainTexture);
 				plane.GetComponent<Renderer>().material.mainTexture = hordPlane;
 				isFadeIn = false;
 			}
@@ -158,6 +160,7 @@ public class Clean_DarkPlane : MonoBehaviour
 				}
 				hordPlane.SetPixels32(textureColors);
 				hordPlane.Apply();
+				Destroy(plane.GetComponent<Renderer>().material.mainTexture);
 				plane.GetComponent<Renderer>().material.mainTexture = hordPlane;
 			}
 			else
@@ -170,12 +173,13 @@ public class Clean_DarkPlane : MonoBehaviour
 				}
 				hordPlane.SetPixels32(textureColors);
 				hordPlane.Apply();
+				Destroy(plane.GetComponent<Renderer>().material.mainTexture);
 				plane.GetComponent<Renderer>().material.mainTexture = hordPlane;
 				isFadeOut = false;
 
-				// The quad is destroyed after fade out, but isInit stays true, so a later FadeIn
-				// will not create a new one.
+				// The quad is destroyed after fade out; a later FadeIn creates a new one.
 				Destroy(plane);
+				isInit = false;
 			}
 		}
 	}

@@ -96,7 +96,7 @@ public class Clean_Microbe : touchableItem {
 
 		// The x target is one camera width plus the sprite's width, on a side chosen by GetSign.
 		moveTo = new Vector2((-imageInfo.x - selffAnim.mRenderer.bounds.size.x) * UsefulFeatures.GetSign()
-		                               			, Random.Range(-UsefulFeatures.CameraSize.x, transform.position.y));
+		                               			, Random.Range(-UsefulFeatures.CameraSize.y, transform.position.y));
 
 		iTween.MoveTo(gameObject, iTween.Hash(	"speed"				, Random.Range(225, 275), 
 												"x"					, moveTo.x,

@@ -70,8 +70,7 @@ public class ConfigMain : MonoBehaviour
     {
         get
         {
-            // Calls OnInit but OnInit never loads the language, so before a set this returns an
-            // empty string.
+            // OnInit loads the saved language once; before any set this returns an empty string.
             OnInit();
             return currentLanguage;
         }
@@ -197,6 +196,7 @@ public class ConfigMain : MonoBehaviour
         isPlayMusic = Convert.ToBoolean(GetInt("isPlayMusic", 1));
         isPlayVoice = Convert.ToBoolean(GetInt("isPlayVoice", 1));
         isPlaySfx = Convert.ToBoolean(GetInt("isPlaySfx", 1));
+        currentLanguage = GetString("currentLanguage", currentLanguage);
 
         isInit = true;
     }

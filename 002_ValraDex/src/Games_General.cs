@@ -445,7 +445,7 @@ public class Games_General : MonoBehaviour
         pos.x = Camera.main.transform.position.x - size / 2;
         // Vertically halfway between the first tooth and the bottom edge of the screen. This needs
         // at least one tooth.
-        pos.y = (list_Teeths[0].transform.position.y - UsefulFeatures.CameraSize.y / 2) / 2;
+        pos.y = (list_Teeths[0].transform.position.y + Camera.main.transform.position.y - UsefulFeatures.CameraSize.y / 2) / 2;
         pos.z = -1;
 
         int i1 = 0;

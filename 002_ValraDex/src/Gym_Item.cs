@@ -65,7 +65,7 @@ public class Gym_Item : MonoBehaviour
 			// Bottle stays at its scene position and hides 200 below the bottom edge.
 			hidePos.y = -UsefulFeatures.CameraSize.y / 2 - 200;
 		}
-		else if(selfItemType == ITEMS_TYPE.microbe)
+		else if(selfItemType == ITEMS_TYPE.microbe || selfItemType == ITEMS_TYPE.waterpan)
 		{
 			showPos = hidePos = transform.position;
 		}

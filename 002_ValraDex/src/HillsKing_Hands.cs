@@ -123,8 +123,9 @@ public class HillsKing_Hands : MonoBehaviour
 	{  
 		if(!AudioController.Instance.IsSoundPlayNow(SOUND_TYPE.BUCKET))
 			AudioController.Instance.PlaySoundEffect(SOUND_TYPE.BUCKET); 
-		// Minus 1080 degrees is three full spins.
-		iTween.RotateTo(spriteGun.gameObject,iTween.Hash("delay",delay,"time",time,"z",spriteGun.gameObject.transform.localEulerAngles.z-1080,"islocal",true,"easetype",iTween.EaseType.linear));
+		// Three full spins backwards; RotateBy counts whole turns, where RotateTo would take the
+		// short way to the same angle and not spin at all.
+		iTween.RotateBy(spriteGun.gameObject,iTween.Hash("delay",delay,"time",time,"z",-3f,"easetype",iTween.EaseType.linear));
 	}
 	
 	private void SetHandFirstPos(float time, float delay)

@@ -208,11 +208,13 @@ public class HillsKing_Microbe : ObjectPoolItemList
 	}
 	
 	/// <summary>
-	/// Shooting stops all motion and animation so nothing runs on after pooling.
+	/// Shooting stops all motion, animation and pending jumps or throws so nothing runs on after
+	/// pooling.
 	/// </summary>
 	public void OnMicrobeTouch()
 	{
 		AudioController.Instance.PlaySoundEffect(SOUND_TYPE.GUN); 
+		CancelInvoke();
 		iTween.Stop(gameObject);
 		selfAnim.Stop();
 		OnMicrobeDestroy(false);

@@ -850,6 +850,7 @@ public class Image_General : Games_General {
 
             byte[] bytes = renderedTexture.EncodeToPNG();
             Bonjour.SaveScreenShots(bytes, bytes.Length);
+            Destroy(renderedTexture);
             Camera.main.transform.position = new Vector3(Camera.main.transform.position.x, Camera.main.transform.position.y, -50);
             // A brief translucent white fade gives visual feedback that the photo was taken.
             CameraFadeController.CameraFadeOut(0f, null, string.Empty, new Color(1f, 1f, 1f, 0.35f));

@@ -220,8 +220,9 @@ public class Image_Item : Games_GeneralItem
 			boneList.Add(tmpBone);
 
 			BoxCollider tmpCollider = tmpBone.gameObject.GetComponent<BoxCollider>();
-			// A new collider is added even when the bone already had one; the earlier lookup is
-			// overwritten.
+			// A collider left on the bone by an earlier wear is replaced, not kept beside the new one.
+			if (tmpCollider != null)
+				Destroy(tmpCollider);
 			tmpCollider = tmpBone.gameObject.AddComponent<BoxCollider>();
 			image_Item.itemColliderList.Add(tmpCollider);
 			itemColliderList.Add(tmpCollider);

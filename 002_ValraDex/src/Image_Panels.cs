@@ -32,7 +32,7 @@ public class Image_Panels : MonoBehaviour
 		topPanelPos.x = -UsefulFeatures.CameraSize.x / 2 + sideWight + (UsefulFeatures.CameraSize.x - sideWight) / 2;
 		topPanelPos.y = UsefulFeatures.CameraSize.y / 2 - topPanelSize.y / 2 - topMinBorder;
 		// The top panel starts just above the visible area so ShowPanels can slide it down.
-		script_Image_PanelTop.transform.position = new Vector3(topPanelPos.x, Camera.main.transform.position.x + UsefulFeatures.CameraSize.y / 2 + script_Image_PanelTop.spriteLeftBorder.size.y / 2, transform.position.z);
+		script_Image_PanelTop.transform.position = new Vector3(topPanelPos.x, Camera.main.transform.position.y + UsefulFeatures.CameraSize.y / 2 + script_Image_PanelTop.spriteLeftBorder.size.y / 2, transform.position.z);
 	}
 
 	public void ShowPanels()

@@ -123,14 +123,16 @@ public class MainMenu_ButtonsController : MonoBehaviour {
 	#region AlligningButtons
 	void Allign() {
 		float width = 0;
+		int count = 0;
 		foreach (MainMenu_FunctionalButton button in list_Buttons) {
+			if (!button.gameObject.activeSelf) continue;
 			width += button.selfSprite.size.x;
+			count++;
 		}
 		
-		// The width left over is split into Count+1 equal gaps. A 1000-wide view with buttons
-		// totalling 600 and 4 buttons gives 80 per gap. Inactive buttons still count toward the
-		// width but are not placed.
-		float space = (UsefulFeatures.CameraSize.x - width) / (list_Buttons.Count + 1);
+		// The width left over is split into count+1 equal gaps, counting active buttons only. A
+		// 1000-wide view with buttons totalling 600 and 4 buttons gives 80 per gap.
+		float space = (UsefulFeatures.CameraSize.x - width) / (count + 1);
 		float offset = -UsefulFeatures.CameraSize.x/2;
 
 		foreach (MainMenu_FunctionalButton button in list_Buttons) {

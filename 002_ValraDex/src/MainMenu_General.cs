@@ -47,7 +47,7 @@ public class MainMenu_General : MonoBehaviour
 			foreach (MainMenu_FunctionalButton button_MainMenu in script_MainMenu_ButtonsController.list_Buttons) {
 				button_MainMenu.IsDisable = true;
 			}
-			script_ScrollController.IsScrollEnable = true;
+			script_ScrollController.IsScrollEnable = false;
 			// Loading_General reads this static when the Loading scene starts.
 			Loading_General.loadingLevel = button.selfLevel;
 			Invoke("ActivateScene", 0.25f);

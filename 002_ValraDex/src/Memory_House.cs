@@ -235,7 +235,7 @@ public class Memory_House : MonoBehaviour
 
         skinInfo = _skinInfo;
 
-        script_Teeth_General = prefab_Teeth;
+        script_Teeth_General = (Teeth_General)Instantiate(prefab_Teeth);
         script_Teeth_General.transform.parent = this.transform;
 
         switch (skinInfo.skinType)

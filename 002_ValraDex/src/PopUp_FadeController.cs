@@ -16,8 +16,16 @@ public class PopUp_FadeController : MonoBehaviour {
 	byte maxFadeInValue = 200;
 	bool isInit;
 
+	/// <summary>
+	/// Invoke calls only methods without arguments, so the delayed fade goes through
+	/// FadeInAtDepth, at the depth of the last fade.
+	/// </summary>
 	public void FadeInWithDelay(float delay){
-		Invoke("FadeIn", delay);
+		Invoke("FadeInAtDepth", delay);
+	}
+
+	void FadeInAtDepth(){
+		FadeIn(depth);
 	}
 
 	public void FadeIn(float _depth){

@@ -271,7 +271,7 @@ public class SmoothMoviesController : MonoBehaviour
 
     public static float GetAnimationSpeed(BoneAnimation anim, string clipName)
     {
-        return anim.mAnimation[clipName].normalizedSpeed;
+        return anim.mAnimation[clipName].speed;
     }
 
     /// <summary>

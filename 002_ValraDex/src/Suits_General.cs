@@ -137,10 +137,10 @@ public class Suits_General : Games_General
 			ySize = item.transform.localScale.y;
 		}
 
-		// Dividing by the smaller ratio keeps the aspect. For example, a 300x100 item in a 150x200
-		// slot gives ratios 2 and 0.5. The 0.5 is replaced by the current scale (1 at start), so
-		// the divisor is 1 and the scale stays 1.
-		float sizeValue = xSize > ySize ? ySize : xSize;
+		// Dividing by the larger ratio keeps the aspect and fits both sides. For example, a 300x100
+		// item in a 150x200 slot gives ratios 2 and 0.5. The 0.5 is replaced by the current scale
+		// (1 at start), so the divisor is 2 and the item becomes 150x50.
+		float sizeValue = xSize > ySize ? xSize : ySize;
 
 		item.transform.localScale = new Vector3(item.transform.localScale.x / sizeValue, item.transform.localScale.y / sizeValue, item.transform.localScale.z);
 	}

@@ -37,13 +37,12 @@ public class TeethSkinInInformation : MonoBehaviour
 
     void Awake()
     {
-        DontDestroyOnLoad(gameObject);
-
-        // Only the first instance becomes the static one. Later copies still survive scene loads,
-        // but Instance does not return them.
+        // Only the first instance becomes the static one and survives scene loads. Later copies
+        // go with their scene.
         if (instance == null)
         {
             instance = this;
+            DontDestroyOnLoad(gameObject);
         }
     }
 }

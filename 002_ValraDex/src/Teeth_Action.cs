@@ -261,7 +261,7 @@ public class Teeth_Action : MonoBehaviour {
 		// this tooth first.
 		Vector3 pos = SmoothMoviesController.GetBone( selfAnim, "Mouth" ).boneTransform.localPosition;
 		obj.transform.parent = transform;
-		float dist = Vector2.Distance(obj.transform.position, pos);
+		float dist = Vector2.Distance(obj.transform.localPosition, pos);
 		// Travel speed is divided by the tooth's x scale so it stays steady in local units; a zero
 		// scale divides by zero.
 		float time = dist / (500 / selfAnim.transform.localScale.x);

@@ -54,7 +54,8 @@ public class Teeth_General : MonoBehaviour {
 
 	/// <summary>
 	/// Picks an exit side not blocked by another tooth: a tooth on the same row blocks left or
-	/// right, any other blocks up or down. If all four are removed, indexing an empty list throws.
+	/// right, any other blocks up or down. A tooth blocked on all four sides, as in the middle of a
+	/// 3x3 grid, comes from above.
 	/// </summary>
 	protected virtual Vector2 GetShowSide( List<Teeth_General> list_Teeths )
 	{
@@ -84,6 +85,9 @@ public class Teeth_General : MonoBehaviour {
 					side.Remove( new Vector2(0, 1) );
 			}
 		}
+
+		if( side.Count == 0 )
+			side.Add (new Vector2(0, 1));
 
 		return side[Random.Range(0,side.Count)];
 	}

@@ -468,9 +468,7 @@ public class Teeth_Skin_Suits : Teeth_Skin_General
                     arrPos[(int)SUITS_BONE_PART.item1] = new Vector3(-360.9829f, 336.0876f, 0f);
 
                     arrPos[(int)SUITS_BONE_PART.item2] = new Vector3(10.48594f, 477.337f, 0f);
-                    // This second assignment to top depth replaces the 10 set above, so gnome's
-                    // top ends up at depth 19 and item2 keeps the default depth of 0.
-                    arrDepth[(int)SUITS_BONE_PART.top] = 19;
+                    arrDepth[(int)SUITS_BONE_PART.item2] = 19;
 
                     arrPos[(int)SUITS_BONE_PART.item3] = new Vector3(11.22607f, 357.0352f, 0f);
                     arrDepth[(int)SUITS_BONE_PART.item3] = 2;

@@ -172,8 +172,8 @@ public class TouchableObjectController : MonoBehaviour
 	}
 
 	/// <summary>
-	/// For distance_min ranking. It gives the zero vector when no matching component exists. For
-	/// colliders the result is the local center or offset, not a world position.
+	/// For distance_min ranking: a world position. It gives the zero vector when no matching
+	/// component exists.
 	/// </summary>
 	private Vector2 GetCenterObject(WatchTouchableObjects obj)
 	{
@@ -186,12 +186,12 @@ public class TouchableObjectController : MonoBehaviour
 			BoxCollider selfBoxCollider = obj.SelfBoxCollider;
 			if (selfBoxCollider != null)
 			{
-				return selfBoxCollider.center;
+				return selfBoxCollider.bounds.center;
 			}
 			BoxCollider2D selfBoxCollider2D = obj.SelfBoxCollider2D;
 			if (selfBoxCollider2D != null)
 			{
-				return selfBoxCollider2D.offset;
+				return selfBoxCollider2D.bounds.center;
 			}
 		}
 		else if (obj.SelfTouchType == touchType.touchTestBy_mesh)
@@ -367,9 +367,8 @@ public class TouchableObjectController : MonoBehaviour
 				}
 				else if (this.touchObjectReturn == TOUCH_OBJECT_RETURN.distance_min)
 				{
-					// This compares a screen-space point with a center that may be in world or
-					// local space, depending on the touch type.
-					float num3 = Vector2.Distance(v3Point, this.GetCenterObject(current2));
+					// The touch point is taken to world space, where the centers are.
+					float num3 = Vector2.Distance(Camera.main.ScreenToWorldPoint(v3Point), this.GetCenterObject(current2));
 					if (num3 < num)
 					{
 						obj = current2;

@@ -38,11 +38,11 @@ public class TutorialObject : MonoBehaviour {
 	}
 
 	public void Show (GameObject _endPosObj) {
+		// With no target the pointer stays in its current state and does not animate.
+		if(_endPosObj == null) return;
 		// The current position becomes the loop start, so place the object before calling Show.
 		startPos = transform.position;
 		endPosObject = _endPosObj;
-		// With no target the pointer stays in its current state and does not animate.
-		if(endPosObject == null) return;
 		
 		// Alpha is zeroed before activation so it does not flash at full opacity.
 		OnColorUpdate(0f);

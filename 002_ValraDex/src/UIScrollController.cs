@@ -39,10 +39,10 @@ public class UIScrollController : MonoBehaviour
 		//=====================
                 if (scrollDirectionType == UIScrollDirection.horisontal)
                 {
-					// Offset of the view's origin from the container's far edge, divided by the
-					// extra length; results outside 0..1 are clamped. Content no larger than the
-					// container returns 0.
-					scrollMove = UIScrollView.transform.position.x - rectScrollConteiner.center.x - rectScrollConteiner.width/2 ;
+					// How far the view's origin has moved left of the container's left edge, divided
+					// by the extra length; results outside 0..1 are clamped. Content no larger than
+					// the container returns 0.
+					scrollMove = rectScrollConteiner.center.x - rectScrollConteiner.width/2 - UIScrollView.transform.position.x;
                 }
                 else if (scrollDirectionType == UIScrollDirection.vertical)
                 {
@@ -454,7 +454,7 @@ public class UIScrollController : MonoBehaviour
         // direction; an off-axis drag uses only its component on the axis. Example: a horizontal
         // drag of (-30, 40) from the start point gives an angle near 127, so only the 30 along x
         // counts.
-        if ((angle < 45 || angle > 145) && scrollDirectionType == UIScrollDirection.horisontal ||
+        if ((angle < 45 || angle > 135) && scrollDirectionType == UIScrollDirection.horisontal ||
             (angle > 45 && angle < 135) && scrollDirectionType == UIScrollDirection.vertical)
         {
             directTouch = Mathf.Sqrt(Mathf.Pow(beginTouchPosition.x - mousePositionInWorld.x, 2) + Mathf.Pow(beginTouchPosition.y - mousePositionInWorld.y, 2)) * Mathf.Sign(scroll_direction);

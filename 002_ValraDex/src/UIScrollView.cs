@@ -22,7 +22,7 @@ public class UIScrollView : MonoBehaviour {
 	/// <summary>
 	/// Counts columns and rows by walking items in list order: a new column starts whenever x grows
 	/// past the previous item, and rows are counted as distinct y offsets below the origin within
-	/// that column. For example, items at x 0,0,10,10 with y offsets 0,5,0,5 give (2,2). This
+	/// that column; the tallest column gives the row count. For example, items at x 0,0,10,10 with y offsets 0,5,0,5 give (2,2). This
 	/// relies on list order matching layout order.
 	/// </summary>
 	public Vector2 GridSize
@@ -37,6 +37,7 @@ public class UIScrollView : MonoBehaviour {
 
 			float cellLenghtX = 0;
 			float cellLenghtY = 0;
+			float maxLenghtY = 0;
 			
 			for(int i = 0; i < list_Items.Count;i++)
 			{
@@ -46,8 +47,6 @@ public class UIScrollView : MonoBehaviour {
 					prevPosX = item.gameObject.transform.position.x;
 					cellLenghtX ++;
 
-					// Resetting per column means the result's y is the row count of the last
-					// column only, not the tallest.
 					cellLenghtY = 0;
 					prevPosY = float.MinValue;
 				}
@@ -57,10 +56,11 @@ public class UIScrollView : MonoBehaviour {
 					prevPosY = Mathf.Abs(this.transform.position.y - item.gameObject.transform.position.y);
 					cellLenghtY ++;
 				}
+				maxLenghtY = Mathf.Max(maxLenghtY, cellLenghtY);
 
 			}
 
-			gridSize = new Vector2(cellLenghtX,cellLenghtY);
+			gridSize = new Vector2(cellLenghtX,maxLenghtY);
 			return gridSize;
 		}
 	}
@@ -166,7 +166,7 @@ public class UIScrollView : MonoBehaviour {
 			}
 			else
 			{
-				if(ScrollViewSize.size.x >= parentController.RectScrollConteiner.center.x + parentController.RectScrollConteiner.size.x/2 && shiftPosX > 0)
+				if(ScrollViewSize.size.x >= parentController.RectScrollConteiner.size.x && shiftPosX > 0)
 				{
 					this.transform.position = new Vector3(this.transform.position.x + shiftPosX, this.transform.position.y, this.transform.position.z);
 				}

@@ -47,12 +47,12 @@ public class objectSizeGetter : MonoBehaviour {
             // get the sprite's center. Example: x 5, width 2, pivot 0.5, scale 1 gives center 4.
             sp_center = new Vector2(sp.gameObject.transform.position.x - (sp.size.x * sp.pivotOffsetOverride.x) * sp.transform.lossyScale.x, sp.gameObject.transform.position.y - (sp.size.y * sp.pivotOffsetOverride.y) * sp.transform.lossyScale.y);
 
-            // Sign and Abs keep xmin left of xmax when the width or horizontal scale is negative,
-            // as with a mirrored sprite.
+            // Sign and Abs keep xmin left of xmax (and ymin below ymax) when the size or scale is
+            // negative, as with a mirrored or flipped sprite.
             float sp_xmin = sp_center.x - ((sp.size.x / 2) * Mathf.Sign(sp.size.x)) * Mathf.Abs(sp.transform.lossyScale.x);
             float sp_xmax = sp_center.x + ((sp.size.x / 2) * Mathf.Sign(sp.size.x)) * Mathf.Abs(sp.transform.lossyScale.x);
-            float sp_ymax = sp_center.y + (sp.size.y / 2) * Mathf.Sign(sp.size.y) * sp.transform.lossyScale.y;
-            float sp_ymin = sp_center.y - (sp.size.y / 2) * Mathf.Sign(sp.size.y) * sp.transform.lossyScale.y;
+            float sp_ymax = sp_center.y + (sp.size.y / 2) * Mathf.Sign(sp.size.y) * Mathf.Abs(sp.transform.lossyScale.y);
+            float sp_ymin = sp_center.y - (sp.size.y / 2) * Mathf.Sign(sp.size.y) * Mathf.Abs(sp.transform.lossyScale.y);
 
             if(sp_xmin < xmin){
                 xmin = sp_xmin;

@@ -110,7 +110,6 @@ namespace Example
             house.spriteHouse.SetAtlas(atlas);
             house.spriteHouse.SetTextureName("home_front");
             house.prefab_Teeth = ToothPrefab();
-            house.prefab_Teeth.transform.SetParent(house.transform, false);
             return EngineHost.Prefab(house);
         }
     }

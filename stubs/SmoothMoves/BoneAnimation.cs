@@ -26,7 +26,6 @@ namespace SmoothMoves
         public float length => clip.frames;
         public int frame { get => (int)position; set { position = value; version++; } }
         public float normalizedTime { get => clip.frames > 0 ? position / clip.frames : 0; set { position = value * clip.frames; version++; } }
-        public float normalizedSpeed => clip.frames > 0 ? speed * clip.fps / clip.frames : 0;
     }
 
     /// <summary>Stand-in record of what the game asked one bone to show (nothing is drawn).</summary>

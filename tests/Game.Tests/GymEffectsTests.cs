@@ -192,7 +192,10 @@ public class GymEffectsTests
         hand.Show(target);
         Assert.True(EngineHost.RunUntil(() => hand.selfSprite.color.a == 1, 1));
         foreach (float x in new[] { 100f, -200f, 100f })
+        {
             Assert.True(EngineHost.RunUntil(() => hand.transform.position.x == x && hand.transform.position.y == (x > 0 ? 50 : 0), 5));
+            hand.Show(null);   // no target: the loop goes on as it was
+        }
         hand.Hide();
         Assert.False(hand.gameObject.activeSelf);
 

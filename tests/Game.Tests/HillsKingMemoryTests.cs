@@ -20,6 +20,7 @@ public class HillsKingMemoryTests
         var tooth = Object.FindObjectOfType<HillsKing_General>().script_Teeth_General;
         var side = germ.transform.position.x < tooth.transform.position.x ? HillsKing_Hands.HAND_TYPE.left : HillsKing_Hands.HAND_TYPE.right;
         Host.Tap(germ.selfAnim.mRenderer.bounds.center);
+        Assert.False(germ.IsInvoking());   // its coming jump or throw is called off
         HillsKing_Hands[] hands = Object.FindObjectsOfType<HillsKing_Hands>();
         Assert.Equal(side, hands.Single(h => h.script_Puf.spritePuf.color.a > 0).HandType);
         Assert.Single(Object.FindObjectsOfType<LANVODOR_ExplosionController>());
@@ -75,6 +76,7 @@ public class HillsKingMemoryTests
             Memory_House[] houses = null;
             Assert.True(EngineHost.RunUntil(() => (houses = Object.FindObjectsOfType<Memory_House>()).Length == count && !touch.IsWait, 30));
             Assert.Equal(count, touch.List_objects.Count);
+            Assert.Equal(count, houses.Select(h => h.Script_Teeth_General).Distinct().Count());
             var pairs = houses.GroupBy(h => (h.SkinInfo.skinType, h.SkinInfo.iSubSkin)).Select(g => g.ToArray()).ToList();
             if (count == 4)
             {

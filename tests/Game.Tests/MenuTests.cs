@@ -63,6 +63,7 @@ public class MenuTests
         Host.Drag(clean, clean + Vector3.left * 300);
         EngineHost.Run(1);
         Assert.True(view.position.x < viewX - 250);
+        Assert.True(Object.FindObjectOfType<UIScrollController>().GetScrolPositionInPercent() > 0);
         Assert.Equal("Menu", Active);
         Assert.Empty(EngineHost.Exceptions);
     }
@@ -156,6 +157,10 @@ public class MenuTests
         }
         finally { Application.systemLanguage = SystemLanguage.English; }
         Assert.Empty(EngineHost.Exceptions);
+
+        // The language is kept: after a restart it is there before any text is shown.
+        Host.Open("Menu", restart: true);
+        Assert.Equal("de", ConfigMain.CurrentLanguage);
     }
 
     [Fact]
@@ -170,6 +175,29 @@ public class MenuTests
         Assert.Equal(1, audio.PlaySoundEffect(SOUND_TYPE.CLAPPING), 2);
         EngineHost.Step();
         Assert.Single(audio.GetComponents<AudioSource>(), s => s.clip.name == "clapping" && s.isPlaying);
+        Assert.Empty(EngineHost.Exceptions);
+    }
+
+    [Fact]
+    public void AStackedSoundPlaysOnceAndFadesKeepTheirDelay()
+    {
+        Host.Open("Menu");
+        EngineHost.Run(1);
+        AudioController audio = AudioController.Instance;
+        Assert.True(audio.IsMusicPlayNow());
+        audio.PlaySoundEffect(SOUND_TYPE.CLAPPING, true);
+        EngineHost.Step();
+        AudioSource clapping = audio.GetComponents<AudioSource>().Single(s => s.clip.name == "clapping");
+        Assert.True(audio.IsSoundPlayNow());
+
+        // A gun shot fading out after 0.3 s ends while the stacked clapping plays.
+        audio.PlaySoundEffect(SOUND_TYPE.GUN);
+        audio.FadeAudioByType(SOUND_TYPE.GUN, AudioController.FADE_TYPE.fadeOut, 0.2f, 0.3f);
+        EngineHost.Run(0.25f);
+        Assert.True(audio.IsSoundPlayNow(SOUND_TYPE.GUN));
+        EngineHost.Run(0.4f);
+        Assert.False(audio.IsSoundPlayNow(SOUND_TYPE.GUN));
+        Assert.Equal(1, clapping.PlayCount);
         Assert.Empty(EngineHost.Exceptions);
     }
 

@@ -39,6 +39,12 @@ public class SdkTests
         SceneManager.LoadScene("Loading");
         EngineHost.Step();
         Assert.False(group.activeInHierarchy);
+
+        // A second AlvitroInit: its own AlvitroGlobal gives way to the kept one.
+        SceneManager.LoadScene("AlvitroInit");
+        EngineHost.Step();
+        Assert.True(AlvitroGlobal._alvitroGlobal != null);
+        Assert.Same(group, AlvitroGlobal._alvitroGlobal.valraDexUI.valraDexUI.gameObject);
         Assert.Empty(EngineHost.Exceptions);
     }
 

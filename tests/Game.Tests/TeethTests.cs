@@ -60,7 +60,7 @@ public class TeethTests
     public void FeedingEachToothItsPictureEndsFindItemWithClean()
     {
         Host.Open("FindItem");
-        Random.InitState(3);
+        Random.InitState(2);
         var game = Object.FindObjectOfType<FindItem_General>();
         game.MAX_ROUND_COUNT = 1;
         Assert.True(EngineHost.RunUntil(() => game.List_Items.Count > 0 && game.List_Items.All(i => (Vector2)i.transform.position == (Vector2)i.ShowPos), 20));

@@ -34,13 +34,10 @@ namespace ValraDex {
         private string logPath;
 
 		/// <summary>
-		/// These steps run before the duplicate check, so they also run on an instance that is then
-		/// destroyed.
+		/// The duplicate check comes first, so an instance that is then destroyed neither takes the
+		/// static reference nor listens to scene changes.
 		/// </summary>
 		public void Awake() {
-			_alvitroGlobal = this;
-			valraDexUI.ShowSDKUI(false);
-            SceneManager.activeSceneChanged += ChangedActiveScene;
             GameObject[] objs = GameObject.FindGameObjectsWithTag("alvitro");
             // The count includes this object, so it must carry the "alvitro" tag. A second tagged
             // object makes this one destroy itself.
@@ -50,6 +47,9 @@ namespace ValraDex {
             } else {
                 DontDestroyOnLoad(this.gameObject);
             }
+			_alvitroGlobal = this;
+			valraDexUI.ShowSDKUI(false);
+            SceneManager.activeSceneChanged += ChangedActiveScene;
 			if (saveLog) {
 				InitLog();
 			}
