@@ -21,7 +21,9 @@ public class AdsTests
             Assert.Empty(server.Queries);
             Assert.Null(Object.FindObjectOfType<AdsObject>());
 
-            // Next start: frames at real pace while the reply comes, so the download takes little game time.
+            // Next start: frames at real pace while the reply comes, so the download takes little game time
+            // (the HTTP client and the server are warmed up first, so the first request is no slower).
+            for (var warm = new WWW(server.Url + "/"); !warm.isDone;) Thread.Sleep(10);
             Host.Open("Menu", restart: true);
             while (Object.FindObjectOfType<AdsObject>() == null && Time.time < 1.5f) { Thread.Sleep(20); EngineHost.Step(); }
             Assert.Equal(new[] { "platform=Android&lang=en&fromapp=com.sample.teethgame" }, server.Queries);

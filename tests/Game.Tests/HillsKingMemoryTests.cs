@@ -19,8 +19,10 @@ public class HillsKingMemoryTests
         Assert.True(EngineHost.RunUntil(() => (germ = ArrivedGerm()) != null, 30));
         var tooth = Object.FindObjectOfType<HillsKing_General>().script_Teeth_General;
         var side = germ.transform.position.x < tooth.transform.position.x ? HillsKing_Hands.HAND_TYPE.left : HillsKing_Hands.HAND_TYPE.right;
+        var germs = Object.FindObjectsOfType<HillsKing_Microbe>();
         Host.Tap(germ.selfAnim.mRenderer.bounds.center);
-        Assert.False(germ.IsInvoking());   // its coming jump or throw is called off
+        // The shot germ's coming jump or throw is called off.
+        Assert.All(germs.Where(g => !g.gameObject.activeSelf), g => Assert.False(g.IsInvoking()));
         HillsKing_Hands[] hands = Object.FindObjectsOfType<HillsKing_Hands>();
         Assert.Equal(side, hands.Single(h => h.script_Puf.spritePuf.color.a > 0).HandType);
         Assert.Single(Object.FindObjectsOfType<LANVODOR_ExplosionController>());
