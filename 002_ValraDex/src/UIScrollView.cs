@@ -22,8 +22,8 @@ public class UIScrollView : MonoBehaviour {
 	/// <summary>
 	/// Counts columns and rows by walking items in list order: a new column starts whenever x grows
 	/// past the previous item, and rows are counted as distinct y offsets below the origin within
-	/// that column; the tallest column gives the row count. For example, items at x 0,0,10,10 with y offsets 0,5,0,5 give (2,2). This
-	/// relies on list order matching layout order.
+	/// that column; the tallest column gives the row count. For example, items at x 0,0,10,10 with
+	/// y offsets 0,5,0,5 give (2,2). This relies on list order matching layout order.
 	/// </summary>
 	public Vector2 GridSize
 	{
