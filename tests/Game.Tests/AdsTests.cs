@@ -21,11 +21,12 @@ public class AdsTests
             Assert.Empty(server.Queries);
             Assert.Null(Object.FindObjectOfType<AdsObject>());
 
-            // Next start: frames at real pace while the reply comes, so the download takes little game time
-            // (the HTTP client and the server are warmed up first, so the first request is no slower).
+            // Next start: short frames at real pace while the reply comes, so the download takes little game
+            // time however slow it is (the HTTP client and the server are warmed up first).
             for (var warm = new WWW(server.Url + "/"); !warm.isDone;) Thread.Sleep(10);
             Host.Open("Menu", restart: true);
-            while (Object.FindObjectOfType<AdsObject>() == null && Time.time < 1.5f) { Thread.Sleep(20); EngineHost.Step(); }
+            var wait = System.Diagnostics.Stopwatch.StartNew();
+            while (Object.FindObjectOfType<AdsObject>() == null && wait.Elapsed.TotalSeconds < 10) { Thread.Sleep(20); EngineHost.Step(0.001f); }
             Assert.Equal(new[] { "platform=Android&lang=en&fromapp=com.sample.teethgame" }, server.Queries);
             AdsObject banner = Object.FindObjectOfType<AdsObject>();
             var show = new Vector2(Scenes.CameraSize * Camera.main.aspect - AdServer.Width / 2, Scenes.CameraSize - AdServer.Height / 2);
