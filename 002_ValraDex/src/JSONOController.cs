@@ -80,7 +80,7 @@ public class JSONOController : MonoBehaviour
 					if (retval != null) 
 						return;
 						
-					string key = (string)obj.keys[i];
+					string key = obj.keys[i];
 								
 					// The match happens before recursing, so the value under the matched key is
 					// what gets returned.
@@ -89,7 +89,7 @@ public class JSONOController : MonoBehaviour
 						findList.RemoveAt(0);
 					}
 					
-					JSONObject j = (JSONObject)obj.list[i];	
+					JSONObject j = obj.list[i];	
 					accessData(j);					
 				}
 				break;
