@@ -89,8 +89,7 @@ public class JSONOController : MonoBehaviour
 						findList.RemoveAt(0);
 					}
 					
-					JSONObject j = obj.list[i];	
-					accessData(j);					
+					accessData(obj.list[i]);					
 				}
 				break;
 			case JSONObject.Type.ARRAY:
