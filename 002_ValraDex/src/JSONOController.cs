@@ -61,7 +61,7 @@ public class JSONOController : MonoBehaviour
 	/// Once no keys remain, the next visited node is returned. Example: {"url":"x"} with key "url"
 	/// returns the string node "x". If the key is absent, the result is null.
 	/// </summary>
-	private static void accessData (JSONObject obj) 
+	private static void accessData (JSONObject node) 
 	{
 		// A found result stops every remaining level of the recursion.
 		if (retval != null) 
@@ -69,32 +69,32 @@ public class JSONOController : MonoBehaviour
 
 		if(findList.Count == 0 && retval == null)
 		{
-			retval = obj;
+			retval = node;
 			return;
 		}
 
-		switch (obj.type) {
+		switch (node.type) {
 			case JSONObject.Type.OBJECT:
-				for (int i = 0; i < obj.list.Count; i++) 
+				for (int i = 0; i < node.list.Count; i++) 
 				{
 					if (retval != null) 
 						return;
 						
-					string key = obj.keys[i];
+					string key = node.keys[i];
 								
 					// The match happens before recursing, so the value under the matched key is
 					// what gets returned.
-					if(findList.Count > 0 && obj.type == findList[0].type && key == findList[0].key)
+					if(findList.Count > 0 && node.type == findList[0].type && key == findList[0].key)
 					{
 						findList.RemoveAt(0);
 					}
 					
-					accessData(obj.list[i]);					
+					accessData(node.list[i]);					
 				}
 				break;
 			case JSONObject.Type.ARRAY:
-				foreach (JSONObject j in obj.list) {
-					accessData(j);
+				foreach (JSONObject child in node.list) {
+					accessData(child);
 				}
 				break;
 			case JSONObject.Type.STRING:
