@@ -122,18 +122,18 @@ public class AdsController : MonoBehaviour
 			Debug.Log("OurAds - " + www.error);
 			yield break;
 		}
-		JSONObject j = new JSONObject(www.text);
-		if (j == null) {
+		JSONObject json = new JSONObject(www.text);
+		if (json == null) {
 			yield break;
 		}
 
-		string url = JSONOController.GetObject(j, "url").str;
-		string img = JSONOController.GetObject(j, "data").str;
+		string url = JSONOController.GetObject(json, "url").str;
+		string imageBase64 = JSONOController.GetObject(json, "data").str;
 
 		
 		// The image comes as base64; invalid text makes FromBase64String throw, which ends the
 		// coroutine without a banner.
-		Show(new AdsStruct(System.Convert.FromBase64String(img), url));
+		Show(new AdsStruct(System.Convert.FromBase64String(imageBase64), url));
 	}
 
 
