@@ -84,11 +84,11 @@ public class AdsObject : touchableItem
 		if(tex == null)
 			return;
 
-		float kkY = 0.1f;
+		float scalePerPixel = 0.1f;
 
 
 		// Scale is 0.1 per pixel. Example: a 200x100 texture gives (-20, 1, 10).
-		gameObject.transform.localScale = new Vector3( tex.width* -kkY, 1, tex.height* kkY);
+		gameObject.transform.localScale = new Vector3( tex.width* -scalePerPixel, 1, tex.height* scalePerPixel);
 		gameObject.GetComponent<Renderer>().material.shader = Shader.Find (strShader);
 		gameObject.GetComponent<Renderer>().material.mainTexture = tex;
 		gameObject.AddComponent<BoxCollider>();
@@ -114,9 +114,9 @@ public class AdsObject : touchableItem
 			return;
 
 		
-		PopUp_ParentLock psl = Instantiate(AdsController.instance.prefab_PopUpParentLock) as PopUp_ParentLock;
-	    psl.OnPopUpParentLockApply = OnOpenUrl;
-        psl.OnPopUpHide = OnHide;
+		PopUp_ParentLock parentLock = Instantiate(AdsController.instance.prefab_PopUpParentLock) as PopUp_ParentLock;
+	    parentLock.OnPopUpParentLockApply = OnOpenUrl;
+        parentLock.OnPopUpHide = OnHide;
 	}
 	
 	protected override void touchUp ()
