@@ -114,7 +114,7 @@ public class AdsObject : touchableItem
 			return;
 
 		
-		PopUp_ParentLock parentLock = Instantiate(AdsController.instance.prefab_PopUpParentLock) as PopUp_ParentLock;
+		PopUp_ParentLock parentLock = Instantiate(AdsController.instance.prefab_PopUpParentLock);
 	    parentLock.OnPopUpParentLockApply = OnOpenUrl;
         parentLock.OnPopUpHide = OnHide;
 	}
