@@ -10,26 +10,26 @@ public class PopUp_ParentLock : PopUp_Controller {
 
 	public EasyFontTextMesh captionTxt, sampleTxt;
 	public ButtonsMain[] numBtnArr;
-	int num1, num2;
+	int firstAddend, secondAddend;
 
 	// Use this for initialization
 	void Awake () {
 		do{
-			num1 = Random.Range(1, 9);
-			num2 = Random.Range(1, 9);
-		}while(num1 + num2 == 0 || num1 + num2 > 10);
+			firstAddend = Random.Range(1, 9);
+			secondAddend = Random.Range(1, 9);
+		}while(firstAddend + secondAddend == 0 || firstAddend + secondAddend > 10);
 
 		string txt = Localization.getLocalizedString("PopUpParentLock_Caption", true);
 
 		captionTxt.Text = txt;
-		sampleTxt.Text = string.Format("{0}+{1}=", num1, num2);
+		sampleTxt.Text = string.Format("{0}+{1}=", firstAddend, secondAddend);
 	}
 
 	void OnNumBtnClick(ButtonsMain self){
 		// Each button's object name is its digit; a name that is not a number throws.
-		int val = System.Convert.ToInt16(self.name);
+		int pressedNumber = System.Convert.ToInt16(self.name);
 		
-		if(val == (num1 + num2)){
+		if(pressedNumber == (firstAddend + secondAddend)){
 			OnPopUpHide = OnPopUpParentLockApply;
 		}
 		
