@@ -19,9 +19,7 @@ public class PopUp_ParentLock : PopUp_Controller {
 			secondAddend = Random.Range(1, 9);
 		}while(firstAddend + secondAddend == 0 || firstAddend + secondAddend > 10);
 
-		string txt = Localization.getLocalizedString("PopUpParentLock_Caption", true);
-
-		captionTxt.Text = txt;
+		captionTxt.Text = Localization.getLocalizedString("PopUpParentLock_Caption", true);
 		sampleTxt.Text = string.Format("{0}+{1}=", firstAddend, secondAddend);
 	}
 
