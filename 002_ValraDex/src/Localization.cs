@@ -153,19 +153,19 @@ public class Localization : MonoBehaviour
 	{
 		if (list_currentLangDictionary == null)
 			setLanguageCode();
-		Dictionary<string, string> dii = GetDictionaryByKey(key, list_currentLangDictionary);
-		if (dii != null)
+		Dictionary<string, string> dictionary = GetDictionaryByKey(key, list_currentLangDictionary);
+		if (dictionary != null)
 		{
-			return dii[key];
+			return dictionary[key];
 		}
 		else
 		{
 			if (useBaseLang)
 			{
-				dii = GetDictionaryByKey(key, list_baseLangDictionary);
-				if (dii != null)
+				dictionary = GetDictionaryByKey(key, list_baseLangDictionary);
+				if (dictionary != null)
 				{
-					return dii[key];
+					return dictionary[key];
 				}
 			}
 			return "[NULL]";
