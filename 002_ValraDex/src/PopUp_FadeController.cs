@@ -92,8 +92,8 @@ public class PopUp_FadeController : MonoBehaviour {
 
 	void OnFadeUpdate(float val){
 		// Converts the 0–255 tween value to 0–1; for example 200 becomes about 0.78.
-		float f = val / 255;
+		float opacity = val / 255;
 		
-		plane.GetComponent<Renderer>().material.SetFloat("_Opacity", f);
+		plane.GetComponent<Renderer>().material.SetFloat("_Opacity", opacity);
 	}
 }
