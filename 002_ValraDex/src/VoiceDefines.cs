@@ -182,17 +182,17 @@ public class VoiceDefines
                 soundStr = "GeneralPhrases/choose";
                 break;
             case VOICE_TYPE.TRUE:
-                int idStr = 0;
+                int trueId = 0;
                 // Rerolling is only safe with at least two variants. With one, every roll repeats
                 // the previous id and the loop would never end.
                 if (NumberOfVoiceTrue > 1)
                 {
                     do
                     {
-                        idStr = Random.Range(1, NumberOfVoiceTrue + 1);
+                        trueId = Random.Range(1, NumberOfVoiceTrue + 1);
                     }
-                    while (idStr == prevTrueId);
-                    prevTrueId = idStr;
+                    while (trueId == prevTrueId);
+                    prevTrueId = trueId;
                     prevTrueId = prevTrueId >= 1 ? prevTrueId : 1;
 
                 }
