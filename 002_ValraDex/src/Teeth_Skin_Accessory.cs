@@ -33,30 +33,30 @@ public class Teeth_Skin_Accessory : Teeth_Skin_General
 	/// </summary>
 	public static Teeth_Skin_Accessory.ACCESSORY_TYPE[] GetAsseptAccessory(Teeth_Skin_Sex.SEX_TYPE sexType)
 	{
-		List<Teeth_Skin_Accessory.ACCESSORY_TYPE> list = new List<Teeth_Skin_Accessory.ACCESSORY_TYPE>();
+		List<Teeth_Skin_Accessory.ACCESSORY_TYPE> acceptedTypes = new List<Teeth_Skin_Accessory.ACCESSORY_TYPE>();
 		if (sexType == Teeth_Skin_Sex.SEX_TYPE.famale)
 		{
-			list.Add(Teeth_Skin_Accessory.ACCESSORY_TYPE.barrette);
-			list.Add(Teeth_Skin_Accessory.ACCESSORY_TYPE.bead);
-			list.Add(Teeth_Skin_Accessory.ACCESSORY_TYPE.crown);
-			list.Add(Teeth_Skin_Accessory.ACCESSORY_TYPE.diadem);
-			list.Add(Teeth_Skin_Accessory.ACCESSORY_TYPE.glasses);
-			list.Add(Teeth_Skin_Accessory.ACCESSORY_TYPE.hat);
-			list.Add(Teeth_Skin_Accessory.ACCESSORY_TYPE.mickey);
-			list.Add(Teeth_Skin_Accessory.ACCESSORY_TYPE.rim);
-			list.Add(Teeth_Skin_Accessory.ACCESSORY_TYPE.scarf);
+			acceptedTypes.Add(Teeth_Skin_Accessory.ACCESSORY_TYPE.barrette);
+			acceptedTypes.Add(Teeth_Skin_Accessory.ACCESSORY_TYPE.bead);
+			acceptedTypes.Add(Teeth_Skin_Accessory.ACCESSORY_TYPE.crown);
+			acceptedTypes.Add(Teeth_Skin_Accessory.ACCESSORY_TYPE.diadem);
+			acceptedTypes.Add(Teeth_Skin_Accessory.ACCESSORY_TYPE.glasses);
+			acceptedTypes.Add(Teeth_Skin_Accessory.ACCESSORY_TYPE.hat);
+			acceptedTypes.Add(Teeth_Skin_Accessory.ACCESSORY_TYPE.mickey);
+			acceptedTypes.Add(Teeth_Skin_Accessory.ACCESSORY_TYPE.rim);
+			acceptedTypes.Add(Teeth_Skin_Accessory.ACCESSORY_TYPE.scarf);
 		}
 		else
 		{
-			list.Add(Teeth_Skin_Accessory.ACCESSORY_TYPE.bead);
-			list.Add(Teeth_Skin_Accessory.ACCESSORY_TYPE.bow);
-			list.Add(Teeth_Skin_Accessory.ACCESSORY_TYPE.buttons);
-			list.Add(Teeth_Skin_Accessory.ACCESSORY_TYPE.glasses);
-			list.Add(Teeth_Skin_Accessory.ACCESSORY_TYPE.hat);
-			list.Add(Teeth_Skin_Accessory.ACCESSORY_TYPE.scarf);
-			list.Add(Teeth_Skin_Accessory.ACCESSORY_TYPE.sigarette);
+			acceptedTypes.Add(Teeth_Skin_Accessory.ACCESSORY_TYPE.bead);
+			acceptedTypes.Add(Teeth_Skin_Accessory.ACCESSORY_TYPE.bow);
+			acceptedTypes.Add(Teeth_Skin_Accessory.ACCESSORY_TYPE.buttons);
+			acceptedTypes.Add(Teeth_Skin_Accessory.ACCESSORY_TYPE.glasses);
+			acceptedTypes.Add(Teeth_Skin_Accessory.ACCESSORY_TYPE.hat);
+			acceptedTypes.Add(Teeth_Skin_Accessory.ACCESSORY_TYPE.scarf);
+			acceptedTypes.Add(Teeth_Skin_Accessory.ACCESSORY_TYPE.sigarette);
 		}
-		return list.ToArray();
+		return acceptedTypes.ToArray();
 	}
 
 	/// <summary>
@@ -66,56 +66,56 @@ public class Teeth_Skin_Accessory : Teeth_Skin_General
 	/// </summary>
 	public static string GetAccessoryStr(Teeth_Skin_Accessory.ACCESSORY_TYPE accessoryType, Teeth_Skin_Sex.SEX_TYPE sexType, int accessoryId)
 	{
-		string text = string.Empty;
+		string textureName = string.Empty;
 		switch (accessoryType)
 		{
 		case Teeth_Skin_Accessory.ACCESSORY_TYPE.barrette:
-			text = "_barrette_";
+			textureName = "_barrette_";
 			break;
 		case Teeth_Skin_Accessory.ACCESSORY_TYPE.bead:
-			text = "_bead_";
+			textureName = "_bead_";
 			break;
 		case Teeth_Skin_Accessory.ACCESSORY_TYPE.bow:
-			text = "_bow_";
+			textureName = "_bow_";
 			break;
 		case Teeth_Skin_Accessory.ACCESSORY_TYPE.buttons:
-			text = "_buttons_";
+			textureName = "_buttons_";
 			break;
 		case Teeth_Skin_Accessory.ACCESSORY_TYPE.crown:
-			text = "_crown_";
+			textureName = "_crown_";
 			break;
 		case Teeth_Skin_Accessory.ACCESSORY_TYPE.diadem:
-			text = "_diadem_";
+			textureName = "_diadem_";
 			break;
 		case Teeth_Skin_Accessory.ACCESSORY_TYPE.glasses:
-			text = "_glasses_";
+			textureName = "_glasses_";
 			break;
 		case Teeth_Skin_Accessory.ACCESSORY_TYPE.hat:
-			text = "_hat_";
+			textureName = "_hat_";
 			break;
 		case Teeth_Skin_Accessory.ACCESSORY_TYPE.mickey:
-			text = "_mickey_";
+			textureName = "_mickey_";
 			break;
 		case Teeth_Skin_Accessory.ACCESSORY_TYPE.rim:
-			text = "_rim_";
+			textureName = "_rim_";
 			break;
 		case Teeth_Skin_Accessory.ACCESSORY_TYPE.scarf:
-			text = "_scarf_";
+			textureName = "_scarf_";
 			break;
 		case Teeth_Skin_Accessory.ACCESSORY_TYPE.sigarette:
-			text = "_sigarette_";
+			textureName = "_sigarette_";
 			break;
 		}
 		if (sexType == Teeth_Skin_Sex.SEX_TYPE.famale)
 		{
-			text = "famale" + text;
+			textureName = "famale" + textureName;
 		}
 		else
 		{
-			text = "male" + text;
+			textureName = "male" + textureName;
 		}
 		// The id is appended as is, with no range check against GetAccessoryCount.
-		return text + accessoryId;
+		return textureName + accessoryId;
 	}
 
 	/// <summary>
@@ -125,37 +125,37 @@ public class Teeth_Skin_Accessory : Teeth_Skin_General
 	/// </summary>
 	public static int GetAccessoryCount(Teeth_Skin_Accessory.ACCESSORY_TYPE accessoryType, Teeth_Skin_Sex.SEX_TYPE sexType)
 	{
-		int result = 0;
+		int variantCount = 0;
 		if (sexType == Teeth_Skin_Sex.SEX_TYPE.famale)
 		{
 			switch (accessoryType)
 			{
 			case Teeth_Skin_Accessory.ACCESSORY_TYPE.barrette:
-				result = 13;
+				variantCount = 13;
 				break;
 			case Teeth_Skin_Accessory.ACCESSORY_TYPE.bead:
-				result = 3;
+				variantCount = 3;
 				break;
 			case Teeth_Skin_Accessory.ACCESSORY_TYPE.crown:
-				result = 4;
+				variantCount = 4;
 				break;
 			case Teeth_Skin_Accessory.ACCESSORY_TYPE.diadem:
-				result = 2;
+				variantCount = 2;
 				break;
 			case Teeth_Skin_Accessory.ACCESSORY_TYPE.glasses:
-				result = 3;
+				variantCount = 3;
 				break;
 			case Teeth_Skin_Accessory.ACCESSORY_TYPE.hat:
-				result = 3;
+				variantCount = 3;
 				break;
 			case Teeth_Skin_Accessory.ACCESSORY_TYPE.mickey:
-				result = 4;
+				variantCount = 4;
 				break;
 			case Teeth_Skin_Accessory.ACCESSORY_TYPE.rim:
-				result = 5;
+				variantCount = 5;
 				break;
 			case Teeth_Skin_Accessory.ACCESSORY_TYPE.scarf:
-				result = 3;
+				variantCount = 3;
 				break;
 			}
 		}
@@ -164,31 +164,31 @@ public class Teeth_Skin_Accessory : Teeth_Skin_General
 			switch (accessoryType)
 			{
 			case Teeth_Skin_Accessory.ACCESSORY_TYPE.bead:
-				result = 5;
+				variantCount = 5;
 				break;
 			case Teeth_Skin_Accessory.ACCESSORY_TYPE.bow:
-				result = 10;
+				variantCount = 10;
 				break;
 			case Teeth_Skin_Accessory.ACCESSORY_TYPE.buttons:
-				result = 5;
+				variantCount = 5;
 				break;
 			case Teeth_Skin_Accessory.ACCESSORY_TYPE.glasses:
-				result = 4;
+				variantCount = 4;
 				break;
 			case Teeth_Skin_Accessory.ACCESSORY_TYPE.hat:
-				result = 6;
+				variantCount = 6;
 				break;
 			case Teeth_Skin_Accessory.ACCESSORY_TYPE.scarf:
-				result = 8;
+				variantCount = 8;
 				break;
 			case Teeth_Skin_Accessory.ACCESSORY_TYPE.sigarette:
-				result = 2;
+				variantCount = 2;
 				break;
 			}
 		}
 		// The +1 is relied on by SetAccessory and GetSubItemIdArray. Both subtract it or use it as
 		// an exclusive bound, so remove it in all three places or in none.
-		return result + 1;
+		return variantCount + 1;
 	}
 
 	/// <summary>
@@ -281,13 +281,12 @@ public class Teeth_Skin_Accessory : Teeth_Skin_General
 	}
 
 	/// <summary>
-	/// The bound 13 is the value of ACCESSORY_TYPE.COUNT, so the loop covers every type including
-	/// none. Types that share a bone restore that bone more than once. If a type is added before
-	/// COUNT, this literal must change too.
+	/// The loop covers every type up to ACCESSORY_TYPE.COUNT, none included. Types that share a
+	/// bone restore that bone more than once.
 	/// </summary>
 	public static void ClearAll(BoneAnimation selfAnim)
 	{
-		for (int i = 0; i < 13; i++)
+		for (int i = 0; i < (int)Teeth_Skin_Accessory.ACCESSORY_TYPE.COUNT; i++)
 		{
 			string accessoryBoneStr = Teeth_Skin_Accessory.GetAccessoryBoneStr((Teeth_Skin_Accessory.ACCESSORY_TYPE)i);
 			// Skips types that have no bone name, which here is only none.
@@ -313,8 +312,8 @@ public class Teeth_Skin_Accessory : Teeth_Skin_General
 	public static void SetAccessory(BoneAnimation selfAnim, Teeth_Skin_Sex.SEX_TYPE sexType, Teeth_Skin_Accessory.ACCESSORY_TYPE accessoryType, int accessoryId)
 	{
 		string accessoryStr = Teeth_Skin_Accessory.GetAccessoryStr(accessoryType, sexType, accessoryId);
-		BoneImagesStruct bsd = new BoneImagesStruct(Teeth_Skin_Accessory.GetAccessoryBoneStr(accessoryType), accessoryStr, TeethSkinInInformation.Instance.GetSkinAtlas(SKIN_INFORMATION_TYPE.accessory));
-		Teeth_Skin_General.SetBone(selfAnim, bsd);
+		BoneImagesStruct boneImages = new BoneImagesStruct(Teeth_Skin_Accessory.GetAccessoryBoneStr(accessoryType), accessoryStr, TeethSkinInInformation.Instance.GetSkinAtlas(SKIN_INFORMATION_TYPE.accessory));
+		Teeth_Skin_General.SetBone(selfAnim, boneImages);
 		AnimationBone accessoryBone = Teeth_Skin_Accessory.GetAccessoryBone(selfAnim, accessoryType);
 		if (accessoryBone != null)
 		{
@@ -337,11 +336,11 @@ public class Teeth_Skin_Accessory : Teeth_Skin_General
 	public static int[] GetSubItemIdArray(int itemGroupID, Teeth_Skin_Sex.SEX_TYPE sexType)
 	{
 		int accessoryCount = Teeth_Skin_Accessory.GetAccessoryCount((Teeth_Skin_Accessory.ACCESSORY_TYPE)itemGroupID, sexType);
-		int[] array = new int[accessoryCount - 1];
-		for (int i = 0; i < array.Length; i++)
+		int[] subItemIds = new int[accessoryCount - 1];
+		for (int i = 0; i < subItemIds.Length; i++)
 		{
-			array[i] = i + 1;
+			subItemIds[i] = i + 1;
 		}
-		return array;
+		return subItemIds;
 	}
 }
