@@ -53,34 +53,34 @@ public class Teeth_Skin_Animals : Teeth_Skin_General
 	/// </summary>
 	public static Teeth_Skin_Animals.ANIMALS_PART[] GetAnimalsPartByRegion(Teeth_Skin_Animals.ANIMALS_REGION region)
 	{
-		List<Teeth_Skin_Animals.ANIMALS_PART> list = new List<Teeth_Skin_Animals.ANIMALS_PART>();
+		List<Teeth_Skin_Animals.ANIMALS_PART> parts = new List<Teeth_Skin_Animals.ANIMALS_PART>();
 		if (region == Teeth_Skin_Animals.ANIMALS_REGION.top)
 		{
-			list.Add(Teeth_Skin_Animals.ANIMALS_PART.horn_left);
-			list.Add(Teeth_Skin_Animals.ANIMALS_PART.horn_right);
-			list.Add(Teeth_Skin_Animals.ANIMALS_PART.ear_left);
-			list.Add(Teeth_Skin_Animals.ANIMALS_PART.ear_right);
-			list.Add(Teeth_Skin_Animals.ANIMALS_PART.eye_left);
-			list.Add(Teeth_Skin_Animals.ANIMALS_PART.eye_right);
-			list.Add(Teeth_Skin_Animals.ANIMALS_PART.nose);
+			parts.Add(Teeth_Skin_Animals.ANIMALS_PART.horn_left);
+			parts.Add(Teeth_Skin_Animals.ANIMALS_PART.horn_right);
+			parts.Add(Teeth_Skin_Animals.ANIMALS_PART.ear_left);
+			parts.Add(Teeth_Skin_Animals.ANIMALS_PART.ear_right);
+			parts.Add(Teeth_Skin_Animals.ANIMALS_PART.eye_left);
+			parts.Add(Teeth_Skin_Animals.ANIMALS_PART.eye_right);
+			parts.Add(Teeth_Skin_Animals.ANIMALS_PART.nose);
 		}
 		else if (region == Teeth_Skin_Animals.ANIMALS_REGION.bottom)
 		{
-			list.Add(Teeth_Skin_Animals.ANIMALS_PART.hand_left);
-			list.Add(Teeth_Skin_Animals.ANIMALS_PART.hand_right);
-			list.Add(Teeth_Skin_Animals.ANIMALS_PART.leg_left);
-			list.Add(Teeth_Skin_Animals.ANIMALS_PART.leg_right);
-			list.Add(Teeth_Skin_Animals.ANIMALS_PART.tail);
+			parts.Add(Teeth_Skin_Animals.ANIMALS_PART.hand_left);
+			parts.Add(Teeth_Skin_Animals.ANIMALS_PART.hand_right);
+			parts.Add(Teeth_Skin_Animals.ANIMALS_PART.leg_left);
+			parts.Add(Teeth_Skin_Animals.ANIMALS_PART.leg_right);
+			parts.Add(Teeth_Skin_Animals.ANIMALS_PART.tail);
 		}
 		else if (region == Teeth_Skin_Animals.ANIMALS_REGION.accessories)
 		{
-			list.Add(Teeth_Skin_Animals.ANIMALS_PART.hand_item_left);
-			list.Add(Teeth_Skin_Animals.ANIMALS_PART.hand_item_right);
-			list.Add(Teeth_Skin_Animals.ANIMALS_PART.leg_left);
-			list.Add(Teeth_Skin_Animals.ANIMALS_PART.leg_right);
-			list.Add(Teeth_Skin_Animals.ANIMALS_PART.tail);
+			parts.Add(Teeth_Skin_Animals.ANIMALS_PART.hand_item_left);
+			parts.Add(Teeth_Skin_Animals.ANIMALS_PART.hand_item_right);
+			parts.Add(Teeth_Skin_Animals.ANIMALS_PART.leg_left);
+			parts.Add(Teeth_Skin_Animals.ANIMALS_PART.leg_right);
+			parts.Add(Teeth_Skin_Animals.ANIMALS_PART.tail);
 		}
-		return list.ToArray();
+		return parts.ToArray();
 	}
 
 	/// <summary>
@@ -345,21 +345,20 @@ public class Teeth_Skin_Animals : Teeth_Skin_General
 	/// </summary>
 	public static void SetAnimals(BoneAnimation selfAnim, Teeth_Skin_Animals.ANIMALS_TYPE type, Teeth_Skin_Animals.ANIMALS_REGION[] regionArr)
 	{
-		string text = Teeth_Skin_Animals.GetAnimalsStr(type);
-		// The size 14 equals ANIMALS_PART.COUNT, and the arrays below are indexed by the part's
-		// enum value.
-		BoneImagesStruct[] boneData = new BoneImagesStruct[14];
+		string animalStr = Teeth_Skin_Animals.GetAnimalsStr(type);
+		// The arrays below are indexed by the part's enum value.
+		BoneImagesStruct[] boneData = new BoneImagesStruct[(int)Teeth_Skin_Animals.ANIMALS_PART.COUNT];
 		foreach (Teeth_Skin_Animals.ANIMALS_REGION region in regionArr)
 		{
 			Teeth_Skin_Animals.ANIMALS_PART[] animalsPartByRegion = Teeth_Skin_Animals.GetAnimalsPartByRegion(region);
-			for (int j = 0; j < 14; j++)
+			for (int j = 0; j < (int)Teeth_Skin_Animals.ANIMALS_PART.COUNT; j++)
 			{
 				Teeth_Skin_Animals.ANIMALS_PART part = (Teeth_Skin_Animals.ANIMALS_PART)j;
 				if (Teeth_Skin_Animals.IsPartExist(animalsPartByRegion, part))
 				{
 					// "_EmptyTexture" is passed together with the animal texture name. When the
 					// animal lacks a part, that name is only the prefix, for example "deer".
-					boneData[j] = new BoneImagesStruct(Teeth_Skin_Animals.GetAnimalsBoneStr((Teeth_Skin_Animals.ANIMALS_PART)j), "_EmptyTexture", text + Teeth_Skin_Animals.GetAnimalsPartStr(type, (Teeth_Skin_Animals.ANIMALS_PART)j), TeethSkinInInformation.Instance.GetSkinAtlas(SKIN_INFORMATION_TYPE.animals));
+					boneData[j] = new BoneImagesStruct(Teeth_Skin_Animals.GetAnimalsBoneStr((Teeth_Skin_Animals.ANIMALS_PART)j), "_EmptyTexture", animalStr + Teeth_Skin_Animals.GetAnimalsPartStr(type, (Teeth_Skin_Animals.ANIMALS_PART)j), TeethSkinInInformation.Instance.GetSkinAtlas(SKIN_INFORMATION_TYPE.animals));
 					// GetAnimalsBone is dereferenced without a null check, so every Animals_* bone
 					// must exist on selfAnim.
 					Teeth_Skin_Animals.GetAnimalsBone(selfAnim, (Teeth_Skin_Animals.ANIMALS_PART)j).boneTransform.localScale = Vector3.one;
@@ -368,74 +367,73 @@ public class Teeth_Skin_Animals : Teeth_Skin_General
 			// Sets the textures before the transforms below. Entries for parts outside the regions
 			// handled so far stay default.
 			Teeth_Skin_General.SetBone(selfAnim, boneData);
-			Vector3[] array = new Vector3[14];
-			Vector3[] array2 = new Vector3[14];
-			for (int k = 0; k < 14; k++)
+			Vector3[] positions = new Vector3[(int)Teeth_Skin_Animals.ANIMALS_PART.COUNT];
+			Vector3[] scales = new Vector3[(int)Teeth_Skin_Animals.ANIMALS_PART.COUNT];
+			for (int k = 0; k < (int)Teeth_Skin_Animals.ANIMALS_PART.COUNT; k++)
 			{
-				array[k] = Vector3.zero;
-				array2[k] = Vector3.one;
+				positions[k] = Vector3.zero;
+				scales[k] = Vector3.one;
 			}
-			// Index numbers are ANIMALS_PART values: 0/1 horns, 2/3 ears, 4/5 eyes, 6 nose, 7/8
-			// hands, 10 right hand item, 11/12 legs and 13 tail. A part with no entry for an
-			// animal is placed at the origin with scale one. none leaves every part there.
+			// A part with no entry for an animal is placed at the origin with scale one. none
+			// leaves every part there.
 			switch (type)
 			{
 			case Teeth_Skin_Animals.ANIMALS_TYPE.deer:
-				array[2] = new Vector3(-502.7557f, 1183.709f, 0f);
-				array[3] = new Vector3(505.4089f, 1181.656f, 0f);
-				array[7] = new Vector3(-458.0237f, 465.0165f, 0f);
-				array[8] = new Vector3(462.8559f, 468.6764f, 0f);
-				array[0] = new Vector3(-424.7027f, 1223.685f, 0f);
-				array[1] = new Vector3(427.8157f, 1225.166f, 0f);
-				array[11] = new Vector3(-294.8814f, 54.8177f, 0f);
-				array[12] = new Vector3(302.4425f, 54.81771f, 0f);
-				array[6] = new Vector3(1.631238f, 706.123f, 0f);
+				positions[(int)Teeth_Skin_Animals.ANIMALS_PART.ear_left] = new Vector3(-502.7557f, 1183.709f, 0f);
+				positions[(int)Teeth_Skin_Animals.ANIMALS_PART.ear_right] = new Vector3(505.4089f, 1181.656f, 0f);
+				positions[(int)Teeth_Skin_Animals.ANIMALS_PART.hand_left] = new Vector3(-458.0237f, 465.0165f, 0f);
+				positions[(int)Teeth_Skin_Animals.ANIMALS_PART.hand_right] = new Vector3(462.8559f, 468.6764f, 0f);
+				positions[(int)Teeth_Skin_Animals.ANIMALS_PART.horn_left] = new Vector3(-424.7027f, 1223.685f, 0f);
+				positions[(int)Teeth_Skin_Animals.ANIMALS_PART.horn_right] = new Vector3(427.8157f, 1225.166f, 0f);
+				positions[(int)Teeth_Skin_Animals.ANIMALS_PART.leg_left] = new Vector3(-294.8814f, 54.8177f, 0f);
+				positions[(int)Teeth_Skin_Animals.ANIMALS_PART.leg_right] = new Vector3(302.4425f, 54.81771f, 0f);
+				positions[(int)Teeth_Skin_Animals.ANIMALS_PART.nose] = new Vector3(1.631238f, 706.123f, 0f);
 				break;
 			case Teeth_Skin_Animals.ANIMALS_TYPE.panda:
-				array[2] = new Vector3(-537.2802f, 1219.905f, 0f);
-				array[3] = new Vector3(538.7876f, 1220.518f, 0f);
-				array[7] = new Vector3(-620.0844f, 564.2209f, 0f);
-				array[8] = new Vector3(622.8776f, 572.6005f, 0f);
-				array[4] = new Vector3(-327.7922f, 789.7559f, 0f);
-				array[5] = new Vector3(326.5065f, 790.3689f, 0f);
-				array[11] = new Vector3(-288.2145f, 83.9385f, 0f);
-				array[12] = new Vector3(287.4632f, 82.90306f, 0f);
-				array[6] = new Vector3(0f, 701.3635f, 0f);
+				positions[(int)Teeth_Skin_Animals.ANIMALS_PART.ear_left] = new Vector3(-537.2802f, 1219.905f, 0f);
+				positions[(int)Teeth_Skin_Animals.ANIMALS_PART.ear_right] = new Vector3(538.7876f, 1220.518f, 0f);
+				positions[(int)Teeth_Skin_Animals.ANIMALS_PART.hand_left] = new Vector3(-620.0844f, 564.2209f, 0f);
+				positions[(int)Teeth_Skin_Animals.ANIMALS_PART.hand_right] = new Vector3(622.8776f, 572.6005f, 0f);
+				positions[(int)Teeth_Skin_Animals.ANIMALS_PART.eye_left] = new Vector3(-327.7922f, 789.7559f, 0f);
+				positions[(int)Teeth_Skin_Animals.ANIMALS_PART.eye_right] = new Vector3(326.5065f, 790.3689f, 0f);
+				positions[(int)Teeth_Skin_Animals.ANIMALS_PART.leg_left] = new Vector3(-288.2145f, 83.9385f, 0f);
+				positions[(int)Teeth_Skin_Animals.ANIMALS_PART.leg_right] = new Vector3(287.4632f, 82.90306f, 0f);
+				positions[(int)Teeth_Skin_Animals.ANIMALS_PART.nose] = new Vector3(0f, 701.3635f, 0f);
 				break;
 			case Teeth_Skin_Animals.ANIMALS_TYPE.pig:
-				array[2] = new Vector3(-535.1063f, 1139.474f, 0f);
-				array[3] = new Vector3(536.6138f, 1142.26f, 0f);
-				array[7] = new Vector3(-518.8228f, 459.7949f, 0f);
-				array[8] = new Vector3(512.1227f, 465.01f, 0f);
-				array[13] = new Vector3(563.296f, 387.2336f, 0f);
-				array[11] = new Vector3(-288.2145f, 83.9385f, 0f);
-				array[12] = new Vector3(306.4498f, 63.91651f, 0f);
-				array[6] = new Vector3(3.164425f, 725.6655f, 0f);
+				positions[(int)Teeth_Skin_Animals.ANIMALS_PART.ear_left] = new Vector3(-535.1063f, 1139.474f, 0f);
+				positions[(int)Teeth_Skin_Animals.ANIMALS_PART.ear_right] = new Vector3(536.6138f, 1142.26f, 0f);
+				positions[(int)Teeth_Skin_Animals.ANIMALS_PART.hand_left] = new Vector3(-518.8228f, 459.7949f, 0f);
+				positions[(int)Teeth_Skin_Animals.ANIMALS_PART.hand_right] = new Vector3(512.1227f, 465.01f, 0f);
+				positions[(int)Teeth_Skin_Animals.ANIMALS_PART.tail] = new Vector3(563.296f, 387.2336f, 0f);
+				positions[(int)Teeth_Skin_Animals.ANIMALS_PART.leg_left] = new Vector3(-288.2145f, 83.9385f, 0f);
+				positions[(int)Teeth_Skin_Animals.ANIMALS_PART.leg_right] = new Vector3(306.4498f, 63.91651f, 0f);
+				positions[(int)Teeth_Skin_Animals.ANIMALS_PART.nose] = new Vector3(3.164425f, 725.6655f, 0f);
 				break;
 			case Teeth_Skin_Animals.ANIMALS_TYPE.rabbit:
-				array[2] = new Vector3(-494.433f, 1194.502f, 0f);
-				array[3] = new Vector3(487.2759f, 1187.113f, 0f);
-				array[7] = new Vector3(-543.9001f, 456.6602f, 0f);
-				array[8] = new Vector3(562.2773f, 458.7407f, 0f);
-				array[10] = new Vector3(-167.4233f, -6.880413f, 0f);
-				array[11] = new Vector3(-283.3897f, 57.40192f, 0f);
-				array[12] = new Vector3(301.6249f, 59.09168f, 0f);
-				array[6] = new Vector3(0.02976012f, 725.3961f, 0f);
+				positions[(int)Teeth_Skin_Animals.ANIMALS_PART.ear_left] = new Vector3(-494.433f, 1194.502f, 0f);
+				positions[(int)Teeth_Skin_Animals.ANIMALS_PART.ear_right] = new Vector3(487.2759f, 1187.113f, 0f);
+				positions[(int)Teeth_Skin_Animals.ANIMALS_PART.hand_left] = new Vector3(-543.9001f, 456.6602f, 0f);
+				positions[(int)Teeth_Skin_Animals.ANIMALS_PART.hand_right] = new Vector3(562.2773f, 458.7407f, 0f);
+				positions[(int)Teeth_Skin_Animals.ANIMALS_PART.hand_item_right] = new Vector3(-167.4233f, -6.880413f, 0f);
+				positions[(int)Teeth_Skin_Animals.ANIMALS_PART.leg_left] = new Vector3(-283.3897f, 57.40192f, 0f);
+				positions[(int)Teeth_Skin_Animals.ANIMALS_PART.leg_right] = new Vector3(301.6249f, 59.09168f, 0f);
+				positions[(int)Teeth_Skin_Animals.ANIMALS_PART.nose] = new Vector3(0.02976012f, 725.3961f, 0f);
 				// Only the rabbit's right hand item is scaled, to 0.6 on each axis. Every other
 				// part keeps scale one.
-				array2[10] = new Vector3(0.6f, 0.6f, 0.6f);
+				scales[(int)Teeth_Skin_Animals.ANIMALS_PART.hand_item_right] = new Vector3(0.6f, 0.6f, 0.6f);
 				break;
 			}
 			// Positions only the parts of the current region, so bones of regions not passed keep
 			// their transform.
-			for (int l = 0; l < 14; l++)
+			for (int l = 0; l < (int)Teeth_Skin_Animals.ANIMALS_PART.COUNT; l++)
 			{
-				Teeth_Skin_Animals.ANIMALS_PART animals_PART = (Teeth_Skin_Animals.ANIMALS_PART)l;
-				if (Teeth_Skin_Animals.IsPartExist(animalsPartByRegion, animals_PART))
+				Teeth_Skin_Animals.ANIMALS_PART part = (Teeth_Skin_Animals.ANIMALS_PART)l;
+				if (Teeth_Skin_Animals.IsPartExist(animalsPartByRegion, part))
 				{
-					AnimationBone animalsBone = Teeth_Skin_Animals.GetAnimalsBone(selfAnim, animals_PART);
-					animalsBone.boneTransform.localPosition = array[l];
-					animalsBone.boneTransform.localScale = array2[l];
+					AnimationBone animalsBone = Teeth_Skin_Animals.GetAnimalsBone(selfAnim, part);
+					animalsBone.boneTransform.localPosition = positions[l];
+					animalsBone.boneTransform.localScale = scales[l];
 				}
 			}
 		}
