@@ -19,7 +19,7 @@ public class SmoothMoviesController : MonoBehaviour
     public static void UpdateBoneDepth(BoneAnimation boneAnimation, string boneName, int depth, List<string> animationClipsToUpdate = null)
     {
         int nodeIndex = -1;
-        bool addNode;
+        bool isClipToUpdate;
         List<int> animationClipIndices = null;
 
         depth = Mathf.Clamp(depth, 0, MAX_DEPTH);
@@ -52,24 +52,24 @@ public class SmoothMoviesController : MonoBehaviour
         }
 
         // Look for the trigger frame of the depth
-        foreach (TriggerFrame tf in boneAnimation.triggerFrames)
+        foreach (TriggerFrame triggerFrame in boneAnimation.triggerFrames)
         {
-            addNode = true;
+            isClipToUpdate = true;
 
-            if ((animationClipIndices != null) && (animationClipIndices.Contains(tf.clipIndex) == false))
+            if ((animationClipIndices != null) && (animationClipIndices.Contains(triggerFrame.clipIndex) == false))
             {
-                addNode = false;
+                isClipToUpdate = false;
             }
 
-            if (addNode)
+            if (isClipToUpdate)
             {
                 // Entries without a TF_DEPTH event keep their values, and no new entries are
                 // added.
-                for (int boneIndex = 0; boneIndex < tf.triggerFrameBones.Count; boneIndex++)
+                for (int boneIndex = 0; boneIndex < triggerFrame.triggerFrameBones.Count; boneIndex++)
                 {
-                    if ((tf.triggerFrameBones[boneIndex].boneNodeIndex == nodeIndex) && (tf.triggerFrameBones[boneIndex].triggerEventTypes.Contains(TriggerFrameBone.TRIGGER_EVENT_TYPE.TF_DEPTH) == true))
+                    if ((triggerFrame.triggerFrameBones[boneIndex].boneNodeIndex == nodeIndex) && (triggerFrame.triggerFrameBones[boneIndex].triggerEventTypes.Contains(TriggerFrameBone.TRIGGER_EVENT_TYPE.TF_DEPTH) == true))
                     {
-                        tf.triggerFrameBones[boneIndex].depth = depth;
+                        triggerFrame.triggerFrameBones[boneIndex].depth = depth;
                     }
                 }
             }
@@ -192,10 +192,10 @@ public class SmoothMoviesController : MonoBehaviour
     public static float GetAnimationTime(BoneAnimation anim, string clipName, float speed)
     {
         // An unknown clip gives -1 instead of a time.
-        int idAnumation = anim.GetAnimationClipIndex(clipName);
-        if (idAnumation < 0) return -1;
+        int clipIndex = anim.GetAnimationClipIndex(clipName);
+        if (clipIndex < 0) return -1;
 
-        float fps = anim.mAnimationClips[idAnumation].fps;
+        float fps = anim.mAnimationClips[clipIndex].fps;
         float frame = GetAnimationFrame(anim, clipName);
         // 48 frames at 24 fps and speed 2 gives 1 second. Abs keeps reverse playback positive. A
         // speed of 0 gives infinity.
@@ -335,11 +335,11 @@ public class SmoothMoviesController : MonoBehaviour
         if (bone == null) return null;
         if (anim.animationData == null) return null;
 
-        int atlasIndex = anim.animationData.GetAnimationClipBoneFromBoneDataIndex(0, bone.boneDataIndex).keyframes[0].textureIndex;
+        int textureIndex = anim.animationData.GetAnimationClipBoneFromBoneDataIndex(0, bone.boneDataIndex).keyframes[0].textureIndex;
 
         foreach (string textureName in atlas.textureNames)
         {
-            if (atlas.GetTextureIndex(atlas.GetTextureGUIDFromName(textureName)) == atlasIndex)
+            if (atlas.GetTextureIndex(atlas.GetTextureGUIDFromName(textureName)) == textureIndex)
             {
                 return textureName;
             }
@@ -362,17 +362,17 @@ public class SmoothMoviesController : MonoBehaviour
         if (bone == null) return null;
         if(anim.mMaterialSource == null) return null;
 
-        int atId = bone.materialIndex;
+        int materialIndex = bone.materialIndex;
 
         // A negative material index means the bone has no atlas.
-        if (atId < 0) return null;
-        if (anim.mMaterialSource[atId] == null) return null;
+        if (materialIndex < 0) return null;
+        if (anim.mMaterialSource[materialIndex] == null) return null;
 
-        String name = anim.mMaterialSource[atId].mainTexture.name;
+        String textureName = anim.mMaterialSource[materialIndex].mainTexture.name;
 
         for (int j = 0; j < anim.textureAtlases.Length; j++)
         {
-            if (anim.textureAtlases[j].name == name)
+            if (anim.textureAtlases[j].name == textureName)
             {
                 return anim.textureAtlases[j];
             }
