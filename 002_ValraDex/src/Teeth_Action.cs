@@ -85,8 +85,7 @@ public class Teeth_Action : MonoBehaviour {
 
 	private float PlayMoveStart()
 	{
-		float time = SmoothMoviesController.PlayAnimation( selfAnim, "MoveStart_" + curMoveAnim );
-		return time;
+		return SmoothMoviesController.PlayAnimation( selfAnim, "MoveStart_" + curMoveAnim );
 	}
 
 	private float PlayMoveStop()
@@ -153,18 +152,18 @@ public class Teeth_Action : MonoBehaviour {
 		CurrentAction = ACTION_TYPE.move;
 
 		// Squash and stretch amount, 10 percent of scale.
-		float wid = 0.1f;
+		float squashFactor = 0.1f;
 		float dist = Vector2.Distance(transform.position, fallTo);
 		float time = dist / speed;
 		// Landing point is lowered by a tenth of the sprite height; the 0.25 s offset waits for
 		// the crouch scale below.
-		iTween.MoveTo(gameObject, iTween.Hash ("delay", delay+0.25f, "time" , time, "x", fallTo.x, "y", fallTo.y - selfAnim.mRenderer.bounds.size.y * wid, "easetype", iTween.EaseType.easeInBack, 
+		iTween.MoveTo(gameObject, iTween.Hash ("delay", delay+0.25f, "time" , time, "x", fallTo.x, "y", fallTo.y - selfAnim.mRenderer.bounds.size.y * squashFactor, "easetype", iTween.EaseType.easeInBack, 
 		                                       "onstart", "OnJumpActionStart") );
 
 		Vector2 scale = transform.localScale;
 		// Crouch first (wider, shorter), then stretch tall during the leap.
-		iTween.ScaleTo(gameObject, iTween.Hash ("delay", delay, "time" , 0.25f, "x", scale.x*(1+wid), "y", scale.y*(1-wid), "easetype", iTween.EaseType.easeOutQuad));
-		iTween.ScaleTo(gameObject, iTween.Hash ("delay", delay+0.25f, "time" , time, "x", scale.x*(1-wid), "y", scale.y*(1+wid), "easetype", iTween.EaseType.easeOutQuad));
+		iTween.ScaleTo(gameObject, iTween.Hash ("delay", delay, "time" , 0.25f, "x", scale.x*(1+squashFactor), "y", scale.y*(1-squashFactor), "easetype", iTween.EaseType.easeOutQuad));
+		iTween.ScaleTo(gameObject, iTween.Hash ("delay", delay+0.25f, "time" , time, "x", scale.x*(1-squashFactor), "y", scale.y*(1+squashFactor), "easetype", iTween.EaseType.easeOutQuad));
 
 		float allTime = time + delay + 0.25f;
 		Invoke ("EndAction", allTime );
@@ -187,12 +186,12 @@ public class Teeth_Action : MonoBehaviour {
 
 		iTween.MoveTo(gameObject, iTween.Hash ("delay", delay, "time" , time, "x", fallTo.x, "y", fallTo.y, "easetype", iTween.EaseType.easeInCubic, "oncomplete", "OnFallActionMoveComplete") );
 
-		float wid = 0.1f;
+		float squashFactor = 0.1f;
 		Vector2 scale = transform.localScale;
 		// Starts stretched tall, squashes on landing, then springs back to the original scale with
 		// an elastic ease after the fall.
-		transform.localScale = new Vector3(scale.x * (1 - wid), scale.y * (1 + wid), 1);
-		iTween.ScaleTo(gameObject, iTween.Hash ("delay", delay, "time" , time, "x", scale.x*(1+wid), "y", scale.y*(1-wid), "easetype", iTween.EaseType.easeInCubic));
+		transform.localScale = new Vector3(scale.x * (1 - squashFactor), scale.y * (1 + squashFactor), 1);
+		iTween.ScaleTo(gameObject, iTween.Hash ("delay", delay, "time" , time, "x", scale.x*(1+squashFactor), "y", scale.y*(1-squashFactor), "easetype", iTween.EaseType.easeInCubic));
 		iTween.ScaleTo(gameObject, iTween.Hash ("delay", delay + time, "time" , 1.5f, "x", scale.x, "y", scale.y, "easetype", iTween.EaseType.easeOutElastic));
 
 		// EndAction fires on landing, before the 1.5 s elastic recovery finishes.
@@ -226,12 +225,12 @@ public class Teeth_Action : MonoBehaviour {
 		}
 	}
 
-	private void OnEatItemStart( GameObject obj )
+	private void OnEatItemStart( GameObject item )
 	{
 		// The item's tweens are stopped before destroying it, and any pending EndAction from a
 		// move or jump is cancelled so only the eat end fires.
-		iTween.Stop (obj);
-		Destroy( obj );
+		iTween.Stop (item);
+		Destroy( item );
 		CancelInvoke ("EndAction");
 
 		float time = SmoothMoviesController.PlayAnimation( selfAnim, "Eat" );
@@ -255,22 +254,22 @@ public class Teeth_Action : MonoBehaviour {
 		script_Teeth_General.script_Teeth_Skin.SetEmotion( eatEmotionComplete, time );
 	}
 
-	public void EatItem( GameObject obj )
+	public void EatItem( GameObject item )
 	{
 		// Mouth bone local position is used as a local target because the item is reparented to
 		// this tooth first.
-		Vector3 pos = SmoothMoviesController.GetBone( selfAnim, "Mouth" ).boneTransform.localPosition;
-		obj.transform.parent = transform;
-		float dist = Vector2.Distance(obj.transform.localPosition, pos);
+		Vector3 mouthPos = SmoothMoviesController.GetBone( selfAnim, "Mouth" ).boneTransform.localPosition;
+		item.transform.parent = transform;
+		float dist = Vector2.Distance(item.transform.localPosition, mouthPos);
 		// Travel speed is divided by the tooth's x scale so it stays steady in local units; a zero
 		// scale divides by zero.
 		float time = dist / (500 / selfAnim.transform.localScale.x);
-		iTween.MoveTo(obj.gameObject, iTween.Hash ("time" , time, "x", pos.x, "y", pos.y, 
-		                                           "islocal",true, "easetype", iTween.EaseType.linear, 
-		                                           "oncompletetarget", gameObject, "oncompleteparams", obj,
-		                                           "oncomplete","OnEatItemStart") );
+		iTween.MoveTo(item.gameObject, iTween.Hash ("time" , time, "x", mouthPos.x, "y", mouthPos.y, 
+		                                            "islocal",true, "easetype", iTween.EaseType.linear, 
+		                                            "oncompletetarget", gameObject, "oncompleteparams", item,
+		                                            "oncomplete","OnEatItemStart") );
 
-		iTween.ScaleTo (obj, iTween.Hash ("time", time, "x", 0, "y", 0, "easetype", iTween.EaseType.easeInQuad));
+		iTween.ScaleTo (item, iTween.Hash ("time", time, "x", 0, "y", 0, "easetype", iTween.EaseType.easeInQuad));
 	}
 
 	private void EndAction()
