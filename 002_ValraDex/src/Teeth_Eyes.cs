@@ -11,74 +11,74 @@ public class Teeth_Eyes : MonoBehaviour {
 
 	private string GetEyeClipAnimStr()
 	{
-		Teeth_Skin_Emotion.EMOTION_TYPE et = script_Teeth_Skin.CurrentEmotion;
+		Teeth_Skin_Emotion.EMOTION_TYPE emotion = script_Teeth_Skin.CurrentEmotion;
 		// Any emotion other than normal uses the small blink clip.
-		if (et != Teeth_Skin_Emotion.EMOTION_TYPE.normal)
+		if (emotion != Teeth_Skin_Emotion.EMOTION_TYPE.normal)
 			return "EyeClip_Small";
 		return "EyeClip_Big";
 	}
 
 	private bool isButtonDown;
 
-	private void PupilMove( Vector3 pos, TouchPhase tType )
+	private void PupilMove( Vector3 pos, TouchPhase phase )
 	{
 		// Pupil offset radius from the eye centre; smaller when not in the normal emotion.
-		float dist = 22;
+		float radius = 22;
 		if( script_Teeth_Skin.CurrentSex == Teeth_Skin_Sex.SEX_TYPE.famale )
 		{
 			if( script_Teeth_Skin.CurrentEmotion == Teeth_Skin_Emotion.EMOTION_TYPE.normal )
-				dist = 22;
+				radius = 22;
 			else
-				dist = 14;
+				radius = 14;
 		}
 		else
 		{
 			if( script_Teeth_Skin.CurrentEmotion == Teeth_Skin_Emotion.EMOTION_TYPE.normal )
-				dist = 20;
+				radius = 20;
 			else
-				dist = 14;
+				radius = 14;
 		}
 
-		SmoothMoves.AnimationBone aBoneL = SmoothMoviesController.GetBone( selfAnim, "PupilL" );
-		SmoothMoves.AnimationBone aBoneR = SmoothMoviesController.GetBone( selfAnim, "PupilR" );
+		SmoothMoves.AnimationBone pupilBoneL = SmoothMoviesController.GetBone( selfAnim, "PupilL" );
+		SmoothMoves.AnimationBone pupilBoneR = SmoothMoviesController.GetBone( selfAnim, "PupilR" );
 
-		if (tType == TouchPhase.Ended)
+		if (phase == TouchPhase.Ended)
 		{
-			aBoneL.boneTransform.eulerAngles = Vector3.zero;
-			aBoneR.boneTransform.eulerAngles = Vector3.zero;
+			pupilBoneL.boneTransform.eulerAngles = Vector3.zero;
+			pupilBoneR.boneTransform.eulerAngles = Vector3.zero;
 
 			// On release the pupils glide back to the eye centre at constant speed.
-			iTween.MoveTo(aBoneL.gameObject, iTween.Hash ("speed" , 150, "x", 0, "y", 0, 
+			iTween.MoveTo(pupilBoneL.gameObject, iTween.Hash ("speed" , 150, "x", 0, "y", 0, 
 				"islocal", true,
 				"easetype", iTween.EaseType.linear));
-			iTween.MoveTo(aBoneR.gameObject, iTween.Hash ("speed" , 150, "x", 0, "y", 0, 
+			iTween.MoveTo(pupilBoneR.gameObject, iTween.Hash ("speed" , 150, "x", 0, "y", 0, 
 				"islocal", true,
 				"easetype", iTween.EaseType.linear));
 			return;
 		}
 
 		// Stops the return glide so direct placement is not overwritten.
-		iTween.Stop (aBoneL.gameObject);
-		iTween.Stop (aBoneR.gameObject);
+		iTween.Stop (pupilBoneL.gameObject);
+		iTween.Stop (pupilBoneR.gameObject);
 
-		float dl = Vector2.Distance(pos, aBoneL.boneTransform.position);
-		float dr = Vector2.Distance(pos, aBoneR.boneTransform.position);
+		float distL = Vector2.Distance(pos, pupilBoneL.boneTransform.position);
+		float distR = Vector2.Distance(pos, pupilBoneR.boneTransform.position);
 		// A pointer inside the radius of either pupil leaves them where they are, avoiding jitter
 		// near the centre.
-		if( dl < dist || dr < dist )
+		if( distL < radius || distR < radius )
 			return;
-		float theta_l = Mathf.Atan2( pos.y - aBoneL.boneTransform.position.y, pos.x - aBoneL.boneTransform.position.x );
-		float theta_r = Mathf.Atan2( pos.y - aBoneR.boneTransform.position.y, pos.x - aBoneR.boneTransform.position.x );
+		float theta_l = Mathf.Atan2( pos.y - pupilBoneL.boneTransform.position.y, pos.x - pupilBoneL.boneTransform.position.x );
+		float theta_r = Mathf.Atan2( pos.y - pupilBoneR.boneTransform.position.y, pos.x - pupilBoneR.boneTransform.position.x );
 
 		// Sign of the tooth's scale mirrors the offset when the tooth is flipped.
-		aBoneL.boneTransform.localPosition = new Vector3(dist*Mathf.Cos(theta_l)*Mathf.Sign(transform.localScale.x), 
-		                                                 dist*Mathf.Sin(theta_l)*Mathf.Sign(transform.localScale.y), aBoneL.boneTransform.localPosition.z);
-		aBoneR.boneTransform.localPosition = new Vector3(dist*Mathf.Cos(theta_r)*Mathf.Sign(transform.localScale.x), 
-		                                                 dist*Mathf.Sin(theta_r)*Mathf.Sign(transform.localScale.y), aBoneR.boneTransform.localPosition.z);
+		pupilBoneL.boneTransform.localPosition = new Vector3(radius*Mathf.Cos(theta_l)*Mathf.Sign(transform.localScale.x), 
+		                                                     radius*Mathf.Sin(theta_l)*Mathf.Sign(transform.localScale.y), pupilBoneL.boneTransform.localPosition.z);
+		pupilBoneR.boneTransform.localPosition = new Vector3(radius*Mathf.Cos(theta_r)*Mathf.Sign(transform.localScale.x), 
+		                                                     radius*Mathf.Sin(theta_r)*Mathf.Sign(transform.localScale.y), pupilBoneR.boneTransform.localPosition.z);
 
 		// Rotation follows the pointer angle with a fixed 130 degree offset.
-		aBoneL.boneTransform.eulerAngles = new Vector3(0, 0, theta_l * 180 / Mathf.PI - 130);
-		aBoneR.boneTransform.eulerAngles = new Vector3(0, 0, theta_r * 180 / Mathf.PI - 130);
+		pupilBoneL.boneTransform.eulerAngles = new Vector3(0, 0, theta_l * 180 / Mathf.PI - 130);
+		pupilBoneR.boneTransform.eulerAngles = new Vector3(0, 0, theta_r * 180 / Mathf.PI - 130);
 	}
 
 	private void EyeClipStart()
@@ -119,12 +119,12 @@ public class Teeth_Eyes : MonoBehaviour {
 		else
 		{
 			// Only the first touch is used, because the loop breaks after one pass.
-			foreach( Touch e in Input.touches )
+			foreach( Touch touch in Input.touches )
 			{
-				if (e.phase == TouchPhase.Moved) {
-					PupilMove (Camera.main.ScreenToWorldPoint (e.position), TouchPhase.Moved);
-				} else if (e.phase == TouchPhase.Ended) {
-					PupilMove (Camera.main.ScreenToWorldPoint (e.position), TouchPhase.Ended);
+				if (touch.phase == TouchPhase.Moved) {
+					PupilMove (Camera.main.ScreenToWorldPoint (touch.position), TouchPhase.Moved);
+				} else if (touch.phase == TouchPhase.Ended) {
+					PupilMove (Camera.main.ScreenToWorldPoint (touch.position), TouchPhase.Ended);
 				}
 				break;
 			}
