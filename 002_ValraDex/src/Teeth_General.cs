@@ -59,37 +59,37 @@ public class Teeth_General : MonoBehaviour {
 	/// </summary>
 	protected virtual Vector2 GetShowSide( List<Teeth_General> list_Teeths )
 	{
-		List<Vector2> side = new List<Vector2>();
-		side.Add (new Vector2(-1, 0));
-		side.Add (new Vector2(1, 0));
-		side.Add (new Vector2(0, -1));
-		side.Add (new Vector2(0, 1));
+		List<Vector2> sides = new List<Vector2>();
+		sides.Add (new Vector2(-1, 0));
+		sides.Add (new Vector2(1, 0));
+		sides.Add (new Vector2(0, -1));
+		sides.Add (new Vector2(0, 1));
 
-		foreach( Teeth_General e in list_Teeths )
+		foreach( Teeth_General otherTeeth in list_Teeths )
 		{
-			if( e == this )
+			if( otherTeeth == this )
 				continue;
 
-			if( e.ShowPos.y == ShowPos.y )
+			if( otherTeeth.ShowPos.y == ShowPos.y )
 			{
-				if( e.ShowPos.x < ShowPos.x )
-					side.Remove( new Vector2(-1, 0) );
-				else if( e.ShowPos.x > ShowPos.x )
-					side.Remove( new Vector2(1, 0) );
+				if( otherTeeth.ShowPos.x < ShowPos.x )
+					sides.Remove( new Vector2(-1, 0) );
+				else if( otherTeeth.ShowPos.x > ShowPos.x )
+					sides.Remove( new Vector2(1, 0) );
 			}
 			else
 			{
-				if( e.ShowPos.y < ShowPos.y )
-					side.Remove( new Vector2(0, -1) );
-				else if( e.ShowPos.y > ShowPos.y )
-					side.Remove( new Vector2(0, 1) );
+				if( otherTeeth.ShowPos.y < ShowPos.y )
+					sides.Remove( new Vector2(0, -1) );
+				else if( otherTeeth.ShowPos.y > ShowPos.y )
+					sides.Remove( new Vector2(0, 1) );
 			}
 		}
 
-		if( side.Count == 0 )
-			side.Add (new Vector2(0, 1));
+		if( sides.Count == 0 )
+			sides.Add (new Vector2(0, 1));
 
-		return side[Random.Range(0,side.Count)];
+		return sides[Random.Range(0,sides.Count)];
 	}
 
 	public void GenerateHidePos( List<Teeth_General> list_Teeths, bool isSetHidePos )
