@@ -42,9 +42,9 @@ public class Teeth_Skin_Hairstyle : Teeth_Skin_General
 		return string.Empty;
 	}
 
-	private static AnimationBone GetHairstyleBone( BoneAnimation selfAnim, HAIRSTYLE_TYPE accessoryType )
+	private static AnimationBone GetHairstyleBone( BoneAnimation selfAnim, HAIRSTYLE_TYPE hairType )
 	{
-		return SmoothMoviesController.GetBone( selfAnim, GetBoneStr( accessoryType ) );
+		return SmoothMoviesController.GetBone( selfAnim, GetBoneStr( hairType ) );
 	}
 
 	/// <summary>
@@ -162,10 +162,10 @@ public class Teeth_Skin_Hairstyle : Teeth_Skin_General
 	public static Rect GetHairstyleRect( BoneAnimation selfAnim, int style, Teeth_Skin_Sex.SEX_TYPE sex, HAIRSTYLE_TYPE hairType )
 	{
 		TextureAtlas textureAtlas = TeethSkinInInformation.Instance.GetSkinAtlas( SKIN_INFORMATION_TYPE.hairstyle );
-		string boneName = Teeth_Skin_Hairstyle.GetHairStr( style, sex, hairType );
-		string boneBone = Teeth_Skin_Hairstyle.GetBoneStr( hairType );
+		string textureName = Teeth_Skin_Hairstyle.GetHairStr( style, sex, hairType );
+		string boneName = Teeth_Skin_Hairstyle.GetBoneStr( hairType );
 
-		return Teeth_Skin_Hairstyle.GetBoneTextureRect( selfAnim, boneName, boneBone, textureAtlas );
+		return Teeth_Skin_Hairstyle.GetBoneTextureRect( selfAnim, textureName, boneName, textureAtlas );
 	}
 
 	/// <summary>
