@@ -34,7 +34,7 @@ public class Teeth_Skin_Teeth : MonoBehaviour
     {
         // Unity's integer Random.Range excludes its upper bound, so this picks a value from 1 to
         // 7. The same value goes to both pupils so they match.
-        int random = UnityEngine.Random.Range(1, 8);
+        int pupilNumber = UnityEngine.Random.Range(1, 8);
         // Restoring the defaults first matters because each swap below looks for its default image
         // by name, "molar" or "pupil_1". Without the restore, a second call would find nothing to
         // replace.
@@ -42,7 +42,7 @@ public class Teeth_Skin_Teeth : MonoBehaviour
         selfAnim.RestoreBoneTexture("PupilL");
         selfAnim.RestoreBoneTexture("PupilR");
         SmoothMoviesController.ChangeImages(selfAnim, "Body", "molar", GetTeethBodyStr(type));
-        SmoothMoviesController.ChangeImages(selfAnim, "PupilL", "pupil_1", "pupil_" + random);
-        SmoothMoviesController.ChangeImages(selfAnim, "PupilR", "pupil_1", "pupil_" + random);
+        SmoothMoviesController.ChangeImages(selfAnim, "PupilL", "pupil_1", "pupil_" + pupilNumber);
+        SmoothMoviesController.ChangeImages(selfAnim, "PupilR", "pupil_1", "pupil_" + pupilNumber);
     }
 };
