@@ -141,16 +141,16 @@ public class SkinTypeStruct
 	/// <summary>
 	/// Compares every category plus the skin type.
 	/// </summary>
-	public bool IsTheSame( SkinTypeStruct obj )
+	public bool IsTheSame( SkinTypeStruct other )
 	{
-		return obj.FlowerType == FlowerType &&
-			   obj.FruitType == FruitType &&
-			   obj.VegetabeType == VegetabeType &&
-			   obj.AnimalType == AnimalType &&
-			   obj.SuitType == SuitType &&
-			   obj.SkinType == SkinType &&
-			   obj.HairstyleType == HairstyleType &&
-			   obj.AccessoryType == AccessoryType;
+		return other.FlowerType == FlowerType &&
+			   other.FruitType == FruitType &&
+			   other.VegetabeType == VegetabeType &&
+			   other.AnimalType == AnimalType &&
+			   other.SuitType == SuitType &&
+			   other.SkinType == SkinType &&
+			   other.HairstyleType == HairstyleType &&
+			   other.AccessoryType == AccessoryType;
 	}
 
 	/// <summary>
