@@ -38,10 +38,10 @@ namespace ValraDex {
 		/// static reference nor listens to scene changes.
 		/// </summary>
 		public void Awake() {
-            GameObject[] objs = GameObject.FindGameObjectsWithTag("alvitro");
+            GameObject[] taggedObjects = GameObject.FindGameObjectsWithTag("alvitro");
             // The count includes this object, so it must carry the "alvitro" tag. A second tagged
             // object makes this one destroy itself.
-            if (objs.Length > 1) {
+            if (taggedObjects.Length > 1) {
                 Destroy(this.gameObject);
                 return;
             } else {
@@ -70,8 +70,8 @@ namespace ValraDex {
                 _mIntroPlayer.clip = videoClips[0];
                 float width = Screen.width;
                 float height = Screen.height;
-                float scale = width / height;
-                if (scale > 16f / 9f) {
+                float screenRatio = width / height;
+                if (screenRatio > 16f / 9f) {
                     _mIntroPlayer.aspectRatio = VideoAspectRatio.FitHorizontally;
                 } else {
                     _mIntroPlayer.aspectRatio = VideoAspectRatio.FitVertically;
