@@ -4,21 +4,21 @@ using UnityEngine;
 public class CFX_AutoStopLoopedEffect : MonoBehaviour
 {
 	public float effectDuration = 2.5f;
-	private float d = 0;
+	private float timeLeft = 0;
 	
 	void OnEnable()
 	{
-		// The countdown restarts on each enable. The stop fires once, when d first reaches 0 or
+		// The countdown restarts on each enable. The stop fires once, when timeLeft first reaches 0 or
 		// below.
-		d = effectDuration;
+		timeLeft = effectDuration;
 	}
 	
 	void Update()
 	{
-		if (d > 0)
+		if (timeLeft > 0)
 		{
-			d -= Time.deltaTime;
-			if (d <= 0)
+			timeLeft -= Time.deltaTime;
+			if (timeLeft <= 0)
 			{
 				// Passing true also stops child particle systems.
 				GetComponent<ParticleSystem>().Stop(true);
