@@ -82,11 +82,11 @@ public class FallDownObject : MonoBehaviour
         // leaves the screen.
         FallDown(new Vector3(transform.position.x, Camera.main.transform.position.y - UsefulFeatures.CameraSize.y / 2 - (size.x > size.y ? size.x : size.y), transform.position.z));
     }
-    public void FallDown(Vector3 falligPos)
+    public void FallDown(Vector3 fallingPos)
     {
         // Duration keeps the speed constant in units per second: 1500 units at 750 gives 2 s.
-        float timeAnim = Vector3.Distance(transform.position, falligPos) / speed;
-        iTween.MoveTo(gameObject, iTween.Hash("time", timeAnim, "x", falligPos.x, "y", falligPos.y, "easetype", moveEaseType, "onstart", "OnFallDownStart", "oncomplete", "OnFallDownComplete"));
+        float timeAnim = Vector3.Distance(transform.position, fallingPos) / speed;
+        iTween.MoveTo(gameObject, iTween.Hash("time", timeAnim, "x", fallingPos.x, "y", fallingPos.y, "easetype", moveEaseType, "onstart", "OnFallDownStart", "oncomplete", "OnFallDownComplete"));
         if (isRotate)
         {
             // Integer Range, so the end angle is a whole degree from -180 to 179.
