@@ -11,36 +11,36 @@ public class ObjectPoolController : MonoBehaviour {
   private List<ObjectPoolItem> list_Object = new List<ObjectPoolItem>();
 
   protected virtual ObjectPoolItem getExistObject() {
-    ObjectPoolItem cO = list_Object[0];
+    ObjectPoolItem item = list_Object[0];
     list_Object.RemoveAt(0);
-    return cO;
+    return item;
   }
   
   protected virtual ObjectPoolItem getNewObject() {
-    ObjectPoolItem cO = Instantiate(prefabObject);
-    cO.ObjectPool = this;
-    return cO;
+    ObjectPoolItem item = Instantiate(prefabObject);
+    item.ObjectPool = this;
+    return item;
   }
 
   /// <summary>
   /// Reused or new, the object is always activated before it is handed out.
   /// </summary>
   public ObjectPoolItem getObject () {
-    ObjectPoolItem cO = null;
+    ObjectPoolItem item = null;
     if(list_Object.Count > 0){
-      cO = getExistObject();
+      item = getExistObject();
     }else{
-      cO = getNewObject();
+      item = getNewObject();
     }
-    cO.gameObject.SetActive(true);
-    return cO;
+    item.gameObject.SetActive(true);
+    return item;
   }
 
   /// <summary>
   /// The caller must return the object here instead of destroying it for it to be reused.
   /// </summary>
-  public virtual void addObject(ObjectPoolItem obj){
-    obj.gameObject.SetActive(false);
-    list_Object.Add(obj);
+  public virtual void addObject(ObjectPoolItem item){
+    item.gameObject.SetActive(false);
+    list_Object.Add(item);
   }
 }

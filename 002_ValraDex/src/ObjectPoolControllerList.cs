@@ -35,36 +35,36 @@ public class ObjectPoolControllerList : MonoBehaviour {
   }
 
   public ObjectPoolItemList getObject (int objectId) {
-    ObjectPoolItemList cO = null;
+    ObjectPoolItemList item = null;
     if(List_ObjectArray[objectId].Count > 0){
-      cO = getExistObject(objectId);
+      item = getExistObject(objectId);
     }else{
-      cO = getNewObject(objectId);
+      item = getNewObject(objectId);
     }
-    cO.gameObject.SetActive(true);
-    return cO;
+    item.gameObject.SetActive(true);
+    return item;
   }
   
   protected virtual ObjectPoolItemList getExistObject(int objectId) {
-    ObjectPoolItemList cO = List_ObjectArray[objectId][0];
+    ObjectPoolItemList item = List_ObjectArray[objectId][0];
     List_ObjectArray[objectId].RemoveAt(0);
-    return cO;
+    return item;
   }
   
   protected virtual ObjectPoolItemList getNewObject(int objectId) {
-    ObjectPoolItemList cO = Instantiate(prefabObjectList[objectId]);
-    cO.ObjectPool = this;
+    ObjectPoolItemList item = Instantiate(prefabObjectList[objectId]);
+    item.ObjectPool = this;
     // The id is stored on the item so it can be returned to the matching queue.
-    cO.ObjectPrefabId = objectId;
-    return cO;
+    item.ObjectPrefabId = objectId;
+    return item;
   }
 
   /// <summary>
   /// objectId must match the prefab the object came from, otherwise later requests for that id get
   /// the wrong kind of object.
   /// </summary>
-  public virtual void addObject(ObjectPoolItemList obj, int objectId){
-    obj.gameObject.SetActive(false);
-    List_ObjectArray[objectId].Add(obj);
+  public virtual void addObject(ObjectPoolItemList item, int objectId){
+    item.gameObject.SetActive(false);
+    List_ObjectArray[objectId].Add(item);
   }
 }
