@@ -24,10 +24,10 @@ public class HillsKing_MicrobeController : MonoBehaviour
   /// </summary>
   private bool CheckPosition(BezierCurve bezierPath, float posX)
   {
-    float num1 = 50f;
+    float minDistance = 50f;
     for (int index = 0; index < this.list_Microbe.Count; ++index)
     {
-      if ((Object) this.list_Microbe[index].SelfBezierCurve == (Object) bezierPath && (double) Mathf.Abs(posX - this.list_Microbe[index].StopPositionX) < ((double) num1))
+      if (this.list_Microbe[index].SelfBezierCurve == bezierPath && Mathf.Abs(posX - this.list_Microbe[index].StopPositionX) < minDistance)
         return true;
     }
     return false;
@@ -39,28 +39,28 @@ public class HillsKing_MicrobeController : MonoBehaviour
   /// </summary>
   private float GetEndPositionX(BezierCurve bezierPath)
   {
-    bool flag = false;
-    int num1 = 0;
-    int num2 = 10000;
-    float num3 = 0.0f;
-    float x1 = this.script_HillsKing_General.script_Teeth_General.transform.position.x - this.script_HillsKing_General.script_Teeth_General.script_Teeth_Skin.selfAnim.mRenderer.bounds.size.x;
-    float x2 = this.script_HillsKing_General.script_Teeth_General.transform.position.x + this.script_HillsKing_General.script_Teeth_General.script_Teeth_Skin.selfAnim.mRenderer.bounds.size.x;
+    bool isTooClose = false;
+    int tryCount = 0;
+    int maxTryCount = 10000;
+    float posX = 0.0f;
+    float minX = this.script_HillsKing_General.script_Teeth_General.transform.position.x - this.script_HillsKing_General.script_Teeth_General.script_Teeth_Skin.selfAnim.mRenderer.bounds.size.x;
+    float maxX = this.script_HillsKing_General.script_Teeth_General.transform.position.x + this.script_HillsKing_General.script_Teeth_General.script_Teeth_Skin.selfAnim.mRenderer.bounds.size.x;
     do
     {
-      flag = false;
-      num3 = UnityEngine.Random.Range(x1, x2);
-      flag = this.CheckPosition(bezierPath, num3);
+      isTooClose = false;
+      posX = UnityEngine.Random.Range(minX, maxX);
+      isTooClose = this.CheckPosition(bezierPath, posX);
       // Watchdog: after 10001 tries the last random value is kept even if it clashes, so a crowded
       // path cannot hang the frame.
-      if (num1 > num2)
+      if (tryCount > maxTryCount)
       {
-        UnityEngine.Debug.Log((object) ("!!! watchdog_counter !!! = " + (object) this.list_Microbe.Count));
+        UnityEngine.Debug.Log("!!! watchdog_counter !!! = " + this.list_Microbe.Count);
         break;
       }
-      ++num1;
+      ++tryCount;
     }
-    while (flag);
-    return num3;
+    while (isTooClose);
+    return posX;
   }
 
   /// <summary>
@@ -102,7 +102,7 @@ public class HillsKing_MicrobeController : MonoBehaviour
     hillsKingMicrobe.transform.localScale = Vector3.one * (0.5f - (5f + hillsKingMicrobe.SelfBezierCurve.transform.localPosition.z) / 50f);
     hillsKingMicrobe.transform.parent = this.transform;
     hillsKingMicrobe.OnMicrobeDestry = new HillsKing_Microbe.actionOnMicrobeDestry(this.OnMicrobeDestry);
-    this.script_HillsKing_General.script_TouchableObjectController.AddWatchObject(hillsKingMicrobe.gameObject, (MonoBehaviour) hillsKingMicrobe, false);
+    this.script_HillsKing_General.script_TouchableObjectController.AddWatchObject(hillsKingMicrobe.gameObject, hillsKingMicrobe, false);
     hillsKingMicrobe.Move();
     this.list_Microbe.Add(hillsKingMicrobe);
     this.GenerationMicrobeTimer();
@@ -121,7 +121,7 @@ public class HillsKing_MicrobeController : MonoBehaviour
 
   private GameObject GetRndMicrobeExplosion(HillsKing_Microbe microbeScript)
   {
-    GameObject gameObject = (GameObject) null;
+    GameObject explosionPrefab = null;
     // When several entries match the microbe name, the last match wins.
     using (List<ExplosionToMcrobeStruct>.Enumerator enumerator = this.list_ExplosionStruct.GetEnumerator())
     {
@@ -129,24 +129,23 @@ public class HillsKing_MicrobeController : MonoBehaviour
       {
         ExplosionToMcrobeStruct current = enumerator.Current;
         if (microbeScript.gameObject.name.Contains(current.prefabMicrobe.gameObject.name))
-          gameObject = current.list_Explosion[UnityEngine.Random.Range(0, current.list_Explosion.Count)].gameObject;
+          explosionPrefab = current.list_Explosion[UnityEngine.Random.Range(0, current.list_Explosion.Count)].gameObject;
       }
     }
     // Stays -1 when no pool prefab equals the chosen explosion.
     int objPoolIndex = -1;
     for (int index = 0; index < this.script_ExplosionObjectPoolControllerList.prefabObjectList.Count; ++index)
     {
-      if ((Object) this.script_ExplosionObjectPoolControllerList.prefabObjectList[index].gameObject == (Object) gameObject)
+      if (this.script_ExplosionObjectPoolControllerList.prefabObjectList[index].gameObject == explosionPrefab)
       {
         objPoolIndex = index;
         break;
       }
     }
-    LANVODOR_ExplosionController objectPool = (LANVODOR_ExplosionController) this.script_ExplosionObjectPoolControllerList.getObject(objPoolIndex);
-    objectPool.transform.parent = this.script_ExplosionObjectPoolControllerList.transform;
-    Vector3 localScale = Vector3.one * objectPool.startScale;
-    objectPool.transform.localScale = localScale;
-    return objectPool.gameObject;
+    LANVODOR_ExplosionController explosion = (LANVODOR_ExplosionController) this.script_ExplosionObjectPoolControllerList.getObject(objPoolIndex);
+    explosion.transform.parent = this.script_ExplosionObjectPoolControllerList.transform;
+    explosion.transform.localScale = Vector3.one * explosion.startScale;
+    return explosion.gameObject;
   }
 
   /// <summary>
@@ -155,26 +154,26 @@ public class HillsKing_MicrobeController : MonoBehaviour
   /// </summary>
   private void InitExplosionPool()
   {
-    for (int index1 = 0; index1 < this.list_ExplosionStruct.Count; ++index1)
+    for (int structIndex = 0; structIndex < this.list_ExplosionStruct.Count; ++structIndex)
     {
-      for (int index2 = 0; index2 < this.list_ExplosionStruct[index1].list_Explosion.Count; ++index2)
+      for (int explosionIndex = 0; explosionIndex < this.list_ExplosionStruct[structIndex].list_Explosion.Count; ++explosionIndex)
       {
-        bool flag = true;
+        bool isNotInPool = true;
         using (List<ObjectPoolItemList>.Enumerator enumerator = this.script_ExplosionObjectPoolControllerList.prefabObjectList.GetEnumerator())
         {
           while (enumerator.MoveNext())
           {
-            if ((Object) enumerator.Current.gameObject == (Object) this.list_ExplosionStruct[index1].list_Explosion[index2].gameObject)
+            if (enumerator.Current.gameObject == this.list_ExplosionStruct[structIndex].list_Explosion[explosionIndex].gameObject)
             {
-              flag = false;
+              isNotInPool = false;
               break;
             }
           }
         }
-        if (flag)
+        if (isNotInPool)
         {
-          LANVODOR_ExplosionController insertObject = this.list_ExplosionStruct[index1].list_Explosion[index2];
-          this.script_ExplosionObjectPoolControllerList.prefabObjectList.Add((ObjectPoolItemList) insertObject);
+          LANVODOR_ExplosionController insertObject = this.list_ExplosionStruct[structIndex].list_Explosion[explosionIndex];
+          this.script_ExplosionObjectPoolControllerList.prefabObjectList.Add(insertObject);
         }
       }
     }
