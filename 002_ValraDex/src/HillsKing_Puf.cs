@@ -20,14 +20,14 @@ public class HillsKing_Puf : MonoBehaviour
   {
     iTween.ValueTo(this.gameObject, iTween.Hash(new object[8]
     {
-      (object) "time",
-      (object) 0.15f,
-      (object) "from",
-      (object) this.spritePuf.color.a,
-      (object) "to",
-      (object) 0.0f,
-      (object) "onupdate",
-      (object) "OnColorUpdate"
+      "time",
+      0.15f,
+      "from",
+      this.spritePuf.color.a,
+      "to",
+      0.0f,
+      "onupdate",
+      "OnColorUpdate"
     }));
   }
 
@@ -40,16 +40,16 @@ public class HillsKing_Puf : MonoBehaviour
     iTween.Stop(this.gameObject);
     iTween.ValueTo(this.gameObject, iTween.Hash(new object[10]
     {
-      (object) "time",
-      (object) 0.1f,
-      (object) "from",
-      (object) this.spritePuf.color.a,
-      (object) "to",
-      (object) 1f,
-      (object) "onupdate",
-      (object) "OnColorUpdate",
-      (object) "oncomplete",
-      (object) "OnComplete"
+      "time",
+      0.1f,
+      "from",
+      this.spritePuf.color.a,
+      "to",
+      1f,
+      "onupdate",
+      "OnColorUpdate",
+      "oncomplete",
+      "OnComplete"
     }));
   }
 }
