@@ -48,16 +48,16 @@ public class Image_ButtonBottom : ButtonsMain
     this.transform.position = posStart;
     iTween.MoveTo(this.gameObject, iTween.Hash(new object[10]
     {
-      (object) "speed",
-      (object) 250,
-      (object) "delay",
-      (object) delay,
-      (object) "x",
-      (object) posShow.x,
-      (object) "y",
-      (object) posShow.y,
-      (object) "easetype",
-      (object) iTween.EaseType.easeOutBack
+      "speed",
+      250,
+      "delay",
+      delay,
+      "x",
+      posShow.x,
+      "y",
+      posShow.y,
+      "easetype",
+      iTween.EaseType.easeOutBack
     }));
   }
 
