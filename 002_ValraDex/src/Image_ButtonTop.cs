@@ -125,8 +125,7 @@ public class Image_ButtonTop : touchableItem
         break;
     }
     // Example: bow while active gives "bow_on".
-    string str = textureName + (!this.isActive ? "_off" : "_on");
-    this.selfSprite.SetTextureName(str);
+    this.selfSprite.SetTextureName(textureName + (!this.isActive ? "_off" : "_on"));
   }
 
   /// <summary>
