@@ -35,10 +35,10 @@ public class Image_PanelSide : MonoBehaviour
 	/// </summary>
 	public void SetScrollPos(float val)
 	{
-		float scrlHalfHeight = spriteScrolling.size.y;
+		float scrollHeight = spriteScrolling.size.y;
 
-		float posTop = progressBorderTop.transform.position.y - scrlHalfHeight / 2.0f;
-		float posBottom = progressBorderBottom.transform.position.y + scrlHalfHeight / 2.0f;
+		float posTop = progressBorderTop.transform.position.y - scrollHeight / 2.0f;
+		float posBottom = progressBorderBottom.transform.position.y + scrollHeight / 2.0f;
 
 		spriteScrolling.transform.position = new Vector3(spriteScrolling.transform.position.x, posTop - (posTop - posBottom) * val, spriteScrolling.transform.position.z);
 	}
