@@ -28,44 +28,44 @@ public class PlaneTextureController : MonoBehaviour
 
     public virtual void UpdateImage()
     {
-        string str = "Images/" + pngName;
+        string imagePath = "Images/" + pngName;
         string path = string.Empty;
         if (IsUseLangPrefix)
         {
-            path = string.Format("{0}-{1}", str, ConfigMain.CurrentLanguage);
+            path = string.Format("{0}-{1}", imagePath, ConfigMain.CurrentLanguage);
         }
         else
         {
-            path = str;
+            path = imagePath;
         }
         
-        var _t = SpriteTexturesController.LoadTexture(path);
+        var texture = SpriteTexturesController.LoadTexture(path);
 
         // Falls back to the English picture only when the language suffix is used and the
         // localized picture did not load. If neither loads, the current texture stays.
-        if (_t == null && IsUseLangPrefix)
+        if (texture == null && IsUseLangPrefix)
         {
-            path = string.Format("{0}-{1}", str, "en");
-            _t = SpriteTexturesController.LoadTexture(path);
+            path = string.Format("{0}-{1}", imagePath, "en");
+            texture = SpriteTexturesController.LoadTexture(path);
         }
 
-        if (_t == null) return;
+        if (texture == null) return;
         // Returning here for the same texture keeps it from being removed and destroyed below
         // while it is still shown.
-        if (_t == this.usesTexture) return;
+        if (texture == this.usesTexture) return;
 
         // Scale is 0.1 per pixel: a 200x100 texture with localScale (1, 1) gives (-20, 1, 10).
-        gameObject.transform.localScale = new Vector3(-0.1f * _t.width * localScale.x, 1, 0.1f * _t.height * localScale.y);
+        gameObject.transform.localScale = new Vector3(-0.1f * texture.width * localScale.x, 1, 0.1f * texture.height * localScale.y);
         
         gameObject.GetComponent<Renderer>().material.shader = Shader.Find(strShader);
-        gameObject.GetComponent<Renderer>().material.mainTexture = _t;
+        gameObject.GetComponent<Renderer>().material.mainTexture = texture;
         // The old texture is released only after the new one is on the material.
         if (this.usesTexture != null)
         {
             SpriteTexturesController.removeTexture(this.usesTexture);
             Destroy(this.usesTexture);
         }
-        this.usesTexture = _t;
+        this.usesTexture = texture;
         
     }
 
@@ -92,12 +92,12 @@ public class PlaneTextureController : MonoBehaviour
     public void SetImagesByBytes(byte[] bytes)
     {
         // LoadImage resizes the texture to the image, so the 4x4 size is only a starting value.
-        Texture2D _t = new Texture2D(4, 4, TextureFormat.ARGB32, false);
-        _t.LoadImage(bytes);
-        _t.Apply();
+        Texture2D texture = new Texture2D(4, 4, TextureFormat.ARGB32, false);
+        texture.LoadImage(bytes);
+        texture.Apply();
 
-        gameObject.transform.localScale = new Vector3(-0.1f * _t.width * localScale.x, 1, 0.1f * _t.height * localScale.y);
+        gameObject.transform.localScale = new Vector3(-0.1f * texture.width * localScale.x, 1, 0.1f * texture.height * localScale.y);
         gameObject.GetComponent<Renderer>().material.shader = Shader.Find(strShader);
-        gameObject.GetComponent<Renderer>().material.mainTexture = _t;
+        gameObject.GetComponent<Renderer>().material.mainTexture = texture;
     }
 }
