@@ -252,7 +252,7 @@ public class TouchableObjectController : MonoBehaviour
 			}
 		}
 		this.list_moving_objects.Add(obj);
-		obj.SelfObj.transform.position = new Vector3(obj.SelfObj.transform.position.x, obj.SelfObj.transform.position.y, this.defZorder - 0.01f * (float)this.list_moving_objects.Count);
+		obj.SelfObj.transform.position = new Vector3(obj.SelfObj.transform.position.x, obj.SelfObj.transform.position.y, this.defZorder - 0.01f * this.list_moving_objects.Count);
 	}
 
 	private bool isTouched(Vector3 v3Point, WatchTouchableObjects obj)
@@ -349,35 +349,34 @@ public class TouchableObjectController : MonoBehaviour
 		if (this.touchObjectReturn != TOUCH_OBJECT_RETURN.all)
 		{
 			// float.MaxValue, so the first candidate always wins the comparison.
-			float num = 3.40282347E+38f;
-			float num2 = 3.40282347E+38f;
-			WatchTouchableObjects obj = null;
-			foreach (WatchTouchableObjects current2 in this.list_touched_objects)
+			float minDistance = float.MaxValue;
+			float minZ = float.MaxValue;
+			WatchTouchableObjects chosen = null;
+			foreach (WatchTouchableObjects touched in this.list_touched_objects)
 			{
 				if (this.touchObjectReturn == TouchableObjectController.TOUCH_OBJECT_RETURN.z_order_front)
 				{
-					Vector3 position = current2.SelfObj.transform.position;
 					// In z_order_front, the smallest z counts as frontmost. On ties the
 					// earlier-registered object wins.
-					if (position.z < num2)
+					if (touched.SelfObj.transform.position.z < minZ)
 					{
-						obj = current2;
-						num2 = current2.SelfObj.transform.position.z;
+						chosen = touched;
+						minZ = touched.SelfObj.transform.position.z;
 					}
 				}
 				else if (this.touchObjectReturn == TOUCH_OBJECT_RETURN.distance_min)
 				{
 					// The touch point is taken to world space, where the centers are.
-					float num3 = Vector2.Distance(Camera.main.ScreenToWorldPoint(v3Point), this.GetCenterObject(current2));
-					if (num3 < num)
+					float distance = Vector2.Distance(Camera.main.ScreenToWorldPoint(v3Point), this.GetCenterObject(touched));
+					if (distance < minDistance)
 					{
-						obj = current2;
-						num = num3;
+						chosen = touched;
+						minDistance = distance;
 					}
 				}
 			}
 			this.list_touched_objects = new List<WatchTouchableObjects>();
-			this.list_touched_objects.Add(obj);
+			this.list_touched_objects.Add(chosen);
 		}
 		// A release only reports hits. It never starts a new drag.
 		if (touchPhase == TouchPhase.Ended)
@@ -413,24 +412,24 @@ public class TouchableObjectController : MonoBehaviour
 		}
 		// Uses this controller's z for unprojection, so the drag plane depth comes from its
 		// transform, not from the dragged object.
-		Vector3 vector = Camera.main.ScreenToWorldPoint(new Vector3(inputPosition.x, inputPosition.y, (base.gameObject.GetComponent<Transform>().position).z));
-		Vector2 vector2 = new Vector2( (obj.PointPrevPosition).x - vector.x, (obj.PointPrevPosition).y - vector.y);
+		Vector3 pointerWorldPosition = Camera.main.ScreenToWorldPoint(new Vector3(inputPosition.x, inputPosition.y, (base.gameObject.GetComponent<Transform>().position).z));
+		Vector2 delta = new Vector2( (obj.PointPrevPosition).x - pointerWorldPosition.x, (obj.PointPrevPosition).y - pointerWorldPosition.y);
 		// With no pointer motion, this skips the position filter and the OnMoveObject callback.
-		if (vector2.x == 0f && vector2.y == 0f)
+		if (delta.x == 0f && delta.y == 0f)
 		{
 			return;
 		}
 		// The object moves by the pointer delta, not to the pointer, so the grab offset is kept
 		// and z is left unchanged.
-		Vector3 vector3 = new Vector3((obj.SelfObj.transform.position).x - vector2.x, obj.SelfObj.transform.position.y - vector2.y, (obj.SelfObj.transform.position).z);
+		Vector3 newPosition = new Vector3((obj.SelfObj.transform.position).x - delta.x, obj.SelfObj.transform.position.y - delta.y, (obj.SelfObj.transform.position).z);
 		if (this.OnMoveObjectToPosition != null)
 		{
-			vector3 = this.OnMoveObjectToPosition(vector3);
+			newPosition = this.OnMoveObjectToPosition(newPosition);
 		}
-		obj.SelfObj.transform.position = vector3;
+		obj.SelfObj.transform.position = newPosition;
 		// PointPrevPosition is updated only after the move, so the next frame's delta is relative
 		// to this one.
-		obj.PointPrevPosition = vector;
+		obj.PointPrevPosition = pointerWorldPosition;
 		if (this.OnMoveObject != null)
 		{
 			this.OnMoveObject();
