@@ -17,22 +17,22 @@ public class UIScrollController : MonoBehaviour
 	/// <returns> Расстояние в процентах </returns>
 	public float GetScrolPositionInPercent(){
 		Rect scrollSize = UIScrollView.ScrollViewSize;
-		float moveSizeMax= 0;
-		float sizeMoveLine =0;
+		float contentSize= 0;
+		float containerSize =0;
         if (scrollDirectionType == UIScrollDirection.horisontal)
         {
-			moveSizeMax = scrollSize.width;
-            sizeMoveLine = rectScrollConteiner.width;
+			contentSize = scrollSize.width;
+            containerSize = rectScrollConteiner.width;
         }
         else if (scrollDirectionType == UIScrollDirection.vertical)
         {
-			moveSizeMax = scrollSize.height;
-			sizeMoveLine = rectScrollConteiner.height;
+			contentSize = scrollSize.height;
+			containerSize = rectScrollConteiner.height;
         }
 		// When nothing can scroll this returns 0, which also rules out dividing by zero or a
 		// negative length below.
-		if(moveSizeMax <= sizeMoveLine)return 0;
-		float moveSize = moveSizeMax - sizeMoveLine;
+		if(contentSize <= containerSize)return 0;
+		float scrollRange = contentSize - containerSize;
 		
 		//==================================================
 		float scrollMove = 0;
@@ -50,10 +50,10 @@ public class UIScrollController : MonoBehaviour
                 }
 		
 		//==================================================
-		float retVal = scrollMove/moveSize;
-		if(retVal <0)return 0;
-		if(retVal >1) retVal = 1;				
-		return retVal;
+		float percent = scrollMove/scrollRange;
+		if(percent <0)return 0;
+		if(percent >1) percent = 1;				
+		return percent;
 	}
 
 	//=============================================
@@ -89,14 +89,14 @@ public class UIScrollController : MonoBehaviour
 	/// <summary>
 	/// Добавляет в конец списка нескхолько итемов с разным размером
 	/// </summary>
-	/// <param name="list_obj"></param>
-	public void AddItems(List<Vector2> list_obj)
+	/// <param name="list_sizes"></param>
+	public void AddItems(List<Vector2> list_sizes)
 	{
-		foreach (var child in list_obj)
+		foreach (var size in list_sizes)
 		{
 			GameObject newObj = GameObject.Instantiate(prefab_ScrollItem);	
 			UIScrollItem newItem = newObj.GetComponent<UIScrollItem>();		 
-			newItem.ItemSize = child;	
+			newItem.ItemSize = size;	
 			UIScrollView.AddItem(newItem);
 		}	
 		// The page count and saved position are applied only after Align has laid the items out,
@@ -298,29 +298,29 @@ public class UIScrollController : MonoBehaviour
 		Vector3 newPos = new Vector3(UIScrollView.transform.position.x - shiftMove.x, UIScrollView.transform.position.y - shiftMove.y, UIScrollView.transform.position.z);
         // The drag may go past the scroll limits by borderScrollSize, and the release later
         // springs back within them. Content no larger than the container does not move at all.
-        Vector4 findCorners = CornerCoords();
+        Vector4 corners = CornerCoords();
         if (shiftMove.x != 0)
         {
             if (UIScrollView.ScrollViewSize.width <= rectScrollConteiner.width) return;
-            if (newPos.x > findCorners.x + borderScrollSize.x)
+            if (newPos.x > corners.x + borderScrollSize.x)
             {
-                newPos.x = findCorners.x + borderScrollSize.x;
+                newPos.x = corners.x + borderScrollSize.x;
             }
-            else if (newPos.x < findCorners.y - borderScrollSize.x)
+            else if (newPos.x < corners.y - borderScrollSize.x)
             {
-                newPos.x = findCorners.y - borderScrollSize.x;
+                newPos.x = corners.y - borderScrollSize.x;
             }
         }
         else if (shiftMove.y != 0)
         {
             if (UIScrollView.ScrollViewSize.height <= rectScrollConteiner.height) return;
-            if (newPos.y < findCorners.z - borderScrollSize.y)
+            if (newPos.y < corners.z - borderScrollSize.y)
             {
-                newPos.y = findCorners.z - borderScrollSize.y;
+                newPos.y = corners.z - borderScrollSize.y;
             }
-            else if (newPos.y > findCorners.w + borderScrollSize.y)
+            else if (newPos.y > corners.w + borderScrollSize.y)
             {
-                newPos.y = findCorners.w + borderScrollSize.y;
+                newPos.y = corners.w + borderScrollSize.y;
             }
         }
         
@@ -387,22 +387,22 @@ public class UIScrollController : MonoBehaviour
         }
         else {
 
-            float scroll_direction = 0;
+            float axisShift = 0;
             if (scrollDirectionType == UIScrollDirection.horisontal)
             {
-                scroll_direction = shiftTap.x;//дистанция от предыдущего косания
+                axisShift = shiftTap.x;//дистанция от предыдущего косания
             }
             else
             {
-                scroll_direction = shiftTap.y;//дистанция от предыдущего косания
+                axisShift = shiftTap.y;//дистанция от предыдущего косания
             }
 
             // Only a nonzero step overwrites the saved direction. A frame with no movement
             // restarts the velocity measurement, so after a stop the release speed comes only from
             // movement after it.
-            if (scroll_direction != 0)
+            if (axisShift != 0)
             {
-                this.scroll_direction = scroll_direction;
+                this.scroll_direction = axisShift;
             }
             else
             {
@@ -412,7 +412,7 @@ public class UIScrollController : MonoBehaviour
             // Moves under 0.25 per frame count as a pause, and the time and place of the first
             // such frame are recorded. After a pause, moves of 5 or less are ignored until the
             // finger is more than 10 units from where it paused, which filters out jitter.
-            if (Mathf.Abs(scroll_direction) < 0.25f)
+            if (Mathf.Abs(axisShift) < 0.25f)
             {
                 if (freezMoveTime == -1)
                 {
@@ -421,7 +421,7 @@ public class UIScrollController : MonoBehaviour
                 }
                 shiftTap = Vector2.zero;
             }
-            else if (Mathf.Abs(scroll_direction) > 5 ||
+            else if (Mathf.Abs(axisShift) > 5 ||
                      freezMoveTime == -1 || (freezMoveTime != -1 && Vector2.Distance(freezTouchPosition, mousePositionInWorld) > 10))
             {
                 freezMoveTime = -1;
@@ -445,7 +445,7 @@ public class UIScrollController : MonoBehaviour
             return;
         }
         //------
-        float directTouch = 0;
+        float dragDistance = 0;
         // Angle of the whole drag from its start point, in degrees, folded to 0..180 by Abs so up
         // and down (or left and right) count alike.
         float angle = Mathf.Atan2(beginTouchPosition.y - mousePositionInWorld.y, beginTouchPosition.x - mousePositionInWorld.x) * 180 / Mathf.PI;
@@ -457,19 +457,19 @@ public class UIScrollController : MonoBehaviour
         if ((angle < 45 || angle > 135) && scrollDirectionType == UIScrollDirection.horisontal ||
             (angle > 45 && angle < 135) && scrollDirectionType == UIScrollDirection.vertical)
         {
-            directTouch = Mathf.Sqrt(Mathf.Pow(beginTouchPosition.x - mousePositionInWorld.x, 2) + Mathf.Pow(beginTouchPosition.y - mousePositionInWorld.y, 2)) * Mathf.Sign(scroll_direction);
+            dragDistance = Mathf.Sqrt(Mathf.Pow(beginTouchPosition.x - mousePositionInWorld.x, 2) + Mathf.Pow(beginTouchPosition.y - mousePositionInWorld.y, 2)) * Mathf.Sign(scroll_direction);
         }
         else if (scrollDirectionType == UIScrollDirection.horisontal)
         {
-            directTouch = beginTouchPosition.x - mousePositionInWorld.x;
+            dragDistance = beginTouchPosition.x - mousePositionInWorld.x;
         }
         else
         {
-            directTouch = beginTouchPosition.y - mousePositionInWorld.y;
+            dragDistance = beginTouchPosition.y - mousePositionInWorld.y;
         }
         //------
-        float Velocity = directTouch / (Time.fixedTime - beginTouchTime);
-        if (directTouch == 0)//Если скрол был без направления значит на одном месте
+        float Velocity = dragDistance / (Time.fixedTime - beginTouchTime);
+        if (dragDistance == 0)//Если скрол был без направления значит на одном месте
         {
             Velocity = 0;
         }
@@ -502,48 +502,48 @@ public class UIScrollController : MonoBehaviour
 		}
         //============================================================
 
-        Vector3 findPos = new Vector3(UIScrollView.transform.position.x - shiftMove.x, UIScrollView.transform.position.y - shiftMove.y, UIScrollView.transform.position.z);
-        Vector4 findCorners = CornerCoords();
+        Vector3 targetPos = new Vector3(UIScrollView.transform.position.x - shiftMove.x, UIScrollView.transform.position.y - shiftMove.y, UIScrollView.transform.position.z);
+        Vector4 corners = CornerCoords();
         // If the target lies past an edge it is clamped to that edge. When the list is already
         // past it (pulled into the border), scroll_direction becomes one eighth of the overshoot,
         // so the spring-back starts at that speed.
-        if (findPos.x > findCorners.x)
+        if (targetPos.x > corners.x)
         {
-            if (UIScrollView.transform.position.x > findCorners.x)
+            if (UIScrollView.transform.position.x > corners.x)
             {
-                scroll_direction = (UIScrollView.transform.position.x - findCorners.x) / 8;
+                scroll_direction = (UIScrollView.transform.position.x - corners.x) / 8;
             }
-            findPos = new Vector3(findCorners.x, findPos.y, findPos.z);
+            targetPos = new Vector3(corners.x, targetPos.y, targetPos.z);
         }
-        else if (findPos.x < findCorners.y)
+        else if (targetPos.x < corners.y)
         {
-            if (UIScrollView.transform.position.x < findCorners.y)
+            if (UIScrollView.transform.position.x < corners.y)
             {
-                scroll_direction = (UIScrollView.transform.position.x - findCorners.y) / 8;
+                scroll_direction = (UIScrollView.transform.position.x - corners.y) / 8;
             }
-            findPos = new Vector3(findCorners.y, findPos.y, findPos.z);
+            targetPos = new Vector3(corners.y, targetPos.y, targetPos.z);
         }
-        else if (findPos.y < findCorners.z)
+        else if (targetPos.y < corners.z)
         {
-            if (UIScrollView.transform.position.y < findCorners.z)
+            if (UIScrollView.transform.position.y < corners.z)
             {
-                scroll_direction = (UIScrollView.transform.position.y - findCorners.z) / 8;
+                scroll_direction = (UIScrollView.transform.position.y - corners.z) / 8;
             }
-            findPos = new Vector3(findPos.x, findCorners.z, findPos.z);
+            targetPos = new Vector3(targetPos.x, corners.z, targetPos.z);
         }
-        else if (findPos.y > findCorners.w)
+        else if (targetPos.y > corners.w)
         {
-            if (UIScrollView.transform.position.y > findCorners.w)
+            if (UIScrollView.transform.position.y > corners.w)
             {
-                scroll_direction = (UIScrollView.transform.position.y - findCorners.w) / 8;
+                scroll_direction = (UIScrollView.transform.position.y - corners.w) / 8;
             }
-            findPos = new Vector3(findPos.x, findCorners.w, findPos.z);
+            targetPos = new Vector3(targetPos.x, corners.w, targetPos.z);
         }
         
         // OnAutoScroll moves the view from the current position to endAutoscrollPos and measures
         // its progress against this start point.
         beginAutoscrollPos = new Vector2(UIScrollView.transform.position.x, UIScrollView.transform.position.y);
-        endAutoscrollPos = new Vector2(findPos.x, findPos.y);
+        endAutoscrollPos = new Vector2(targetPos.x, targetPos.y);
         
         isTouchDown = false;
 	}
@@ -553,18 +553,18 @@ public class UIScrollController : MonoBehaviour
 	{
         Vector2 itemSize = UIScrollView.GetItemSize();
         // Distance covered so far and total distance, using x + y because only one axis ever
-        // moves. k is the fraction done and stays 0 when either is zero or NaN, which makes Lerp
-        // return the raw step.
-        float allLengthPath =  Mathf.Abs( beginAutoscrollPos.x - UIScrollView.transform.position.x + beginAutoscrollPos.y - UIScrollView.transform.position.y);
-        float someLengthPath = Mathf.Abs(endAutoscrollPos.x - beginAutoscrollPos.x + endAutoscrollPos.y - beginAutoscrollPos.y);
-        float k = 0;
-        if(allLengthPath != 0 && someLengthPath != 0 && !float.IsNaN(allLengthPath) && !float.IsNaN(someLengthPath))
-        	k = allLengthPath/ someLengthPath;
+        // moves. progress is the fraction done and stays 0 when either is zero or NaN, which makes
+        // Lerp return the raw step.
+        float coveredLength =  Mathf.Abs( beginAutoscrollPos.x - UIScrollView.transform.position.x + beginAutoscrollPos.y - UIScrollView.transform.position.y);
+        float totalLength = Mathf.Abs(endAutoscrollPos.x - beginAutoscrollPos.x + endAutoscrollPos.y - beginAutoscrollPos.y);
+        float progress = 0;
+        if(coveredLength != 0 && totalLength != 0 && !float.IsNaN(coveredLength) && !float.IsNaN(totalLength))
+        	progress = coveredLength/ totalLength;
         // A step is never longer than 75% of the whole path, so the first frame cannot jump
         // straight past the target.
-        if (Mathf.Abs((float)scroll_direction) >= 0.75f * someLengthPath)
+        if (Mathf.Abs(scroll_direction) >= 0.75f * totalLength)
         {
-            scroll_direction = Mathf.Sign((float)scroll_direction) * 0.75f * someLengthPath;
+            scroll_direction = Mathf.Sign(scroll_direction) * 0.75f * totalLength;
         }
 
         if (scrollDirectionType == UIScrollDirection.horisontal)
@@ -572,9 +572,9 @@ public class UIScrollController : MonoBehaviour
             // Steps over 1.5 items or under a tenth of an item are reset to a fixed speed: 1/25 of
             // an item wide here, 0.2 of an item high in the vertical branch. Otherwise a step that
             // would pass the target becomes half the remaining distance, which eases the view in.
-            if (Mathf.Abs((float)scroll_direction) > 1.5 * itemSize.x || Mathf.Abs((float)scroll_direction) < (float)(itemSize.x * 0.1f))
+            if (Mathf.Abs(scroll_direction) > 1.5 * itemSize.x || Mathf.Abs(scroll_direction) < (float)(itemSize.x * 0.1f))
             {
-                scroll_direction = Mathf.Sign((float)scroll_direction) * itemSize.x/25;
+                scroll_direction = Mathf.Sign(scroll_direction) * itemSize.x/25;
             }
             else
             {
@@ -589,9 +589,9 @@ public class UIScrollController : MonoBehaviour
             }
         }
         else {
-            if (Mathf.Abs((float)scroll_direction) > 1.5 * itemSize.y || Mathf.Abs((float)scroll_direction) < (float)(itemSize.y * 0.1f))
+            if (Mathf.Abs(scroll_direction) > 1.5 * itemSize.y || Mathf.Abs(scroll_direction) < (float)(itemSize.y * 0.1f))
             {
-                scroll_direction = Mathf.Sign((float)scroll_direction) * itemSize.y * 0.2f;
+                scroll_direction = Mathf.Sign(scroll_direction) * itemSize.y * 0.2f;
             }
             else
             {
@@ -606,25 +606,25 @@ public class UIScrollController : MonoBehaviour
             }
         }
 
-		float updateShift1 = 0;
-        float updateShift2 = 0;
+		float shiftX = 0;
+        float shiftY = 0;
 
         if (scrollDirectionType == UIScrollDirection.horisontal)
         {
-            // The step eases toward 5 units, keeping its sign, as k rises from 0 to 1, so the
-            // motion slows near the end.
-            updateShift1 = Mathf.Lerp(scroll_direction, Mathf.Sign(scroll_direction) * 5, k);
+            // The step eases toward 5 units, keeping its sign, as progress rises from 0 to 1, so
+            // the motion slows near the end.
+            shiftX = Mathf.Lerp(scroll_direction, Mathf.Sign(scroll_direction) * 5, progress);
         }
         else {
-            updateShift2 = Mathf.Lerp(scroll_direction, Mathf.Sign(scroll_direction) * 5, k);
+            shiftY = Mathf.Lerp(scroll_direction, Mathf.Sign(scroll_direction) * 5, progress);
         }
 
-        Vector3 newPos = new Vector3(UIScrollView.transform.position.x - updateShift1, UIScrollView.transform.position.y - updateShift2, UIScrollView.transform.position.z);
+        Vector3 newPos = new Vector3(UIScrollView.transform.position.x - shiftX, UIScrollView.transform.position.y - shiftY, UIScrollView.transform.position.z);
 
         // Passing the target in the direction of motion snaps onto it and ends the scroll. This
         // check runs before isTouchDown, so a new touch still raises scrollEnd.
-        if ((updateShift1 < 0 && newPos.x > endAutoscrollPos.x) || (updateShift1 > 0 && newPos.x < endAutoscrollPos.x) || 
-            (updateShift2 < 0 && newPos.y > endAutoscrollPos.y) || (updateShift2 > 0 && newPos.y < endAutoscrollPos.y))
+        if ((shiftX < 0 && newPos.x > endAutoscrollPos.x) || (shiftX > 0 && newPos.x < endAutoscrollPos.x) || 
+            (shiftY < 0 && newPos.y > endAutoscrollPos.y) || (shiftY > 0 && newPos.y < endAutoscrollPos.y))
         {
             newPos = new Vector3(endAutoscrollPos.x, endAutoscrollPos.y, UIScrollView.transform.position.z);
             OnScrollComplete();
