@@ -17,18 +17,18 @@ public class HillsKing_General : Games_General
 	/// </summary>
 	private void GenerateHands()
 	{
-		HillsKing_Hands go_left = (HillsKing_Hands)Instantiate(prefab_Hands);
-		HillsKing_Hands go_right = (HillsKing_Hands)Instantiate(prefab_Hands);
+		HillsKing_Hands leftHand = (HillsKing_Hands)Instantiate(prefab_Hands);
+		HillsKing_Hands rightHand = (HillsKing_Hands)Instantiate(prefab_Hands);
 
-        SmoothMoves.AnimationBone tBone = SmoothMoviesController.GetBone(script_Teeth_General.script_Teeth_Skin.selfAnim, "Body");
-		go_left.transform.parent = tBone.spriteTransform;
-		go_right.transform.parent = tBone.spriteTransform;
+        SmoothMoves.AnimationBone bodyBone = SmoothMoviesController.GetBone(script_Teeth_General.script_Teeth_Skin.selfAnim, "Body");
+		leftHand.transform.parent = bodyBone.spriteTransform;
+		rightHand.transform.parent = bodyBone.spriteTransform;
 		
-		go_left.SetHand(HillsKing_Hands.HAND_TYPE.left, this);
-		go_right.SetHand(HillsKing_Hands.HAND_TYPE.right, null);
+		leftHand.SetHand(HillsKing_Hands.HAND_TYPE.left, this);
+		rightHand.SetHand(HillsKing_Hands.HAND_TYPE.right, null);
 		
-		list_Hands.Add(go_left);
-		list_Hands.Add(go_right);
+		list_Hands.Add(leftHand);
+		list_Hands.Add(rightHand);
 	}
 	
 	/// <summary>
