@@ -100,14 +100,14 @@ public class HillsKing_Microbe : ObjectPoolItemList
 	private void StartActionTimer()
 	{
 		string funName = "OnJump";
-		Vector2 time = new Vector2(1f,3f);
+		Vector2 delayRange = new Vector2(1f,3f);
 		
 		if(SmoothMoviesController.CheckAnimationClip(selfAnim, "Throw"))
 		{
 			funName = "OnThrow";
 		}
 		
-		Invoke(funName,Random.Range(time.x,time.y));
+		Invoke(funName,Random.Range(delayRange.x,delayRange.y));
 	}
 	
 	/// <summary>
@@ -178,13 +178,13 @@ public class HillsKing_Microbe : ObjectPoolItemList
 		}
 		else if(triggerEvent.tag == "Throw")
 		{
-            AnimationBone tBone = SmoothMoviesController.GetBone(selfAnim, "Dirty");
-			HillsKing_Dirty tDirty = (HillsKing_Dirty)Instantiate(prefab_Dirty);   
+            AnimationBone dirtyBone = SmoothMoviesController.GetBone(selfAnim, "Dirty");
+			HillsKing_Dirty dirty = (HillsKing_Dirty)Instantiate(prefab_Dirty);   
             // Placed just in front of the germ so the dirt draws on top.
-            tDirty.transform.position = new Vector3(tBone.boneTransform.position.x, tBone.boneTransform.position.y, transform.position.z - 0.001f);
+            dirty.transform.position = new Vector3(dirtyBone.boneTransform.position.x, dirtyBone.boneTransform.position.y, transform.position.z - 0.001f);
 			// Aimed at a random point within 100 units of a spot 150 above the tooth, in front of
 			// it.
-			tDirty.Throw(new Vector3(((HillsKing_General)Games_General.instance).script_Teeth_General.transform.position.x + Random.Range(-100,100),((HillsKing_General)Games_General.instance).script_Teeth_General.transform.position.y + 150 + Random.Range(-100,100), ((HillsKing_General)Games_General.instance).script_Teeth_General.transform.position.z - 5f));
+			dirty.Throw(new Vector3(((HillsKing_General)Games_General.instance).script_Teeth_General.transform.position.x + Random.Range(-100,100),((HillsKing_General)Games_General.instance).script_Teeth_General.transform.position.y + 150 + Random.Range(-100,100), ((HillsKing_General)Games_General.instance).script_Teeth_General.transform.position.z - 5f));
 			
 		}
 		else if(triggerEvent.tag == "ThrowComplete")
