@@ -35,9 +35,9 @@ public class UIScrollView : MonoBehaviour {
 			float prevPosX = float.MinValue;
 			float prevPosY = float.MinValue;
 
-			float cellLenghtX = 0;
-			float cellLenghtY = 0;
-			float maxLenghtY = 0;
+			float columnCount = 0;
+			float rowCount = 0;
+			float maxRowCount = 0;
 			
 			for(int i = 0; i < list_Items.Count;i++)
 			{
@@ -45,22 +45,22 @@ public class UIScrollView : MonoBehaviour {
 				if(item.gameObject.transform.position.x > prevPosX)
 				{
 					prevPosX = item.gameObject.transform.position.x;
-					cellLenghtX ++;
+					columnCount ++;
 
-					cellLenghtY = 0;
+					rowCount = 0;
 					prevPosY = float.MinValue;
 				}
 
 				if(Mathf.Abs(this.transform.position.y - item.gameObject.transform.position.y) > prevPosY)
 				{
 					prevPosY = Mathf.Abs(this.transform.position.y - item.gameObject.transform.position.y);
-					cellLenghtY ++;
+					rowCount ++;
 				}
-				maxLenghtY = Mathf.Max(maxLenghtY, cellLenghtY);
+				maxRowCount = Mathf.Max(maxRowCount, rowCount);
 
 			}
 
-			gridSize = new Vector2(cellLenghtX,maxLenghtY);
+			gridSize = new Vector2(columnCount,maxRowCount);
 			return gridSize;
 		}
 	}
@@ -136,7 +136,7 @@ public class UIScrollView : MonoBehaviour {
 		// Items are taken out and re-added one at a time, because GetItemPosition places each item
 		// after the last entry in list_Items.
 		List<UIScrollItem> items = new List<UIScrollItem>(list_Items);
-		List<Vector3> prevItms = new List<Vector3>();
+		List<Vector3> prevPositions = new List<Vector3>();
 		list_Items.Clear();
 
 		Vector2 gridPosition;
@@ -144,31 +144,31 @@ public class UIScrollView : MonoBehaviour {
 		{
 			gridPosition = GetItemPosition(items[i], startAlligmentPos, distance_btw_itmes);
 			// Old positions are kept so the tween below can animate each item from where it was.
-			prevItms.Add(items[i].transform.position);
+			prevPositions.Add(items[i].transform.position);
 			
 			items[i].transform.position = new Vector3(gridPosition.x, gridPosition.y, this.transform.position.z);
 			list_Items.Add(items[i]);
 		}
 	
-		// Only shiftPosX, shitPosX1, shiftPosY1 and the inline expression below are used; they
-		// move the whole view so that a short grid is centred and a long one does not leave empty
-		// space at the trailing edge.
-		float shiftPosX = (parentController.RectScrollConteiner.center.x + parentController.RectScrollConteiner.size.x/2) - (ScrollViewSize.size.x + this.transform.position.x);
-		float shitPosX1 = (parentController.RectScrollConteiner.center.x - ScrollViewSize.size.x/2) - this.transform.position.x;
-		float shiftPosY = -(parentController.RectScrollConteiner.size.y - ScrollViewSize.size.y)/2;
-		float shiftPosY1 = (parentController.RectScrollConteiner.center.y - parentController.RectScrollConteiner.size.y/2) - (this.transform.position.y - ScrollViewSize.size.y);
+		// Only shiftToEndX, shiftToCenterX, shiftToEndY and the inline expression below are used;
+		// they move the whole view so that a short grid is centred and a long one does not leave
+		// empty space at the trailing edge.
+		float shiftToEndX = (parentController.RectScrollConteiner.center.x + parentController.RectScrollConteiner.size.x/2) - (ScrollViewSize.size.x + this.transform.position.x);
+		float shiftToCenterX = (parentController.RectScrollConteiner.center.x - ScrollViewSize.size.x/2) - this.transform.position.x;
+		float shiftToCenterY = -(parentController.RectScrollConteiner.size.y - ScrollViewSize.size.y)/2;
+		float shiftToEndY = (parentController.RectScrollConteiner.center.y - parentController.RectScrollConteiner.size.y/2) - (this.transform.position.y - ScrollViewSize.size.y);
 		
 		if(parentController.scrollDirectionType == UIScrollController.UIScrollDirection.horisontal)
 		{
 			if(ScrollViewSize.size.x < parentController.RectScrollConteiner.size.x)
 			{
-				this.transform.position = new Vector3(this.transform.position.x + shitPosX1, this.transform.position.y, this.transform.position.z);
+				this.transform.position = new Vector3(this.transform.position.x + shiftToCenterX, this.transform.position.y, this.transform.position.z);
 			}
 			else
 			{
-				if(ScrollViewSize.size.x >= parentController.RectScrollConteiner.size.x && shiftPosX > 0)
+				if(ScrollViewSize.size.x >= parentController.RectScrollConteiner.size.x && shiftToEndX > 0)
 				{
-					this.transform.position = new Vector3(this.transform.position.x + shiftPosX, this.transform.position.y, this.transform.position.z);
+					this.transform.position = new Vector3(this.transform.position.x + shiftToEndX, this.transform.position.y, this.transform.position.z);
 				}
 			}
 		}
@@ -186,13 +186,13 @@ public class UIScrollView : MonoBehaviour {
 				// than the container.
 				if(ScrollViewSize.size.y < parentController.RectScrollConteiner.size.y)
 				{
-					this.transform.position = new Vector3(this.transform.position.x, this.transform.position.y + shiftPosY, this.transform.position.z);
+					this.transform.position = new Vector3(this.transform.position.x, this.transform.position.y + shiftToCenterY, this.transform.position.z);
 				}
 				else
 				{
-					if(this.transform.position.y - ScrollViewSize.size.y > parentController.RectScrollConteiner.center.y - parentController.RectScrollConteiner.size.y/2 && shiftPosY1 < 0)
+					if(this.transform.position.y - ScrollViewSize.size.y > parentController.RectScrollConteiner.center.y - parentController.RectScrollConteiner.size.y/2 && shiftToEndY < 0)
 					{
-						this.transform.position = new Vector3(this.transform.position.x, this.transform.position.y + shiftPosY1, this.transform.position.z);
+						this.transform.position = new Vector3(this.transform.position.x, this.transform.position.y + shiftToEndY, this.transform.position.z);
 					}
 				}
 			}
@@ -212,8 +212,8 @@ public class UIScrollView : MonoBehaviour {
 			// indexes items by list_Items.Count, which holds because both lists have the same
 			// length.
 			iTween.MoveFrom(items[i].gameObject, iTween.Hash("time", time, 
-			                                                 "x", prevItms[i].x,
-			                                                 "y", prevItms[i].y,
+			                                                 "x", prevPositions[i].x,
+			                                                 "y", prevPositions[i].y,
 			                                                 "easetype",iTween.EaseType.easeOutBack));
 		}	
 		
@@ -401,8 +401,8 @@ public class UIScrollView : MonoBehaviour {
 		float prevPosX = float.MinValue;
 		float prevPosY = float.MinValue;
 		
-		float cellLenghtX = -1;
-		float cellLenghtY = -1;
+		float column = -1;
+		float row = -1;
 		
 		for(int i = 0; i < list_Items.Count;i++)
 		{
@@ -410,19 +410,19 @@ public class UIScrollView : MonoBehaviour {
 			if(item.gameObject.transform.position.x > prevPosX)
 			{
 				prevPosX = item.gameObject.transform.position.x;
-				cellLenghtX ++;
+				column ++;
 
-				cellLenghtY = -1;
+				row = -1;
 				prevPosY = float.MinValue;
 			}
 			
 			if(Mathf.Abs(this.transform.position.y - item.gameObject.transform.position.y) > prevPosY)
 			{
 				prevPosY = Mathf.Abs(this.transform.position.y - item.gameObject.transform.position.y);
-				cellLenghtY ++;
+				row ++;
 			}
 
-			if(cellLenghtX == itemCoord.x && cellLenghtY == itemCoord.y)
+			if(column == itemCoord.x && row == itemCoord.y)
 			{
 				return item;
 			}
@@ -440,8 +440,8 @@ public class UIScrollView : MonoBehaviour {
 		float prevPosX = float.MinValue;
 		float prevPosY = float.MinValue;
 		
-		float cellLenghtX = -1;
-		float cellLenghtY = -1;
+		float column = -1;
+		float row = -1;
 		
 		for(int i = 0; i < list_Items.Count;i++)
 		{
@@ -449,19 +449,19 @@ public class UIScrollView : MonoBehaviour {
 			if(item.gameObject.transform.position.x > prevPosX)
 			{
 				prevPosX = item.gameObject.transform.position.x;
-				cellLenghtX ++;
+				column ++;
 				
-				cellLenghtY = -1;
+				row = -1;
 				prevPosY = float.MinValue;
 			}
 			
 			if(Mathf.Abs(this.transform.position.y - item.gameObject.transform.position.y) > prevPosY)
 			{
 				prevPosY = Mathf.Abs(this.transform.position.y - item.gameObject.transform.position.y);
-				cellLenghtY ++;
+				row ++;
 			}
 			
-			if(cellLenghtX == itemCoord.x && cellLenghtY == itemCoord.y)
+			if(column == itemCoord.x && row == itemCoord.y)
 			{
 				return item.ItemSize;
 			}
@@ -541,26 +541,26 @@ public class UIScrollView : MonoBehaviour {
 		float prevPosX = float.MinValue;
 		float prevPosY = float.MinValue;
 		
-		int cellLenghtX = 0;
-		int cellLenghtY = 0;
+		int columnCount = 0;
+		int rowCount = 0;
 		
 		foreach(UIScrollItem item in list_Items)
 		{
 			if(item.gameObject.transform.position.x > prevPosX)
 			{
 				prevPosX = item.gameObject.transform.position.x;
-				cellLenghtX ++;
+				columnCount ++;
 			}
 			
 			if(Mathf.Abs(this.transform.position.y - item.gameObject.transform.position.y) > prevPosY)
 			{
 				prevPosY = Mathf.Abs(this.transform.position.y - item.gameObject.transform.position.y);
-				cellLenghtY ++;
+				rowCount ++;
 			}
 			
 		}
 		
-		return new Vector2(cellLenghtX,cellLenghtY);
+		return new Vector2(columnCount,rowCount);
 	}
 
 	/// <summary>
