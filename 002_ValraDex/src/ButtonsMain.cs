@@ -53,12 +53,12 @@ public class ButtonsMain : touchableItem
         // Press duration scales with the distance still to grow: from 1.0 it takes the full 0.15
         // s, from 1.075 about 0.075 s.
         float curScaleVal = scaleTo - transform.localScale.x;
-        float time = curScaleVal * timeScale / (scaleTo - 1.0f);
+        float duration = curScaleVal * timeScale / (scaleTo - 1.0f);
        // Pausing here holds the pulsation tweens so they do not fight the press scale;
        // OnScaleOutComplete resumes them.
        iTween.Pause(gameObject);
         iTween.ScaleTo(gameObject, iTween.Hash("ignoretimescale", true,
-            "time", time, "x", scaleTo, "y", scaleTo,
+            "time", duration, "x", scaleTo, "y", scaleTo,
             "easetype", iTween.EaseType.easeOutQuint));
     }
 
@@ -78,13 +78,13 @@ public class ButtonsMain : touchableItem
         float curScaleVal = 0f;
         // Uses world scale, so a scaled parent changes the computed duration.
         curScaleVal = transform.lossyScale.x - 1f;
-        float time = curScaleVal * timeScale / (scaleTo - 1.0f);
+        float duration = curScaleVal * timeScale / (scaleTo - 1.0f);
         // A button already below 1.0 would give a negative time, so a short fixed one is used
         // instead.
-        if (time < 0)
-            time = 0.05f;
+        if (duration < 0)
+            duration = 0.05f;
         iTween.ScaleTo(gameObject, iTween.Hash("ignoretimescale", true,
-            "time", time, "x", curScaleX, "y", curScaleY,
+            "time", duration, "x", curScaleX, "y", curScaleY,
             "easetype", iTween.EaseType.easeOutQuint, "oncomplete", "OnScaleOutComplete"));
     }
 
