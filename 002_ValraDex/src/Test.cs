@@ -19,8 +19,8 @@ public class Test : MonoBehaviour {
 	/// <summary>
 	/// Scene names must match scenes in the build settings, or loading fails.
 	/// </summary>
-	private void LoadLevel(string str){
-		UnityEngine.SceneManagement.SceneManager.LoadScene(str);
+	private void LoadLevel(string sceneName){
+		UnityEngine.SceneManagement.SceneManager.LoadScene(sceneName);
 	}
 
 	public void OnFindItem(){
