@@ -42,27 +42,27 @@ public class Image_General : Games_General {
 
         for (int i = 0; i < buttonsBottomArr.Length; i++)
         {
-            Vector3 b1 = Vector3.zero;
-            Vector3 b2 = Vector3.zero;
+            Vector3 startPos = Vector3.zero;
+            Vector3 showPos = Vector3.zero;
 
             if (buttonsBottomArr[i].selfButtonType == Image_ButtonBottom.BUTTON_TYPE.nacked)
             {
-                b1 = pos1;
-                b2 = pos2;
+                startPos = pos1;
+                showPos = pos2;
             }
             else if (buttonsBottomArr[i].selfButtonType == Image_ButtonBottom.BUTTON_TYPE.ok)
             {
-                b1 = pos6;
-                b2 = pos5;
+                startPos = pos6;
+                showPos = pos5;
             }
             else if (buttonsBottomArr[i].selfButtonType == Image_ButtonBottom.BUTTON_TYPE.photo)
             {
-                b1 = pos4;
-                b2 = pos3;
+                startPos = pos4;
+                showPos = pos3;
             }
 
             // Buttons enter staggered by 0.1 s in array order.
-            buttonsBottomArr[i].Show(b1, b2, 0.1f * i);
+            buttonsBottomArr[i].Show(startPos, showPos, 0.1f * i);
         }
 
     }
@@ -157,10 +157,10 @@ public class Image_General : Games_General {
                 if (IsItemExistOnTeeth(selectedSkinType, itemGroupId, _subGroupId)) continue;
 
                 Image_Item item = GameObject.Instantiate(prefab_Item) as Image_Item;
-                Image_CompositeItems compositeItem1 = GetCompositeItem(selectedSkinType, itemGroupId, _subGroupId);
+                Image_CompositeItems compositeItem = GetCompositeItem(selectedSkinType, itemGroupId, _subGroupId);
                 // The current list_Items.Count is stored as the item's fixed order index.
                 // AddUndressedItemToScroll uses it to put an undressed item back where it was.
-                item.SetItemInfo(selectedSkinType, itemGroupId, _subGroupId, GetTeethSex(), compositeItem1, list_Items.Count);
+                item.SetItemInfo(selectedSkinType, itemGroupId, _subGroupId, GetTeethSex(), compositeItem, list_Items.Count);
                 item.SetTexture();
                 SetItemSize(item, new Vector2(gridW, gridW));
 
@@ -265,12 +265,12 @@ public class Image_General : Games_General {
 
             // Items left of the world origin fly in from just past the left camera edge, the
             // others from the right. Half the item width keeps each one fully offscreen at start.
-            float im2posX = (list_Items[i].ShowPos.x < 0) ? 
+            float hidePosX = (list_Items[i].ShowPos.x < 0) ? 
                 UnityEngine.Camera.main.transform.position.x - UsefulFeatures.CameraSize.x / 2 - ((Image_Item)list_Items[i]).script_objectSizeGetter.ObjectRect.size.x / 2 : 
                 UnityEngine.Camera.main.transform.position.x + UsefulFeatures.CameraSize.x / 2 + ((Image_Item)list_Items[i]).script_objectSizeGetter.ObjectRect.size.x / 2;
             
             list_Items[i].HidePos = new Vector3(
-                im2posX - ((Image_Item)list_Items[i]).script_objectSizeGetter.Offset.x,
+                hidePosX - ((Image_Item)list_Items[i]).script_objectSizeGetter.Offset.x,
                 list_Items[i].ShowPos.y,
                 list_Items[i].ShowPos.z);
 
@@ -454,8 +454,8 @@ public class Image_General : Games_General {
         }
         // The sex is random only while both sexes are equally represented. Otherwise the minority
         // sex is forced, so with two teeth one is female and one is male.
-        int rtmp = (UnityEngine.Random.Range(0, 100) < 50) ? 0 : 1;
-        Teeth_Skin_Sex.SEX_TYPE tmpSex = (Teeth_Skin_Sex.SEX_TYPE)(rtmp);
+        int rndSexId = (UnityEngine.Random.Range(0, 100) < 50) ? 0 : 1;
+        Teeth_Skin_Sex.SEX_TYPE tmpSex = (Teeth_Skin_Sex.SEX_TYPE)(rndSexId);
         if (countFemale < countMale) tmpSex = Teeth_Skin_Sex.SEX_TYPE.famale;
         else if (countFemale > countMale) tmpSex = Teeth_Skin_Sex.SEX_TYPE.male;
         tmp.script_Teeth_Skin.CurrentSex = tmpSex;
@@ -522,8 +522,8 @@ public class Image_General : Games_General {
             return;
         }
 
-        Teeth_General t = (Teeth_General)script_TouchableObjectController.List_touched_objects[0].SelfComponent;
-        if (t == null) return;
+        Teeth_General touchedTeeth = (Teeth_General)script_TouchableObjectController.List_touched_objects[0].SelfComponent;
+        if (touchedTeeth == null) return;
 
         // All watches are cleared so no further touch can act during the transition. The item
         // watches are added later by CreateScroll.
@@ -532,7 +532,7 @@ public class Image_General : Games_General {
         // удаляем челюсти с выполнением активности на действия
         foreach (Teeth_General tmp in list_Teeths)
         {
-            if (tmp == t)
+            if (tmp == touchedTeeth)
             {
                 tmp.script_Teeth_Skin.CurrentEmotion = Teeth_Skin_Emotion.EMOTION_TYPE.happy;
                 
@@ -547,16 +547,16 @@ public class Image_General : Games_General {
     }
     
 
-    private void CheckTouchItemUp(MonoBehaviour obj)
+    private void CheckTouchItemUp(MonoBehaviour touchedComponent)
     {
-        if(obj == null) return;
-        if (!UsefulFeatures.IsObjectHasType(obj.GetType(), typeof(Image_Item)))
+        if(touchedComponent == null) return;
+        if (!UsefulFeatures.IsObjectHasType(touchedComponent.GetType(), typeof(Image_Item)))
         {
             return;
         }
 
         Teeth_General tmpFindTeeth = null;
-        Image_Item tmpItem = (Image_Item)obj;
+        Image_Item tmpItem = (Image_Item)touchedComponent;
 
         // поиск челюсти
         tmpFindTeeth = CheckTeethPosition(new Vector2(tmpItem.transform.position.x + tmpItem.script_objectSizeGetter.Offset.x, tmpItem.transform.position.y + tmpItem.script_objectSizeGetter.Offset.y));
@@ -568,13 +568,13 @@ public class Image_General : Games_General {
         {
             // если объект из scroll'а, вернуть на место
             // если объект вытащили из челюсти, добавить его в scroll
-            if (obj.transform.parent == null)
+            if (touchedComponent.transform.parent == null)
             {
                 AddUndressedItemToScroll(tmpItem);
             }
             else
             {
-                obj.transform.localPosition = -tmpItem.script_objectSizeGetter.Offset;
+                touchedComponent.transform.localPosition = -tmpItem.script_objectSizeGetter.Offset;
             }
 
             return;
@@ -592,7 +592,7 @@ public class Image_General : Games_General {
         }
 
         // надеваем элемент
-        Image_Item tmpItem2 = WearingItem(tmpItem, tmpFindTeeth);
+        Image_Item replacedItem = WearingItem(tmpItem, tmpFindTeeth);
         // Unparenting the dropped item means that if it is later pulled off the tooth, the drop
         // logic treats it as an undressed item.
         tmpItem.gameObject.transform.parent = null;
@@ -605,20 +605,20 @@ public class Image_General : Games_General {
             {
                 // When the drop replaced a worn item, that item takes over the freed scroll slot
                 // and its height. Otherwise the slot is removed.
-                if (tmpItem2 != null)
+                if (replacedItem != null)
                 {
-                    script_ScrollController.GetItemsList()[i].ChildObj = tmpItem2.gameObject;
-                    script_ScrollController.GetItemsList()[i].ChildComponent = tmpItem2;
-                    tmpItem2.transform.localPosition = -tmpItem2.script_objectSizeGetter.Offset;
+                    script_ScrollController.GetItemsList()[i].ChildObj = replacedItem.gameObject;
+                    script_ScrollController.GetItemsList()[i].ChildComponent = replacedItem;
+                    replacedItem.transform.localPosition = -replacedItem.script_objectSizeGetter.Offset;
                     script_ScrollController.ChangeItemSize(i, new UnityEngine.Vector2(
                         script_ScrollController.GetItemsList()[i].ItemSize.x,
-                        tmpItem2.script_objectSizeGetter.ObjectRect.size.y
+                        replacedItem.script_objectSizeGetter.ObjectRect.size.y
                     ), 0.5f);
-                    script_TouchableObjectController.AddWatchObject(tmpItem2.gameObject, tmpItem2, true);
-                    tmpItem2.gameObject.SetActive(true);
+                    script_TouchableObjectController.AddWatchObject(replacedItem.gameObject, replacedItem, true);
+                    replacedItem.gameObject.SetActive(true);
                     // The replaced item is inserted at the slot index before the dropped item is
                     // removed, so list_Items stays aligned with the scroll slots.
-                    list_Items.Insert(i, tmpItem2);
+                    list_Items.Insert(i, replacedItem);
                 }
                 else
                 {
@@ -646,34 +646,34 @@ public class Image_General : Games_General {
         }
     }
 
-    private Image_Item WearingItem(Image_Item item1, Teeth_General teeth)
+    private Image_Item WearingItem(Image_Item item, Teeth_General teeth)
     {
-        Image_Item tmpItem2 = null;
+        Image_Item replacedItem = null;
         for (int i = 0; i < list_WearingItems.Count; i++)
         {
             // Only one worn item may occupy a bone, so any worn item sharing a bone name is taken
             // off first and returned to the caller.
-            if (list_WearingItems[i].IsBoneStrExist(item1.BoneStrList))
+            if (list_WearingItems[i].IsBoneStrExist(item.BoneStrList))
             {
-                tmpItem2 = list_WearingItems[i];
-                tmpItem2.UnWearingItem(teeth.script_Teeth_Skin);
-                UnwearingBoneColliderObjects(tmpItem2);
+                replacedItem = list_WearingItems[i];
+                replacedItem.UnWearingItem(teeth.script_Teeth_Skin);
+                UnwearingBoneColliderObjects(replacedItem);
                 list_WearingItems.RemoveAt(i);
                 break;
             }
         }
 
-        list_WearingItems.Add(item1);
-        Image_Item tmpIm = item1.WearingItem(teeth.script_Teeth_Skin);
+        list_WearingItems.Add(item);
+        Image_Item wornItem = item.WearingItem(teeth.script_Teeth_Skin);
 
-        for (int i = 0; i < tmpIm.BoneList.Count; i++)
+        for (int i = 0; i < wornItem.BoneList.Count; i++)
         {
             // Bones are watched with the worn item as their component, and isn't dragged (false),
             // so touching them only triggers ChechTouchWearingItem.
-            script_TouchableObjectController.AddWatchObject(tmpIm.BoneList[i].gameObject, tmpIm, touchType.touchTestBy_collider, false);
+            script_TouchableObjectController.AddWatchObject(wornItem.BoneList[i].gameObject, wornItem, touchType.touchTestBy_collider, false);
         }
 
-        return tmpItem2;
+        return replacedItem;
     }
 
     protected override void OnTouchUpOutside()
@@ -699,7 +699,7 @@ public class Image_General : Games_General {
         if (tmpItem == null) return pos;
 
         // если расстояние от 0 меньше 50 то не двигать по оси X
-        if (Mathf.Abs((float)pos.x - tmpItem.ShowPos.x) < 50f)
+        if (Mathf.Abs(pos.x - tmpItem.ShowPos.x) < 50f)
         {
             return new Vector3(pos.x, tmpItem.transform.position.y, pos.z);
         }
@@ -749,16 +749,16 @@ public class Image_General : Games_General {
         }
         if (buttonActivatedID1 == -1 || buttonActivatedID2 == -1) return;
 
-        Image_Item itItem1 = (Image_Item)script_ScrollController.GetItemsList()[buttonActivatedID1].ChildComponent;
-        Image_Item itItem2 = (Image_Item)script_ScrollController.GetItemsList()[buttonActivatedID2].ChildComponent;
+        Image_Item firstItem = (Image_Item)script_ScrollController.GetItemsList()[buttonActivatedID1].ChildComponent;
+        Image_Item lastItem = (Image_Item)script_ScrollController.GetItemsList()[buttonActivatedID2].ChildComponent;
 
         if (script_ScrollController.Scroll_direction < 0)
         {
-            script_Image_Panels.script_Image_PanelTop.SetActiveButton(itItem2);
+            script_Image_Panels.script_Image_PanelTop.SetActiveButton(lastItem);
         }
         else if(script_ScrollController.Scroll_direction > 0)
         {
-            script_Image_Panels.script_Image_PanelTop.SetActiveButton(itItem1);
+            script_Image_Panels.script_Image_PanelTop.SetActiveButton(firstItem);
         }
     }
     private void OnUIScrollEvent(UIScrollController.UISCROLL_EVENT scrollEvent)
