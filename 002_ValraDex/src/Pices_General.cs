@@ -110,12 +110,12 @@ public class Pices_General : Games_General
 		for (int i = 0; i < list_Teeths.Count; i++) {
 			// Positions and delays are drawn without putting them back, so each tooth gets its own
 			// start and delay.
-			int rndX = UnityEngine.Random.Range(0, stone_rnd_pos.Count);
+			int posIndex = UnityEngine.Random.Range(0, stone_rnd_pos.Count);
 			int delayIndex = UnityEngine.Random.Range(0, stone_delay.Count);
 
-			CreateStone(list_Teeths[i], stone_delay[delayIndex], stone_rnd_pos[rndX]);
+			CreateStone(list_Teeths[i], stone_delay[delayIndex], stone_rnd_pos[posIndex]);
 
-			stone_rnd_pos.RemoveAt(rndX);
+			stone_rnd_pos.RemoveAt(posIndex);
 			stone_delay.RemoveAt(delayIndex);
 		}
 	}
@@ -137,12 +137,12 @@ public class Pices_General : Games_General
 
 	void OnFallDownObjectWithParam (FallDownObject self) {
 
-		Pices_Part _self = self.GetComponent<Pices_Part>();
+		Pices_Part piece = self.GetComponent<Pices_Part>();
 
-		_self.transform.localEulerAngles = Vector3.zero;
-		_self.gameObject.transform.parent = null;
-		list_Items.Add(_self);
-		script_TouchableObjectController.AddWatchObject(_self.gameObject, _self, true);
+		piece.transform.localEulerAngles = Vector3.zero;
+		piece.gameObject.transform.parent = null;
+		list_Items.Add(piece);
+		script_TouchableObjectController.AddWatchObject(piece.gameObject, piece, true);
 
 		// One piece per tooth, so when the counts match the last piece has landed and dragging can
 		// start.
@@ -266,8 +266,8 @@ public class Pices_General : Games_General
 		if (script_TouchableObjectController.List_untouched_objects.Count == 0)
 			return;
 
-		Pices_Part _self = (Pices_Part)script_TouchableObjectController.List_untouched_objects[0].SelfComponent;
-		Teeth_General teeth = CheckTeethPosition(_self.transform.position);
+		Pices_Part piece = (Pices_Part)script_TouchableObjectController.List_untouched_objects[0].SelfComponent;
+		Teeth_General teeth = CheckTeethPosition(piece.transform.position);
 		Pices_TeethSkinMaker skin = null;
 
 		if (teeth != null)
@@ -275,21 +275,21 @@ public class Pices_General : Games_General
 
 		// This relies on evaluation order. ChechTeeth returns false for a null skin, so
 		// skin.IsPicesAdd is never read when skin is null.
-		if (_self.ChechTeeth(skin) && !skin.IsPicesAdd)
+		if (piece.ChechTeeth(skin) && !skin.IsPicesAdd)
 		{
 			wrongAnswerConsecutiveCount = 0;
-			_self.SetPart(teeth, skin.PicesId);
+			piece.SetPart(teeth, skin.PicesId);
 			teeth.script_Teeth_Skin.CurrentEmotion = Teeth_Skin_Emotion.EMOTION_TYPE.happy;
 			skin.IsPicesAdd = true;
 
-			list_Items.Remove(_self);
-			script_TouchableObjectController.RemoveWatchObject(_self.gameObject);
+			list_Items.Remove(piece);
+			script_TouchableObjectController.RemoveWatchObject(piece.gameObject);
 		}
 		else
 		{
 			// A wrong drop, or a drop on no tooth, sends the piece back to its show position. Only
 			// a drop on a wrong tooth counts as a mistake.
-			_self.transform.position = _self.ShowPos;
+			piece.transform.position = piece.ShowPos;
 			if (teeth != null)
 			{
 				wrongAnswerTotalCount++;
@@ -322,8 +322,8 @@ public class Pices_General : Games_General
 		if (script_TouchableObjectController.List_moving_objects.Count == 0)
 			return;
 
-		Pices_Part _self = (Pices_Part)script_TouchableObjectController.List_moving_objects[0].SelfComponent;
-		Teeth_General teeth = CheckTeethPosition(_self.transform.position);
+		Pices_Part piece = (Pices_Part)script_TouchableObjectController.List_moving_objects[0].SelfComponent;
+		Teeth_General teeth = CheckTeethPosition(piece.transform.position);
 
 		MouthOpenClose(teeth);
 	}
