@@ -60,18 +60,18 @@ public class UsefulFeatures : MonoBehaviour {
 		do
 		{
 			int val = UnityEngine.Random.Range(from, to);
-			bool isFind = true;
+			bool isNew = true;
 
 			foreach(int itm in list)
 			{
 				if(itm == val)
 				{
-					isFind = false;
+					isNew = false;
 					break;
 				}
 			}
 
-			if(isFind)
+			if(isNew)
 				list.Add(val);
 
 		}while(list.Count < count);
