@@ -5,13 +5,13 @@ public class Beach_General : Games_General
 {
 	List<SmoothMoves.AnimationBone> list_BonePart;
 	
-	void OnFallDownObjectWithParam(FallDownObject obj)
+	void OnFallDownObjectWithParam(FallDownObject fallenObject)
 	{
 		for (int i = 0; i< list_BonePart.Count;++i)
 		{
 			// Only the bone whose object finished falling is hidden, and its rotation from the
 			// fall is reset.
-			if (list_BonePart[i].gameObject != obj.gameObject)
+			if (list_BonePart[i].gameObject != fallenObject.gameObject)
 			{
 				continue;
 			}
@@ -127,11 +127,11 @@ public class Beach_General : Games_General
 			                                 -UsefulFeatures.CameraSize.y + teethAnim.mRenderer.bounds.size.y / 4,
 			                                 bonePart.boneTransform.position.y));
 
-			Beach_Parts obj = Instantiate(prefab_Item) as Beach_Parts;
-			obj.SetScale(teethAnim.transform.localScale);
-			obj.SetItemPart(list_Teeths[0].script_Teeth_Skin,list_Teeths[0].script_Teeth_Skin.CurrentBeachPart,i);
+			Beach_Parts part = Instantiate(prefab_Item) as Beach_Parts;
+			part.SetScale(teethAnim.transform.localScale);
+			part.SetItemPart(list_Teeths[0].script_Teeth_Skin,list_Teeths[0].script_Teeth_Skin.CurrentBeachPart,i);
 
-			list_Items.Add(obj);
+			list_Items.Add(part);
 		}
 
 		GenerateItemPos();
@@ -175,15 +175,15 @@ public class Beach_General : Games_General
 
 	protected override List<Vector3> GetTeethStartShowPos ()
 	{
-		List<Vector3> list = base.GetTeethStartShowPos();
+		List<Vector3> showPositions = base.GetTeethStartShowPos();
 
-		for (int i = 0; i < list.Count;++i)
+		for (int i = 0; i < showPositions.Count;++i)
 		{
 			// The tooth starts well below the screen, at y -300.
-			list[i] = new Vector3(list[i].x,-300,list[i].z);
+			showPositions[i] = new Vector3(showPositions[i].x,-300,showPositions[i].z);
 		}
 
-		return list;
+		return showPositions;
 	}
 
 	protected override void TeethStartPosComplete ()
