@@ -63,22 +63,22 @@ public class Clean_DarkPlane : MonoBehaviour
 		isInit = true;
 
 		// A 4x4 texture is enough, since all its pixels share one colour.
-		Texture2D hordPlane = new Texture2D(textureSize, textureSize, TextureFormat.ARGB32, false);
+		Texture2D planeTexture = new Texture2D(textureSize, textureSize, TextureFormat.ARGB32, false);
 		
-		if (hordPlane == null)
+		if (planeTexture == null)
 		{
 			return;
 		}
 		
 		Color32[] textureColors = new Color32[textureSize * textureSize];
 
-		for (int cf = 0; cf < textureColors.Length; ++cf) 
+		for (int i = 0; i < textureColors.Length; ++i) 
 		{
-			textureColors[cf] = new Color32(0, 0, 0, 0);
+			textureColors[i] = new Color32(0, 0, 0, 0);
 		}
 		
-		hordPlane.SetPixels32(textureColors);
-		hordPlane.Apply();
+		planeTexture.SetPixels32(textureColors);
+		planeTexture.Apply();
 
 		plane = GameObject.CreatePrimitive(PrimitiveType.Quad);
 		plane.transform.parent = Camera.main.transform;
@@ -88,7 +88,7 @@ public class Clean_DarkPlane : MonoBehaviour
 		// A rotated quad is scaled in x and z so it spans the camera view.
 		plane.transform.rotation = Quaternion.Euler(-90,0,0);
 		plane.transform.localScale = new Vector3(0.1f*UsefulFeatures.CameraSize.x,1,0.1f*UsefulFeatures.CameraSize.y);
-		plane.GetComponent<Renderer>().material.mainTexture = hordPlane;
+		plane.GetComponent<Renderer>().material.mainTexture = planeTexture;
 		// An alpha blended shader is needed for the texture alpha to show as partial darkness.
 		plane.GetComponent<Renderer>().material.shader = Shader.Find("Legacy Shaders/Particles/Alpha Blended");
 	}
@@ -112,32 +112,32 @@ public class Clean_DarkPlane : MonoBehaviour
 			// one; halfway through 0.5 seconds the alpha is 100.
 			if (Time.fixedTime - startTime < timeToFullBlack)
 			{
-				Texture2D hordPlane = new Texture2D(textureSize, textureSize, TextureFormat.ARGB32, false);
+				Texture2D planeTexture = new Texture2D(textureSize, textureSize, TextureFormat.ARGB32, false);
 				Color32[] textureColors = new Color32[textureSize * textureSize];
-				for (int cf = 0; cf < textureColors.Length; ++cf) 
+				for (int i = 0; i < textureColors.Length; ++i) 
 				{
-					textureColors[cf] = new Color32(0, 0, 0, System.Convert.ToByte(Mathf.Lerp(0,maxFadeInValue,
+					textureColors[i] = new Color32(0, 0, 0, System.Convert.ToByte(Mathf.Lerp(0,maxFadeInValue,
 					                                                                          (Time.fixedTime - startTime)/timeToFullBlack)));
 				}
-				hordPlane.SetPixels32(textureColors);
-				hordPlane.Apply();
+				planeTexture.SetPixels32(textureColors);
+				planeTexture.Apply();
 				Destroy(plane.GetComponent<Renderer>().material.mainTexture);
-				plane.GetComponent<Renderer>().material.mainTexture = hordPlane;
+				plane.GetComponent<Renderer>().material.mainTexture = planeTexture;
 				
 			}
 			else
 			{
 				// The last step sets exactly 200, since the lerp may stop short of it.
-				Texture2D hordPlane = new Texture2D(textureSize, textureSize, TextureFormat.ARGB32, false);
+				Texture2D planeTexture = new Texture2D(textureSize, textureSize, TextureFormat.ARGB32, false);
 				Color32[] textureColors = new Color32[textureSize * textureSize];
-				for (int cf = 0; cf < textureColors.Length; ++cf) 
+				for (int i = 0; i < textureColors.Length; ++i) 
 				{
-					textureColors[cf] = new Color32(0, 0, 0, maxFadeInValue);
+					textureColors[i] = new Color32(0, 0, 0, maxFadeInValue);
 				}
-				hordPlane.SetPixels32(textureColors);
-				hordPlane.Apply();
+				planeTexture.SetPixels32(textureColors);
+				planeTexture.Apply();
 				Destroy(plane.GetComponent<Renderer>().material.mainTexture);
-				plane.GetComponent<Renderer>().material.mainTexture = hordPlane;
+				plane.GetComponent<Renderer>().material.mainTexture = planeTexture;
 				isFadeIn = false;
 			}
 		}
@@ -151,30 +151,30 @@ public class Clean_DarkPlane : MonoBehaviour
 
 			if (Time.fixedTime - startTime < timeToFullBlack)
 			{
-				Texture2D hordPlane = new Texture2D(textureSize, textureSize, TextureFormat.ARGB32, false);
+				Texture2D planeTexture = new Texture2D(textureSize, textureSize, TextureFormat.ARGB32, false);
 				Color32[] textureColors = new Color32[textureSize * textureSize];
-				for (int cf = 0; cf < textureColors.Length; ++cf) 
+				for (int i = 0; i < textureColors.Length; ++i) 
 				{
-					textureColors[cf] = new Color32(0, 0, 0, System.Convert.ToByte(Mathf.Lerp(maxFadeInValue,0,
+					textureColors[i] = new Color32(0, 0, 0, System.Convert.ToByte(Mathf.Lerp(maxFadeInValue,0,
 					                                                                          (Time.fixedTime - startTime)/timeToFullBlack)));
 				}
-				hordPlane.SetPixels32(textureColors);
-				hordPlane.Apply();
+				planeTexture.SetPixels32(textureColors);
+				planeTexture.Apply();
 				Destroy(plane.GetComponent<Renderer>().material.mainTexture);
-				plane.GetComponent<Renderer>().material.mainTexture = hordPlane;
+				plane.GetComponent<Renderer>().material.mainTexture = planeTexture;
 			}
 			else
 			{
-				Texture2D hordPlane = new Texture2D(textureSize, textureSize, TextureFormat.ARGB32, false);
+				Texture2D planeTexture = new Texture2D(textureSize, textureSize, TextureFormat.ARGB32, false);
 				Color32[] textureColors = new Color32[textureSize * textureSize];
-				for (int cf = 0; cf < textureColors.Length; ++cf) 
+				for (int i = 0; i < textureColors.Length; ++i) 
 				{
-					textureColors[cf] = new Color32(0, 0, 0, 0);
+					textureColors[i] = new Color32(0, 0, 0, 0);
 				}
-				hordPlane.SetPixels32(textureColors);
-				hordPlane.Apply();
+				planeTexture.SetPixels32(textureColors);
+				planeTexture.Apply();
 				Destroy(plane.GetComponent<Renderer>().material.mainTexture);
-				plane.GetComponent<Renderer>().material.mainTexture = hordPlane;
+				plane.GetComponent<Renderer>().material.mainTexture = planeTexture;
 				isFadeOut = false;
 
 				// The quad is destroyed after fade out; a later FadeIn creates a new one.
