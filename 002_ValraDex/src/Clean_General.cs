@@ -23,30 +23,30 @@ public class Clean_General : Games_General {
 	/// </summary>
 	void SetDirtyTeeth()
 	{
-		int pullNum 			= Random.Range(4, 6);
-		List<int> listDiryTeeth = new List<int>();
+		int dirtyTeethCount 			= Random.Range(4, 6);
+		List<int> listDirtDepths = new List<int>();
 		
 		List<Teeth_General> listTeeth = new List<Teeth_General>(list_Teeths);
-		for(int i = 0; i < pullNum; i++)
+		for(int i = 0; i < dirtyTeethCount; i++)
 		{
 			if(Random.Range(0, 100) < 66)
 			{
-				listDiryTeeth.Add(Random.Range(1, 3));
+				listDirtDepths.Add(Random.Range(1, 3));
 			}
 			else
 			{
-				listDiryTeeth.Add(Random.Range(3, 6));
+				listDirtDepths.Add(Random.Range(3, 6));
 			}
 		}
 
 		do
 		{
 			// Each pick is removed from the copy, so no tooth is dirtied twice.
-			int num = Random.Range(0, listTeeth.Count);
-			listTeeth[num].script_Teeth_Skin.DirtySet(listDiryTeeth[0], false, 99f);
-			listTeeth.RemoveAt(num);
-			listDiryTeeth.RemoveAt(0);
-		}while(listDiryTeeth.Count > 0);
+			int teethIndex = Random.Range(0, listTeeth.Count);
+			listTeeth[teethIndex].script_Teeth_Skin.DirtySet(listDirtDepths[0], false, 99f);
+			listTeeth.RemoveAt(teethIndex);
+			listDirtDepths.RemoveAt(0);
+		}while(listDirtDepths.Count > 0);
 	}
 
 	/// <summary>
@@ -90,17 +90,17 @@ public class Clean_General : Games_General {
 
 	protected override List<Vector3> GetTeethStartShowPos()
 	{
-		List<Vector3> list 				= base.GetTeethStartShowPos();
+		List<Vector3> showPositions 				= base.GetTeethStartShowPos();
 
 		// Assumes list_PointTeethPos has at least as many entries as the base list, otherwise this
 		// indexes past its end.
-		for(int i = 0; i < list.Count; i++)
+		for(int i = 0; i < showPositions.Count; i++)
 		{
-			list[i]	= list_PointTeethPos[i].transform.position;
+			showPositions[i]	= list_PointTeethPos[i].transform.position;
 		}
 
 		AddTeethToWatch();
-		return list;
+		return showPositions;
 	}
 
 	protected override int GetTeethCount()
@@ -135,11 +135,11 @@ public class Clean_General : Games_General {
 		{
 			// Each food point is removed once used, so no two items share a spot; the list is
 			// consumed and cannot be reused for another round.
-			int num = Random.Range(0, list_PointFoodPos.Count);
-			this.list_Items[i].transform.position	= list_PointFoodPos[num].transform.position;
-			this.list_Items[i].transform.localScale	= list_PointFoodPos[num].transform.localScale;
-			this.list_Items[i].transform.parent		= list_PointFoodPos[num].transform.parent.transform;
-			list_PointFoodPos.RemoveAt(num);
+			int pointIndex = Random.Range(0, list_PointFoodPos.Count);
+			this.list_Items[i].transform.position	= list_PointFoodPos[pointIndex].transform.position;
+			this.list_Items[i].transform.localScale	= list_PointFoodPos[pointIndex].transform.localScale;
+			this.list_Items[i].transform.parent		= list_PointFoodPos[pointIndex].transform.parent.transform;
+			list_PointFoodPos.RemoveAt(pointIndex);
 		}
 
 		FoodShakeTimer();
@@ -155,19 +155,19 @@ public class Clean_General : Games_General {
 	/// Blocks touch input until the brush has finished moving in, and OnAddToothBrushComplete lifts
 	/// the block and resumes microbes.
 	/// </summary>
-	public void AddToothBrush(Clean_ToothBrush tmpScript)
+	public void AddToothBrush(Clean_ToothBrush toothBrush)
 	{
 		this.script_TouchableObjectController.IsWait	= true;
-		this.script_TouchableObjectController.AddWatchObject(tmpScript.gameObject, tmpScript, touchType.touchTestBy_mesh, true);
+		this.script_TouchableObjectController.AddWatchObject(toothBrush.gameObject, toothBrush, touchType.touchTestBy_mesh, true);
 
-		iTween.MoveTo(tmpScript.gameObject, iTween.Hash(	"time"				, 0.5f, 
+		iTween.MoveTo(toothBrush.gameObject, iTween.Hash(	"time"				, 0.5f, 
 														"x"					, 100,
 														"y"					, -100,
 														"easetype"			, iTween.EaseType.linear, 
 														"oncompletetarget"	, gameObject, 
 														"oncomplete"		, "OnAddToothBrushComplete"));
 
-		iTween.ScaleTo(tmpScript.gameObject, iTween.Hash(	"time"			, 0.5f, 
+		iTween.ScaleTo(toothBrush.gameObject, iTween.Hash(	"time"			, 0.5f, 
 																"x"				, 0.4f, 
 																"y"				, 0.4f, 
 																"easetype"		, iTween.EaseType.linear,
@@ -222,14 +222,14 @@ public class Clean_General : Games_General {
 		script_Clean_MicrobeController.IsGenerationPause = true;
 	}
 
-	void OnFallDownObjectWithParam(FallDownObject self)
+	void OnFallDownObjectWithParam(FallDownObject fallenObject)
 	{
 		for(int i = 0; i < list_Items.Count; i++)
 		{
-			if(list_Items[i].gameObject == self.gameObject)
+			if(list_Items[i].gameObject == fallenObject.gameObject)
 			{
 				list_Items.RemoveAt(i);
-				Destroy(self.gameObject);
+				Destroy(fallenObject.gameObject);
 				break;
 			}
 		}
@@ -256,9 +256,9 @@ public class Clean_General : Games_General {
 
 	void CheckTeeth(Clean_ToothBrush scriptBrush)
 	{
-		Teeth_General script = CheckTeethPosition(scriptBrush.spriteAditional.transform.position);
+		Teeth_General teeth = CheckTeethPosition(scriptBrush.spriteAditional.transform.position);
 
-		if(script == null)
+		if(teeth == null)
 		{
 			return;
 		}
@@ -276,10 +276,10 @@ public class Clean_General : Games_General {
 		Invoke("StopCleanSound", 0.25f);
 
 		// Clean teeth still give bubbles and sound but are not decreased further.
-		if(script.script_Teeth_Skin.CurrentDirtyDepth == 0)
+		if(teeth.script_Teeth_Skin.CurrentDirtyDepth == 0)
 		{return;}
 
-		script.script_Teeth_Skin.DirtyDecrease(true, 0.4f);
+		teeth.script_Teeth_Skin.DirtyDecrease(true, 0.4f);
 	}
 
 	void TeethHappy()
@@ -369,8 +369,8 @@ public class Clean_General : Games_General {
 		}
 		else
 		{
-			Clean_ToothBrush script				= (Clean_ToothBrush)this.script_TouchableObjectController.List_untouched_objects[0].SelfComponent;
-			script.OnTouchUp();
+			Clean_ToothBrush toothBrush				= (Clean_ToothBrush)this.script_TouchableObjectController.List_untouched_objects[0].SelfComponent;
+			toothBrush.OnTouchUp();
 
 			// The ending starts only when the brush is released with every tooth at depth 0.
 			for(int i = 0;i < list_Teeths.Count; i++)
@@ -391,7 +391,7 @@ public class Clean_General : Games_General {
 			// Pauses microbes and clears all watch objects so nothing more can be touched during
 			// the camera move.
 			script_Clean_MicrobeController.IsGenerationPause	= true;
-			script.FallDown();
+			toothBrush.FallDown();
 			this.script_TouchableObjectController.RemoveAllWatchObject();
 		}
 	}
@@ -401,15 +401,15 @@ public class Clean_General : Games_General {
 		if(UsefulFeatures.IsObjectHasType(this.script_TouchableObjectController.List_moving_objects[0].SelfComponent.GetType(), typeof(Clean_Food)))
 		{
 			Vector3 vecPointStart	= this.script_TouchableObjectController.List_moving_objects[0].PointStartPosition;
-			Clean_Food script		= (Clean_Food)this.script_TouchableObjectController.List_moving_objects[0].SelfComponent;
+			Clean_Food food		= (Clean_Food)this.script_TouchableObjectController.List_moving_objects[0].SelfComponent;
 			
-			if(script.IsExtract)
+			if(food.IsExtract)
 			{return pos;}
 
 			// Food can be pulled only away from the gum; scale y's sign says whether the item
 			// points up or down, and dragging the other way holds it at the start.
-			if((pos.y < vecPointStart.y && script.transform.localScale.y > 0) 
-				|| (pos.y > vecPointStart.y && script.transform.localScale.y < 0))
+			if((pos.y < vecPointStart.y && food.transform.localScale.y > 0) 
+				|| (pos.y > vecPointStart.y && food.transform.localScale.y < 0))
 			{
 				return vecPointStart;
 			}
@@ -418,7 +418,7 @@ public class Clean_General : Games_General {
 			// is free.
 			if(Vector2.Distance(new Vector2(vecPointStart.x, vecPointStart.y), new Vector2(vecPointStart.x, pos.y)) > 100)
 			{
-				script.IsExtract = true;
+				food.IsExtract = true;
 				return pos;
 			}
 
@@ -433,8 +433,8 @@ public class Clean_General : Games_General {
 	{
 		if(UsefulFeatures.IsObjectHasType(this.script_TouchableObjectController.List_moving_objects[0].SelfComponent.GetType(), typeof(Clean_ToothBrush)))
 		{
-			Clean_ToothBrush script				= (Clean_ToothBrush)this.script_TouchableObjectController.List_moving_objects[0].SelfComponent;
-			CheckTeeth(script);
+			Clean_ToothBrush toothBrush				= (Clean_ToothBrush)this.script_TouchableObjectController.List_moving_objects[0].SelfComponent;
+			CheckTeeth(toothBrush);
 		}
 	}
 
