@@ -70,14 +70,14 @@ public class Clean_Microbe : touchableItem {
 
 	void OnShowComplete()
 	{
-		float time		= UnityEngine.Random.Range(1.0f, 1.5f);
+		float delay		= UnityEngine.Random.Range(1.0f, 1.5f);
 
 		// Roughly two thirds run off screen; the rest jump back down.
 		if(UnityEngine.Random.Range(0, 100) > 33)
 		{
-			Invoke("MoveAway", time);
+			Invoke("MoveAway", delay);
 		}else{
-			Invoke("JumpAway", time);
+			Invoke("JumpAway", delay);
 		}
 			
 	}
@@ -92,10 +92,10 @@ public class Clean_Microbe : touchableItem {
 	void MoveAway()
 	{
 		Vector2 moveTo;
-		Vector2 imageInfo 	= UsefulFeatures.CameraSize;
+		Vector2 cameraSize 	= UsefulFeatures.CameraSize;
 
 		// The x target is one camera width plus the sprite's width, on a side chosen by GetSign.
-		moveTo = new Vector2((-imageInfo.x - selffAnim.mRenderer.bounds.size.x) * UsefulFeatures.GetSign()
+		moveTo = new Vector2((-cameraSize.x - selffAnim.mRenderer.bounds.size.x) * UsefulFeatures.GetSign()
 		                               			, Random.Range(-UsefulFeatures.CameraSize.y, transform.position.y));
 
 		iTween.MoveTo(gameObject, iTween.Hash(	"speed"				, Random.Range(225, 275), 
