@@ -42,10 +42,10 @@ public class Clean_MicrobeController : MonoBehaviour {
 			return;
 		}
 		
-		Clean_Microbe script	      	= Instantiate (list_MicrobePrefabs[Random.Range(0, list_MicrobePrefabs.Count)]);
-		script.OnMikrobeDestroy 		= OnMikrobeDestroy;
+		Clean_Microbe microbe	      	= Instantiate (list_MicrobePrefabs[Random.Range(0, list_MicrobePrefabs.Count)]);
+		microbe.OnMikrobeDestroy 		= OnMikrobeDestroy;
 		Clean_MicrobePosition position 	= list_MicrobePosition[Random.Range(0, list_MicrobePosition.Count)];
-		script.Show(position.postionStart.transform.position, position.postionEnd.transform.position);
+		microbe.Show(position.postionStart.transform.position, position.postionEnd.transform.position);
 	}
 
 	/// <summary>
