@@ -96,13 +96,13 @@ public class Clean_ToolsController : MonoBehaviour {
 				return;
 			}
 			
-			Clean_ToothPaste script 		= (Clean_ToothPaste)script_TouchableObjectController.List_touched_objects[0].SelfComponent;
-			if(!script.IsShow)
+			Clean_ToothPaste paste 		= (Clean_ToothPaste)script_TouchableObjectController.List_touched_objects[0].SelfComponent;
+			if(!paste.IsShow)
 			{
 				return;
 			}
 			
-			script.OpenPaste();
+			paste.OpenPaste();
 			tutorialNum++;
 			script_TouchableObjectController.List_touched_objects[0].IsMoving = true;
 			HelpTimerReStart();
@@ -112,17 +112,17 @@ public class Clean_ToolsController : MonoBehaviour {
 			if(script_TouchableObjectController.List_moving_objects.Count == 0)
 			{return;}
 			
-			Clean_Tools script = (Clean_Tools)script_TouchableObjectController.List_moving_objects[0].SelfComponent;
+			Clean_Tools tool = (Clean_Tools)script_TouchableObjectController.List_moving_objects[0].SelfComponent;
 
 			// Assumes the moving object is the paste, since the brush is never marked as moving
 			// here.
-			if(((Clean_ToothPaste)script).IsSetPaste)
+			if(((Clean_ToothPaste)tool).IsSetPaste)
 			{
 				return;
 			}
 
 			tutorialNum++;
-			script.OnTouchDown();
+			tool.OnTouchDown();
 			HelpTimerReStart();
 		}
 	}
@@ -139,47 +139,47 @@ public class Clean_ToolsController : MonoBehaviour {
 			return;
 		}
 
-		Clean_ToothPaste script = (Clean_ToothPaste)(script_TouchableObjectController.List_untouched_objects[0].SelfComponent);
-		if(script.IsSetPaste)
+		Clean_ToothPaste paste = (Clean_ToothPaste)(script_TouchableObjectController.List_untouched_objects[0].SelfComponent);
+		if(paste.IsSetPaste)
 		{
 			return;
 		}
 
 		// Once paste is on the brush, releasing drops the tube and ends input here; before that it
 		// returns to its rest scale.
-		if(script.IsPasteShow)
+		if(paste.IsPasteShow)
 		{
-			script.FallDown();
+			paste.FallDown();
 			script_TouchableObjectController.RemoveAllWatchObject();
 		}else{
 			tutorialNum--;
-			script.OnTouchUp();
+			paste.OnTouchUp();
 			HelpTimerReStart();
 		}
 	}
 
 	Vector3 OnMoveObjectToPosition(Vector3 pos)
 	{
-		Clean_ToothPaste script = (Clean_ToothPaste)(script_TouchableObjectController.List_moving_objects[0].SelfComponent);
+		Clean_ToothPaste paste = (Clean_ToothPaste)(script_TouchableObjectController.List_moving_objects[0].SelfComponent);
 
-		if(script.IsSetPaste)
+		if(paste.IsSetPaste)
 		{
-			return script.transform.position;
+			return paste.transform.position;
 		}
-		else if(script.IsPasteShow)
+		else if(paste.IsPasteShow)
 		{
 			return pos;
 		}
 
 		// Stops the tube in place once its tip reaches the brush, and takes the brush out of input
 		// while paste is applied.
-		if(script_Clean_ToothBrush.CheckPaste(script.pointGO.transform.position))
+		if(script_Clean_ToothBrush.CheckPaste(paste.pointGO.transform.position))
 		{
-			script.SetPaste(script_Clean_ToothBrush.spriteAditional, script_Clean_ToothBrush.pastaTraectory);
+			paste.SetPaste(script_Clean_ToothBrush.spriteAditional, script_Clean_ToothBrush.pastaTraectory);
 
 			HelpTimerStop();
 			script_TouchableObjectController.RemoveWatchObject(script_Clean_ToothBrush.gameObject);
-			return script.transform.position;
+			return paste.transform.position;
 		}
 
 		return pos;
