@@ -109,15 +109,15 @@ public class Clean_ToothPaste : Clean_Tools
 		// Offsets the tube so its child point, not its pivot, sits on the curve point, accounting
 		// for scale and current z rotation.
 		float dist = Vector2.Distance(Vector2.zero, pointGO.transform.localPosition);
-		float absScale;
-		absScale = dist * transform.localScale.x;
+		float scaledDist;
+		scaledDist = dist * transform.localScale.x;
 		// Vector2.Angle is unsigned, so the sign restores direction for points above the x axis.
 		float sign = (0 < pointGO.transform.localPosition.y) ? -1 : 1;
 		float totalAngle = Vector2.Angle(Vector2.right, pointGO.transform.localPosition) * sign + 90;
 		float angle = -totalAngle / 180 * Mathf.PI;
 
-		return new Vector2(pastaTraectory.GetPointAt(t).x - absScale * Mathf.Sin((-transform.eulerAngles.z) / 180 * Mathf.PI - angle),
-		pastaTraectory.GetPointAt(t).y - absScale * Mathf.Cos((-transform.eulerAngles.z) / 180 * Mathf.PI - angle));
+		return new Vector2(pastaTraectory.GetPointAt(t).x - scaledDist * Mathf.Sin((-transform.eulerAngles.z) / 180 * Mathf.PI - angle),
+		pastaTraectory.GetPointAt(t).y - scaledDist * Mathf.Cos((-transform.eulerAngles.z) / 180 * Mathf.PI - angle));
 	}
 
 	public void SetPaste(SmoothMoves.Sprite _spritePaste, BezierCurve _pastaTraectory)
