@@ -9,24 +9,24 @@ public class FindExtra_General : Games_General
 	SKIN_TYPE rightSkinType;
 
 	SKIN_TYPE extraSkinType;
-	int existTeethNum;
+	int extraTeethIndex;
 
 	List<SKIN_TYPE> list_prevRightSkinType = new List<SKIN_TYPE>();
 	List<SKIN_TYPE> list_prevExtraSkinType = new List<SKIN_TYPE>();
 	int countHistoryMemory = 2;
 	
 
-	protected override void SetTeethRndSkin(Teeth_General tmp)
+	protected override void SetTeethRndSkin(Teeth_General teeth)
 	{
-		// The tooth generated when the list holds existTeethNum teeth becomes the extra one, so
+		// The tooth generated when the list holds extraTeethIndex teeth becomes the extra one, so
 		// its index is random in 0..count-1.
-		if(list_Teeths.Count == existTeethNum)
+		if(list_Teeths.Count == extraTeethIndex)
 		{
-			SetExtraSkinType(tmp);
+			SetExtraSkinType(teeth);
 		}
 		else
 		{
-			SetRightSkinType(tmp);
+			SetRightSkinType(teeth);
 		}
 	}
 
@@ -41,36 +41,36 @@ public class FindExtra_General : Games_General
 		return false;
 	}
 
-	void SetRightSkinType(Teeth_General tmp)
+	void SetRightSkinType(Teeth_General teeth)
 	{
 		SkinTypeStruct skinType = new SkinTypeStruct();
-		bool result = false;
+		bool isDuplicate = false;
 		// Regenerates until the skin differs from every tooth already placed, so no two regular
 		// teeth look identical.
 		do{
-			result = false;
+			isDuplicate = false;
 
 			skinType.GenerateRandomSkinType(rightSkinType);
 
 			for(int i = 0; i < list_Teeths.Count; i++)
 			{
 				SkinTypeStruct skinTeeth = new SkinTypeStruct(list_Teeths[i]);
-				result = skinTeeth.IsTheSame(skinType);
+				isDuplicate = skinTeeth.IsTheSame(skinType);
 
-				if(result == true)
+				if(isDuplicate == true)
 					break;
 			}
-		}while(result == true);
+		}while(isDuplicate == true);
 		
 
-		skinType.SetTeethType(tmp);
+		skinType.SetTeethType(teeth);
 	}
 
-	void SetExtraSkinType(Teeth_General tmp)
+	void SetExtraSkinType(Teeth_General teeth)
 	{
 		SkinTypeStruct skinType = new SkinTypeStruct();
 		skinType.GenerateRandomSkinType(extraSkinType);
-		skinType.SetTeethType(tmp);
+		skinType.SetTeethType(teeth);
 	}
 	
 	void GetRightSkinType()
@@ -127,7 +127,7 @@ public class FindExtra_General : Games_General
 		}
 
 		// Picked here so SetTeethRndSkin knows which position gets the extra skin.
-		existTeethNum = Random.Range(0, count);
+		extraTeethIndex = Random.Range(0, count);
 
 		return count;
 	}
