@@ -6,15 +6,15 @@ using UnityEngine;
 /// </summary>
 public class FindItem_General : Games_General
 {
-	protected override void SetTeethRndSkin(Teeth_General tmp)
+	protected override void SetTeethRndSkin(Teeth_General teeth)
 	{
 		Teeth_Skin_Flowers.FLOWERS_TYPE rightFlowers = Teeth_Skin_Flowers.FLOWERS_TYPE.none;
 		Teeth_Skin_Fruits.FRUITS_TYPE rightFruits = Teeth_Skin_Fruits.FRUITS_TYPE.none;
 		Teeth_Skin_Vegetables.VEGETABLES_TYPE rightVegetables = Teeth_Skin_Vegetables.VEGETABLES_TYPE.none;
 		
-		bool result = false;
+		bool isPictureTaken = false;
 		do{
-			result = false;
+			isPictureTaken = false;
 			
 			rightFlowers = Teeth_Skin_Flowers.FLOWERS_TYPE.none;
 			rightFruits = Teeth_Skin_Fruits.FRUITS_TYPE.none;
@@ -48,20 +48,20 @@ public class FindItem_General : Games_General
 				)
 			)
 			{
-				result = true;
+				isPictureTaken = true;
 				break;
 			}
 		}
 		
-		}while(result == true);
+		}while(isPictureTaken == true);
 
 		// Exactly one of the three categories is set per tooth.
 		if(rightFlowers != Teeth_Skin_Flowers.FLOWERS_TYPE.none)
-			tmp.script_Teeth_Skin.CurrentFlowers = rightFlowers;
+			teeth.script_Teeth_Skin.CurrentFlowers = rightFlowers;
 		else if(rightFruits != Teeth_Skin_Fruits.FRUITS_TYPE.none)
-			tmp.script_Teeth_Skin.CurrentFruits = rightFruits;		
+			teeth.script_Teeth_Skin.CurrentFruits = rightFruits;		
 		else if(rightVegetables != Teeth_Skin_Vegetables.VEGETABLES_TYPE.none)
-			tmp.script_Teeth_Skin.CurrentVegetable = rightVegetables;
+			teeth.script_Teeth_Skin.CurrentVegetable = rightVegetables;
 	}
 
 	// фоновые зубы нафрашены, теперь инициализируем целевые объекты
