@@ -160,30 +160,30 @@ public class Games_General : MonoBehaviour
     /// </summary>
     private System.Collections.Generic.List<Vector2> GetTeethGridSize(float scale, Vector2 offset)
     {
-        System.Collections.Generic.List<Vector2> list = new System.Collections.Generic.List<Vector2>();
+        System.Collections.Generic.List<Vector2> rowSizes = new System.Collections.Generic.List<Vector2>();
 
         int[] grid = GetTeethGrid();
 
         int k = 0;
         for (int i = 0; i < grid.Length; i++)
         {
-            Vector2 tmpSize = Vector2.zero;
+            Vector2 rowSize = Vector2.zero;
 
             for (int j = 0; j < grid[i]; j++)
             {
                 Vector2 size = list_Teeths[k++].script_Teeth_Skin.selfAnim.mRenderer.bounds.size * scale;
 
-                tmpSize.x += size.x;
+                rowSize.x += size.x;
                 if (j < grid[i] - 1)
-                    tmpSize.x += offset.x;
-                if (tmpSize.y < size.y)
-                    tmpSize.y = size.y;
+                    rowSize.x += offset.x;
+                if (rowSize.y < size.y)
+                    rowSize.y = size.y;
             }
 
-            list.Add(tmpSize);
+            rowSizes.Add(rowSize);
         }
 
-        return list;
+        return rowSizes;
     }
 
     private Vector2 GetTeethsAreaSize(float scale, Vector2 offset)
@@ -263,35 +263,35 @@ public class Games_General : MonoBehaviour
 
         // Scale 1 is used here because the renderer bounds already include the localScale set
         // above.
-        System.Collections.Generic.List<Vector2> grid = GetTeethGridSize(1, offset);
+        System.Collections.Generic.List<Vector2> gridSize = GetTeethGridSize(1, offset);
 
-        int[] teethGrid2 = GetTeethGrid();
-        System.Collections.Generic.List<Vector3> list = new System.Collections.Generic.List<Vector3>();
+        int[] teethGrid = GetTeethGrid();
+        System.Collections.Generic.List<Vector3> showPositions = new System.Collections.Generic.List<Vector3>();
 
         int k = 0;
-        for (int i = 0; i < teethGrid2.Length; i++)
+        for (int i = 0; i < teethGrid.Length; i++)
         {
             // Each row is centred on the camera x. The x value steps by half a width, records the
             // centre, then steps by the other half plus the gap.
-            pos.x = Camera.main.transform.position.x - grid[i].x / 2;
+            pos.x = Camera.main.transform.position.x - gridSize[i].x / 2;
 
             if (teethFillType == TEETH_FILL_TYPE.fill)
             {
-                if (teethGrid2.Length == 1)
+                if (teethGrid.Length == 1)
                 {
                     // With a single row in fill mode, the row is centred vertically on the camera.
-                    pos.y = Camera.main.transform.position.y - grid[i].y / 2;
+                    pos.y = Camera.main.transform.position.y - gridSize[i].y / 2;
                 }
                 else
                 {
-                    pos.y -= grid[i].y;
+                    pos.y -= gridSize[i].y;
                 }
             }
 
-            for (int j = 0; j < teethGrid2[i]; j++)
+            for (int j = 0; j < teethGrid[i]; j++)
             {
                 pos.x += list_Teeths[k].script_Teeth_Skin.selfAnim.mRenderer.bounds.size.x / 2;
-                list.Add(pos);
+                showPositions.Add(pos);
 
                 pos.x += list_Teeths[k].script_Teeth_Skin.selfAnim.mRenderer.bounds.size.x / 2;
                 pos.x += offset.x;
@@ -308,7 +308,7 @@ public class Games_General : MonoBehaviour
         // Keeps the final scaled gap for subclasses.
         CUR_OFFSET = offset;
 
-        return list;
+        return showPositions;
     }
 
     protected virtual void TeethStartPosComplete()
@@ -320,25 +320,25 @@ public class Games_General : MonoBehaviour
 
     protected virtual void GenerateTeethPos()
     {
-        System.Collections.Generic.List<Vector3> list = GetTeethStartShowPos();
+        System.Collections.Generic.List<Vector3> showPositions = GetTeethStartShowPos();
 
         float delay = 0;
 
         for (int i = 0; i < list_Teeths.Count; i++)
         {
-            // list holds one position per tooth in the same order, so ShowPos has to be set before
+            // showPositions holds one position per tooth in the same order, so ShowPos has to be set before
             // the hide positions are worked out.
-            list_Teeths[i].ShowPos = list[i];
+            list_Teeths[i].ShowPos = showPositions[i];
         }
 
         GetTeethStartHidePos();
 
         for (int i = 0; i < list_Teeths.Count; i++)
         {
-            float tmpDelay = list_Teeths[i].Show();
-            if (delay < tmpDelay)
+            float showDelay = list_Teeths[i].Show();
+            if (delay < showDelay)
             {
-                delay = tmpDelay;
+                delay = showDelay;
             }
         }
 
@@ -419,10 +419,10 @@ public class Games_General : MonoBehaviour
     {
         for (int i = 0; i < list_Teeths.Count; i++)
         {
-            Games_GeneralItem tmp = (Games_GeneralItem)Instantiate(prefab_Item);
-            list_Items.Add(tmp);
+            Games_GeneralItem item = (Games_GeneralItem)Instantiate(prefab_Item);
+            list_Items.Add(item);
 
-            script_TouchableObjectController.AddWatchObject(tmp.gameObject, tmp, true);
+            script_TouchableObjectController.AddWatchObject(item.gameObject, item, true);
         }
     }
 
@@ -448,28 +448,28 @@ public class Games_General : MonoBehaviour
         pos.y = (list_Teeths[0].transform.position.y + Camera.main.transform.position.y - UsefulFeatures.CameraSize.y / 2) / 2;
         pos.z = -1;
 
-        int i1 = 0;
-        List<Games_GeneralItem> tmpList = new List<Games_GeneralItem>(list_Items);
+        int shownCount = 0;
+        List<Games_GeneralItem> itemsToPlace = new List<Games_GeneralItem>(list_Items);
         do
         {
             // Items take their slots in random order. Each one is removed once placed, so every
             // item gets exactly one slot, staggered by 0.15 s.
-            int rnd = UnityEngine.Random.Range(0, tmpList.Count);
+            int rnd = UnityEngine.Random.Range(0, itemsToPlace.Count);
 
-            pos.x += tmpList[rnd].selfSprite._meshRenderer.bounds.size.x / 2;
-            tmpList[rnd].ShowPos = pos;
-            pos.x += tmpList[rnd].selfSprite._meshRenderer.bounds.size.x / 2;
+            pos.x += itemsToPlace[rnd].selfSprite._meshRenderer.bounds.size.x / 2;
+            itemsToPlace[rnd].ShowPos = pos;
+            pos.x += itemsToPlace[rnd].selfSprite._meshRenderer.bounds.size.x / 2;
 
             pos.x += offset;
 
             // The HidePos setter also moves the item, so it starts just below the bottom edge
             // before it slides up.
-            tmpList[rnd].HidePos = new Vector3(tmpList[rnd].ShowPos.x, Camera.main.transform.position.y - UsefulFeatures.CameraSize.y / 2 - tmpList[rnd].selfSprite._meshRenderer.bounds.size.y / 2,0);
-            tmpList[rnd].Show(0.75f, 0.15f * i1++);
+            itemsToPlace[rnd].HidePos = new Vector3(itemsToPlace[rnd].ShowPos.x, Camera.main.transform.position.y - UsefulFeatures.CameraSize.y / 2 - itemsToPlace[rnd].selfSprite._meshRenderer.bounds.size.y / 2,0);
+            itemsToPlace[rnd].Show(0.75f, 0.15f * shownCount++);
 
-            tmpList.RemoveAt(rnd);
+            itemsToPlace.RemoveAt(rnd);
 
-        } while (tmpList.Count > 0);
+        } while (itemsToPlace.Count > 0);
     }
 
     protected virtual void GenerateItem()
@@ -507,7 +507,7 @@ public class Games_General : MonoBehaviour
 
     }
 
-    protected virtual void SetTeethRndSkin(Teeth_General tmp)
+    protected virtual void SetTeethRndSkin(Teeth_General teeth)
     {
 
     }
@@ -654,10 +654,10 @@ public class Games_General : MonoBehaviour
 
     #region Buttons Events
 
-    private void SetButtonsActive(bool flag)
+    private void SetButtonsActive(bool isActive)
     {
         if (btnMainMenu != null)
-            btnMainMenu.IsDisable = !flag;
+            btnMainMenu.IsDisable = !isActive;
     }
 
     void OnLoadMainMenu()
@@ -689,43 +689,43 @@ public class Games_General : MonoBehaviour
 
     void PlaySound()
     {
-        MUSIC_TYPE mt = MUSIC_TYPE.NONE;
+        MUSIC_TYPE music = MUSIC_TYPE.NONE;
 
         switch (currentLevel)
         {
             case GAMES_LEVEL.Beach:
-                mt = MUSIC_TYPE.MUSIC_4;
+                music = MUSIC_TYPE.MUSIC_4;
                 break;
             case GAMES_LEVEL.Clean:
-                mt = MUSIC_TYPE.MUSIC_2;
+                music = MUSIC_TYPE.MUSIC_2;
                 break;
             case GAMES_LEVEL.ExtraItem:
-                mt = MUSIC_TYPE.MUSIC_4;
+                music = MUSIC_TYPE.MUSIC_4;
                 break;
             case GAMES_LEVEL.FindItem:
-                mt = MUSIC_TYPE.MUSIC_1;
+                music = MUSIC_TYPE.MUSIC_1;
                 break;
             case GAMES_LEVEL.HillsKing:
-                    mt = MUSIC_TYPE.MUSIC_3;
+                    music = MUSIC_TYPE.MUSIC_3;
                 break;
             case GAMES_LEVEL.Image:
-                mt = MUSIC_TYPE.MUSIC_1;
+                music = MUSIC_TYPE.MUSIC_1;
                 break;
             case GAMES_LEVEL.Memory:
-                mt = MUSIC_TYPE.MUSIC_3;
+                music = MUSIC_TYPE.MUSIC_3;
                 break;
             case GAMES_LEVEL.Pices:
-                mt = MUSIC_TYPE.MUSIC_2;
+                music = MUSIC_TYPE.MUSIC_2;
                 break;
             case GAMES_LEVEL.Suits:
-                mt = MUSIC_TYPE.MUSIC_1;
+                music = MUSIC_TYPE.MUSIC_1;
                 break;
             case GAMES_LEVEL.Trash:
-                mt = MUSIC_TYPE.MUSIC_3;
+                music = MUSIC_TYPE.MUSIC_3;
                 break;
         } // switch
 
-        AudioController.Instance.PlayMusic(mt);
+        AudioController.Instance.PlayMusic(music);
         AudioController.Instance.SetVolume(PlaySoundClass.AUDIO_TYPE.music, VOICE_TYPE.NONE, SOUND_TYPE.NONE, MUSIC_TYPE.ALL, 0);
         AudioController.Instance.FadeAudioByType(MUSIC_TYPE.ALL, AudioController.FADE_TYPE.fadeIn, 1f, 0);
     }
