@@ -366,7 +366,7 @@ public class Games_General : MonoBehaviour
     {
         for (int i = 0; i < count; i++)
         {
-            Teeth_General teeth = (Teeth_General)Instantiate(prefab_Teeth);
+            Teeth_General teeth = Instantiate(prefab_Teeth);
             teeth.script_Teeth_Skin.SetRndTeeth();
             teeth.script_Teeth_Skin.SetRndSex();
             SetTeethRndSkin(teeth);
@@ -419,7 +419,7 @@ public class Games_General : MonoBehaviour
     {
         for (int i = 0; i < list_Teeths.Count; i++)
         {
-            Games_GeneralItem item = (Games_GeneralItem)Instantiate(prefab_Item);
+            Games_GeneralItem item = Instantiate(prefab_Item);
             list_Items.Add(item);
 
             script_TouchableObjectController.AddWatchObject(item.gameObject, item, true);
@@ -680,7 +680,7 @@ public class Games_General : MonoBehaviour
     {
         if (prefab_ButtonsMainMenu != null)
         {
-            btnMainMenu = (PopUp_Buttons)Instantiate(prefab_ButtonsMainMenu);
+            btnMainMenu = Instantiate(prefab_ButtonsMainMenu);
             btnMainMenu.OnButtonClick = new ButtonsMain.actionButtonsEvent(OnBtnMainMenuUp);
         }
     }
