@@ -40,15 +40,15 @@ public class Gym_ItemBottle : Gym_Item
 		
 		
 		// Each microbe takes a random free point; the point is removed so no two share one.
-		int indexPos = Random.Range(0, list_Points.Count);
+		int pointIndex = Random.Range(0, list_Points.Count);
 		
-		GameObject point = list_Points[indexPos];
+		GameObject point = list_Points[pointIndex];
 		
 		// Callbacks go to the bottle with the microbe as parameter, since iTween would otherwise
 		// call the microbe.
 		iTween.MoveTo(microbe.gameObject, iTween.Hash("speed", 800, "x", point.transform.position.x, "y", point.transform.position.y, "easetype", iTween.EaseType.linear, "oncompletetarget", gameObject, "oncompleteparams", microbe, "oncomplete", "OnMoveComplete"));
 		
-		list_Points.RemoveAt(indexPos);
+		list_Points.RemoveAt(pointIndex);
 	}
 
 	public void AddMicrobe(Gym_Microbe microbe)
