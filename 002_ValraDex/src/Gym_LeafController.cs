@@ -50,8 +50,8 @@ public class Gym_LeafController : MonoBehaviour
 		if(progress>2 && !isHideLeafs)
 		{
 			isHideLeafs = true;
-			foreach(Gym_Color leafc in list_Leaf)
-				leafc.SetAlphaColor(1, 0, 0.5f);
+			foreach(Gym_Color leafColor in list_Leaf)
+				leafColor.SetAlphaColor(1, 0, 0.5f);
 			colorCrema.SetAlphaColor(0, 1, 0.5f);
 		}
 		else if(progress>3 && !isGrowComplete)
