@@ -9,11 +9,11 @@ public class Gym_TeethStoneController : MonoBehaviour
 	/// Called when a stone's fall ends; it is dropped from the list and destroyed, then the loop
 	/// breaks so the changed list isn't iterated further.
 	/// </summary>
-	private void OnFallDownObjectWithParam(FallDownObject self)
+	private void OnFallDownObjectWithParam(FallDownObject fallenObject)
 	{
 		foreach(Gym_TeethStone stone in list_Stones)
 		{
-			if(stone.script_FallDownObject == self)
+			if(stone.script_FallDownObject == fallenObject)
 			{
 				list_Stones.Remove(stone);
 				Destroy(stone.gameObject);
@@ -55,9 +55,9 @@ public class Gym_TeethStoneController : MonoBehaviour
 		
 		stone.Remove();
 		
-		foreach(Gym_TeethStone o_stone in list_Stones)
+		foreach(Gym_TeethStone listedStone in list_Stones)
 		{
-			if(!o_stone.IsFallDown)
+			if(!listedStone.IsFallDown)
 				rest++;
 		}
 		
