@@ -13,30 +13,30 @@ public class Suits_General : Games_General
 	private Teeth_Skin_Suits.SUITS_PART leftSuitPart;
 	private Teeth_Skin_Suits.SUITS_PART prevLeftSuitPart;
 
-	List<Suits_Item> list_tmpItem;
+	List<Suits_Item> list_HiddenPartPrefabs;
 
 	private int maxItemHideCount = 1;
 
-	protected override void SetTeethRndSkin (Teeth_General tmp) {
+	protected override void SetTeethRndSkin (Teeth_General teeth) {
 		Teeth_Skin_Suits.SUITS_TYPE rndSuit = Teeth_Skin_Suits.SUITS_TYPE.none;
 		
-		bool resultActive = false;
+		bool isSuitTaken = false;
 
 		do {
-			resultActive = false;
+			isSuitTaken = false;
 			// The int range excludes 9, so suit values run from 1 to 8 and none is never picked.
 			// The redraw loop keeps every suit unique, so more than 8 teeth would never finish.
 			rndSuit = (Teeth_Skin_Suits.SUITS_TYPE)UnityEngine.Random.Range(1, 9);
 
 			for (int i = 0; i < list_Teeths.Count; i++) {
 				if (list_Teeths[i].script_Teeth_Skin.CurrentSuit != Teeth_Skin_Suits.SUITS_TYPE.none && list_Teeths[i].script_Teeth_Skin.CurrentSuit == rndSuit) {
-					resultActive = true;
+					isSuitTaken = true;
 					break;
 				}
 			}
-		} while (resultActive);
+		} while (isSuitTaken);
 
-		tmp.script_Teeth_Skin.CurrentSuit = rndSuit;
+		teeth.script_Teeth_Skin.CurrentSuit = rndSuit;
 	}
 
 	protected override List<Vector3> GetTeethStartShowPos ()
@@ -53,7 +53,7 @@ public class Suits_General : Games_General
 	{
 		base.GenerateTeethPos();
 
-		list_tmpItem = new List<Suits_Item>();
+		list_HiddenPartPrefabs = new List<Suits_Item>();
 
 		for (int i = 0; i < list_Teeths.Count; i++) {
 			List<Suits_Item> teeth_prefabs = new List<Suits_Item>();
@@ -84,7 +84,7 @@ public class Suits_General : Games_General
 					}
 				}
 
-				list_tmpItem.Add(itemPrefabHide);
+				list_HiddenPartPrefabs.Add(itemPrefabHide);
 
 				teeth_prefabs.RemoveAt(rndHideIndex);
 
@@ -115,11 +115,11 @@ public class Suits_General : Games_General
 
 		itemSize.y = itemSize.y > 200 ? 200 : itemSize.y;
 
-		for (int i = 0; i < list_tmpItem.Count; i++) {
-			Games_GeneralItem tmp = Instantiate(list_tmpItem[i]);
-			SetItemSize((Suits_Item)tmp, itemSize);
-			list_Items.Add(tmp);
-			script_TouchableObjectController.AddWatchObject(tmp.gameObject, tmp, true);
+		for (int i = 0; i < list_HiddenPartPrefabs.Count; i++) {
+			Games_GeneralItem item = Instantiate(list_HiddenPartPrefabs[i]);
+			SetItemSize((Suits_Item)item, itemSize);
+			list_Items.Add(item);
+			script_TouchableObjectController.AddWatchObject(item.gameObject, item, true);
 		}
 	}
 
@@ -155,50 +155,50 @@ public class Suits_General : Games_General
 		if (script_TouchableObjectController.List_untouched_objects.Count == 0)
 			return;
 		
-		Suits_Item _self = (Suits_Item)script_TouchableObjectController.List_untouched_objects[0].SelfComponent;
+		Suits_Item item = (Suits_Item)script_TouchableObjectController.List_untouched_objects[0].SelfComponent;
 
-		Teeth_General _teeth = CheckTeethPosition(new Vector2(_self.transform.position.x, _self.transform.position.y));
+		Teeth_General teeth = CheckTeethPosition(new Vector2(item.transform.position.x, item.transform.position.y));
 
 		//CHECK CAN WE PUT ITEM
-		if (_teeth != null && _self.currentType != _teeth.script_Teeth_Skin.CurrentSuit) {
-			_self.transform.position = _self.ShowPos;
+		if (teeth != null && item.currentType != teeth.script_Teeth_Skin.CurrentSuit) {
+			item.transform.position = item.ShowPos;
 
 			wrongAnswerTotalCount++;
 			wrongAnswerConsecutiveCount++;
 
 			if (wrongAnswerConsecutiveCount > MAX_WRONG_ANSWER_CONSECUTIVE_COUNT)
 			{
-				_teeth.script_Teeth_Skin.CurrentEmotion = Teeth_Skin_Emotion.EMOTION_TYPE.agly;
+				teeth.script_Teeth_Skin.CurrentEmotion = Teeth_Skin_Emotion.EMOTION_TYPE.agly;
 			}
 			else
 			{
-				_teeth.script_Teeth_Skin.CurrentEmotion = Teeth_Skin_Emotion.EMOTION_TYPE.sad;
+				teeth.script_Teeth_Skin.CurrentEmotion = Teeth_Skin_Emotion.EMOTION_TYPE.sad;
 			}
 
 			return ;
 		}
 
-		if (_teeth == null) {
-			_self.transform.position = _self.ShowPos;
+		if (teeth == null) {
+			item.transform.position = item.ShowPos;
 			return ;
 		}
 
 		// A correct drop clears the run of mistakes.
 		wrongAnswerConsecutiveCount = 0;
 
-		_teeth.script_Teeth_Skin.ShowSuitPart(_self.boneStringArr, true);
-		if (_self.currentPart == Teeth_Skin_Suits.SUITS_PART.accesory) {
-			if (_self.currentType == Teeth_Skin_Suits.SUITS_TYPE.cowboy || _self.currentType == Teeth_Skin_Suits.SUITS_TYPE.mexican) {
-				_teeth.script_Teeth_Skin.ShowSuitPart(Teeth_Skin_Suits.SUITS_PART.accesory, true);
+		teeth.script_Teeth_Skin.ShowSuitPart(item.boneStringArr, true);
+		if (item.currentPart == Teeth_Skin_Suits.SUITS_PART.accesory) {
+			if (item.currentType == Teeth_Skin_Suits.SUITS_TYPE.cowboy || item.currentType == Teeth_Skin_Suits.SUITS_TYPE.mexican) {
+				teeth.script_Teeth_Skin.ShowSuitPart(Teeth_Skin_Suits.SUITS_PART.accesory, true);
 			}
 		}
 
 		AudioController.Instance.PlaySoundEffect(SOUND_TYPE.BELL);
 
-		_teeth.script_Teeth_Skin.CurrentEmotion = Teeth_Skin_Emotion.EMOTION_TYPE.happy;
+		teeth.script_Teeth_Skin.CurrentEmotion = Teeth_Skin_Emotion.EMOTION_TYPE.happy;
 		// The item is taken out of the game's lists before its object is destroyed.
-		RemoveItem(_self);
-		Destroy(_self.gameObject);
+		RemoveItem(item);
+		Destroy(item.gameObject);
 	}
 
 	protected override void OnMoveObject ()
@@ -206,9 +206,9 @@ public class Suits_General : Games_General
 		if (script_TouchableObjectController.List_moving_objects.Count == 0)
 			return;
 
-		Suits_Item _self = (Suits_Item)script_TouchableObjectController.List_moving_objects[0].SelfComponent;
-		Teeth_General _teeth = CheckTeethPosition(new Vector2(_self.transform.position.x, _self.transform.position.y));
+		Suits_Item item = (Suits_Item)script_TouchableObjectController.List_moving_objects[0].SelfComponent;
+		Teeth_General teeth = CheckTeethPosition(new Vector2(item.transform.position.x, item.transform.position.y));
 
-		MouthOpenClose(_teeth);
+		MouthOpenClose(teeth);
 	}
 }
