@@ -126,17 +126,17 @@ public class Trash_General : Games_General
         // Only the first released object is handled.
         if (script_TouchableObjectController.List_untouched_objects.Count == 0) { return; }
 
-		GameObject obj = script_TouchableObjectController.List_untouched_objects[0].SelfObj;
+		GameObject productObject = script_TouchableObjectController.List_untouched_objects[0].SelfObj;
         Trash_Product product = (Trash_Product) script_TouchableObjectController.List_untouched_objects[0].SelfComponent;
 
         // Stop the fall tween before deciding where the item goes.
-        iTween.Stop(obj);
-        Vector2 pos = obj.transform.position;
+        iTween.Stop(productObject);
+        Vector2 pos = productObject.transform.position;
         Teeth_General teeth = CheckTeethPosition(pos, new List<Teeth_General>() { script_Teeth_General });
 
         if (teeth != null)
         {
-            script_TouchableObjectController.RemoveWatchObject(obj);
+            script_TouchableObjectController.RemoveWatchObject(productObject);
 
             if (product.isProductUseful)
             {
@@ -169,11 +169,11 @@ public class Trash_General : Games_General
 
                 script_Teeth_General.script_Teeth_Action.EatEmotionComplete = Teeth_Skin_Emotion.EMOTION_TYPE.sad;
             }
-            script_Teeth_General.script_Teeth_Action.EatItem(obj);
+            script_Teeth_General.script_Teeth_Action.EatItem(productObject);
         }
-        else if (CheckTrash(obj.transform.position))
+        else if (CheckTrash(productObject.transform.position))
         {
-            script_TouchableObjectController.RemoveWatchObject(obj);
+            script_TouchableObjectController.RemoveWatchObject(productObject);
             script_Trash_Trash.ThrowOut(product);
 
             // Throwing away healthy food makes the character sad.
@@ -193,8 +193,7 @@ public class Trash_General : Games_General
 
         Vector3 pos = script_TouchableObjectController.List_moving_objects[0].SelfObj.transform.position;
 
-        Vector2 posxy = pos;
-        Teeth_General teeth = CheckTeethPosition(posxy, new List<Teeth_General>() { script_Teeth_General });
+        Teeth_General teeth = CheckTeethPosition(pos, new List<Teeth_General>() { script_Teeth_General });
         if (teeth == null)
         {
             // Call MouthOpen or MouthClose only on a state change, so the animation is not
