@@ -23,10 +23,10 @@ public class Trash_Product : ObjectPoolItem {
         float PRODUCT_SIZE = 250;
 
         isProductUseful = UsefulFeatures.GenerateRndBool();
-        int probablCount = !isProductUseful ? BAD_COUNT : GOOD_COUNT;
+        int textureCount = !isProductUseful ? BAD_COUNT : GOOD_COUNT;
 
         // The int Range excludes its max, so this gives good_1 to good_10 or bad_1 to bad_7.
-        int index = UnityEngine.Random.Range(1, probablCount + 1);
+        int index = UnityEngine.Random.Range(1, textureCount + 1);
 
         string tex_name = !isProductUseful ? "bad_" : "good_";
         tex_name += index;
