@@ -22,30 +22,30 @@ public class Trash_Trash : MonoBehaviour
         isOpen = false;
         coverAnim.CrossFade("Close");
     }
-    public void ThrowOut(Trash_Product obj)
+    public void ThrowOut(Trash_Product product)
     {
         // Callbacks run on the bin, with the product passed as the parameter.
-        iTween.MoveTo(obj.gameObject,iTween.Hash(	"speed", 500,
+        iTween.MoveTo(product.gameObject,iTween.Hash(	"speed", 500,
                                                     "x", objectThrowOutProduct.transform.position.x,
                                                     "y", objectThrowOutProduct.transform.position.y,
                                                     "z", objectThrowOutProduct.transform.position.z,
                                                     "easetype",iTween.EaseType.linear,
-                                                    "oncompletetarget",gameObject,"oncompleteparams",obj,
+                                                    "oncompletetarget",gameObject,"oncompleteparams",product,
                                                     "oncomplete","OnThrowOutStart"));
     }
 
-    void OnThrowOutStart(Trash_Product obj)
+    void OnThrowOutStart(Trash_Product product)
     {
         AudioController.Instance.PlaySoundEffect(SOUND_TYPE.BUCKET);
         // The 1 second shrink is cut off by Stop when the 0.5 second drop completes, and
         // HideProduct then restores the scale.
-        iTween.ScaleTo(obj.gameObject, iTween.Hash("time", 1f, "x", 0f, "y", 0f, "easetype", iTween.EaseType.linear));
-        iTween.MoveBy(obj.gameObject, iTween.Hash("time", 0.5f, "y", -400, "easetype", iTween.EaseType.linear, "oncompletetarget", gameObject, "oncompleteparams", obj, "oncomplete", "OnThrowOutComplete"));
+        iTween.ScaleTo(product.gameObject, iTween.Hash("time", 1f, "x", 0f, "y", 0f, "easetype", iTween.EaseType.linear));
+        iTween.MoveBy(product.gameObject, iTween.Hash("time", 0.5f, "y", -400, "easetype", iTween.EaseType.linear, "oncompletetarget", gameObject, "oncompleteparams", product, "oncomplete", "OnThrowOutComplete"));
     }
-    private void OnThrowOutComplete(Trash_Product obj)
+    private void OnThrowOutComplete(Trash_Product product)
     {
-        iTween.Stop(obj.gameObject);
-        obj.HideProduct();
+        iTween.Stop(product.gameObject);
+        product.HideProduct();
         Close();
     }
     void Start()
