@@ -326,8 +326,8 @@ public class Games_General : MonoBehaviour
 
         for (int i = 0; i < list_Teeths.Count; i++)
         {
-            // showPositions holds one position per tooth in the same order, so ShowPos has to be set before
-            // the hide positions are worked out.
+            // showPositions holds one position per tooth in the same order, so ShowPos has to be set
+            // before the hide positions are worked out.
             list_Teeths[i].ShowPos = showPositions[i];
         }
 
