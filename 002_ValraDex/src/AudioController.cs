@@ -700,9 +700,9 @@ public class AudioController : MonoBehaviour {
 	/// A delay of 0 acts at once and cancels a pending call of the same kind only. A delayed call
 	/// of the opposite kind can still override it later.
 	/// </summary>
-	public void SetVoiceAllow(bool flag, float delay = 0)
+	public void SetVoiceAllow(bool allow, float delay = 0)
 	{
-		if (flag) {
+		if (allow) {
 			if (delay == 0) {
 				CancelInvoke ("AllowVoice");
 				AllowVoice ();
@@ -718,9 +718,9 @@ public class AudioController : MonoBehaviour {
 			}
 		}
 	}
-	public void SetSxfAllow(bool flag, float delay = 0)
+	public void SetSxfAllow(bool allow, float delay = 0)
 	{
-		if (flag) {
+		if (allow) {
 			if (delay == 0) {
 				CancelInvoke ("AllowSfx");
 				AllowSfx ();
